@@ -1,0 +1,209 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using System.Data.SqlClient;
+using System.Linq.Expressions;
+
+namespace Quantum_Erp_Devir
+{
+    public partial class FormDevir : DevExpress.XtraEditors.XtraForm
+    {
+        private DevExpress.XtraEditors.GridLookUpEdit gridLookUpEditAktifSirket;
+        private DevExpress.XtraEditors.TextEdit textEditYeniSirketNo;
+        private DevExpress.XtraEditors.TextEdit textEditYil;
+        private DevExpress.XtraEditors.ProgressBarControl progressBarControl1;
+        private System.ComponentModel.BackgroundWorker backgroundWorkerPersonel;
+        private DevExpress.XtraEditors.TextEdit textEditYeniDatabaseAdi;
+        private TextBox textBoxsqldatabase;
+
+        private void PersonelDevriDb()
+        {
+            int varsayilanKur = 1;
+            var pk = new
+            {
+                deviredileceksirket = gridLookUpEditAktifSirket.EditValue.ToString(),
+                yenisirketkodu = textEditYeniSirketNo.Text
+            };
+
+            int yil = DateTime.Now.Year;
+            try
+            {
+                yil = Convert.ToInt32(textEditYil.Text);
+            }
+            catch { }
+
+            ErpEntityLibrary.Erp_EntitiyEntities db = new ErpEntityLibrary.Erp_EntitiyEntities();
+            string connnection = db.Database.Connection.ConnectionString;
+            // Two patterns are used because each lookbehind is case-sensitive and the connection
+            // string may spell the key either way. \w+ stops at the first non-word character, so
+            // the database name has to be letters, digits or underscores.
+            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
+            System.Text.RegularExpressions.Regex regex5 = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
+            string newConnectionString = regex.Replace(connnection, textEditYeniDatabaseAdi.Text);
+            newConnectionString = regex5.Replace(newConnectionString, textEditYeniDatabaseAdi.Text);
+            db.Database.Connection.ConnectionString = newConnectionString;
+
+            // db2 reads from the database named in textBoxsqldatabase, while db writes to the new
+            // database named in textEditYeniDatabaseAdi.
+            ErpEntityLibrary.Erp_EntitiyEntities db2 = new ErpEntityLibrary.Erp_EntitiyEntities();
+            string connnection2 = db2.Database.Connection.ConnectionString;
+            System.Text.RegularExpressions.Regex regex22 = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
+            System.Text.RegularExpressions.Regex regex52 = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
+            string newConnectionString2 = regex22.Replace(connnection2, textBoxsqldatabase.Text);
+            newConnectionString2 = regex52.Replace(newConnectionString2, textBoxsqldatabase.Text);
+            db2.Database.Connection.ConnectionString = newConnectionString2;
+
+
+
+            using (ErpEntityLibrary.Erp_EntitiyEntities db3 = new ErpEntityLibrary.Erp_EntitiyEntities())
+            {
+                var yilbasi = Kutuphanem.tarihsaatisle.belirli_YilinYilBasi_tarihi(yil);
+                // The query is deferred, so it runs twice: once for Count and again when the loop
+                // enumerates it.
+                var islenecekkayitlar = db2.Personel.Where(personel => personel.SirketKodu == pk.deviredileceksirket).Select(
+                    personel => new
+                    {
+                        personel.Aciklama,
+                        personel.Adi,
+                        personel.Adres,
+                        personel.Aktif,
+                        personel.PersonelId,
+                        personel.Kodu
+                    });
+                // The bar maximum equals the number of employees, and ReportProgress sends the
+                // running count, so the bar reaches full only when every employee has been
+                // handled.
+                progressBarControl1.Properties.Maximum = islenecekkayitlar.Count();
+
+                ErpEntityLibrary.PersonelHareketFisleri yenikayit = new ErpEntityLibrary.PersonelHareketFisleri();
+                // The number is read first and the counter is bumped afterwards, so the voucher
+                // takes the current value for type 90 in the new database.
+                yenikayit.No = Erp.YeniKayitNumarasiGetir(Erp.Modul.Personel, 90, textEditYeniDatabaseAdi.Text);
+                Erp.YeniKayitNumaraArtir(Erp.Modul.Personel, 90, textEditYeniDatabaseAdi.Text);
+                yenikayit.Aciklama = yilbasi.ToLongDateString() + " Tarihli Mali Yıl Açılış Kaydı";
+                yenikayit.BelgeNo = "";
+                // This takes the first department of the new company. If that company has no
+                // department, FirstOrDefault returns null and this line throws before anything is
+                // saved.
+                yenikayit.BolumKodu = db3.Bolumler.Where(f => f.SirketKodu == pk.yenisirketkodu).FirstOrDefault().BolumKodu;
+                yenikayit.PlasiyerId = 0;
+                yenikayit.Tutar = 0;
+                yenikayit.Durumu = 0;
+                yenikayit.Ozelkod = "Devir";
+                yenikayit.SirketKodu = pk.yenisirketkodu;
+                yenikayit.Tarih = yilbasi;
+                yenikayit.Turu = 90;
+                yenikayit.GizliBelge = false;
+
+                db.PersonelHareketFisleri.Add(yenikayit);
+                // The voucher is saved first so that its generated ID exists for HareketBelgeId on
+                // every line.
+                db.SaveChanges();
+
+                decimal durumtutari = 0;
+                int islemsayaci = 0;
+                foreach (var personel in islenecekkayitlar)
+                {
+
+                    // Only movements dated before New Year's Day of the chosen year count toward
+                    // the carried balance, so anything already posted in the new year is left out.
+                    var personelhareketleri = db2.PersonelHareketleri.Where(caribakiye => caribakiye.PersonelId == (int?)personel.PersonelId && caribakiye.Tarih < yilbasi);
+                    decimal bakiye = 0;
+                    foreach (ErpEntityLibrary.PersonelHareketleri hareket in personelhareketleri)
+                    {
+                        // Borc or Alacak can be null. A null side throws on .Value, the catch
+                        // swallows it, and that side adds nothing to the balance.
+                        try
+                        {
+                            bakiye += hareket.Borc.Value;
+                        }
+                        catch { }
+                        try
+                        {
+                            bakiye -= hareket.Alacak.Value;
+                        }
+                        catch { }
+                    }
+                    try
+                    {
+
+
+                        // A zero balance produces no line, but it still counts toward progress.
+                        if (bakiye != 0)
+                        {
+
+
+                            // The employee is matched by ID in the new company first and by code
+                            // second. If neither matches, p is null and the catch below skips this
+                            // employee.
+                            var p = db.Personel.Where(c => c.PersonelId == personel.PersonelId && c.SirketKodu == pk.yenisirketkodu).FirstOrDefault();
+                            if (p == null)
+                            {
+                                p = db.Personel.Where(c => c.Kodu == personel.Kodu && c.SirketKodu == pk.yenisirketkodu).FirstOrDefault();
+                            }
+
+                            ErpEntityLibrary.PersonelHareketleri yenipersonelhareketi = new ErpEntityLibrary.PersonelHareketleri();
+                            yenipersonelhareketi.HareketBelgeId = yenikayit.ID;
+                            yenipersonelhareketi.HareketModul = 18;
+                            yenipersonelhareketi.KayitTarihi = DateTime.Now;
+                            yenipersonelhareketi.PlasiyerId = yenikayit.PlasiyerId;
+                            yenipersonelhareketi.PersonelId = p.PersonelId;
+                            yenipersonelhareketi.Tarih = yenikayit.Tarih;
+                            yenipersonelhareketi.No = yenikayit.No;
+                            yenipersonelhareketi.Turu = yenikayit.Turu;
+                            yenipersonelhareketi.SirketKodu = yenikayit.SirketKodu;
+                            yenipersonelhareketi.BolumKodu = yenikayit.BolumKodu;
+                            yenipersonelhareketi.Aciklama = yenikayit.Aciklama;
+
+                            // A positive balance becomes a debit and a negative one a credit
+                            // stored as a positive amount. For example, debits of 500 and credits
+                            // of 800 give -300, stored as Alacak 300 and Tutar 300.
+                            if (bakiye > 0)
+                            {
+                                yenipersonelhareketi.Borc = bakiye;
+                                yenipersonelhareketi.Alacak = 0;
+                            }
+                            else
+                            {
+                                yenipersonelhareketi.Alacak = bakiye * -1;
+                                yenipersonelhareketi.Borc = 0;
+                            }
+
+                            yenipersonelhareketi.DovizTuru = 1;
+                            yenipersonelhareketi.Tutar = yenipersonelhareketi.Borc + yenipersonelhareketi.Alacak;
+                            if (yenipersonelhareketi.DovizTuru == 1)
+                            {
+                                yenipersonelhareketi.DovizTutar = yenipersonelhareketi.Tutar;
+                                yenipersonelhareketi.DovizKuru = varsayilanKur;
+                            }
+                            // A debit line gets -1 and a credit line gets 1.
+                            if (yenipersonelhareketi.Borc > 0)
+                            {
+                                yenipersonelhareketi.GirisCikisKodu = -1;
+                            }
+                            else if (yenipersonelhareketi.Alacak > 0)
+                            {
+                                yenipersonelhareketi.GirisCikisKodu = 1;
+                            }
+
+                            db.PersonelHareketleri.Add(yenipersonelhareketi);
+                            durumtutari += yenipersonelhareketi.Tutar.Value;
+                        }
+                        islemsayaci += 1;
+                        backgroundWorkerPersonel.ReportProgress(islemsayaci);
+                    }
+                    catch { }
+                }
+                // Lines are only added in memory inside the loop and are written together in this
+                // single save.
+                db.SaveChanges();
+
+                ListeyeEkle("Personel Kayıtları Devredildi.");
+                // The pause gives the log message a moment to show before the work finishes.
+                System.Threading.Thread.Sleep(1000);
+            }
+
+
+        }
+    }
+}

@@ -1,0 +1,255 @@
+using DevExpress.XtraEditors;
+using System;
+using DevExpress.XtraEditors.Controls;
+using System.Linq;
+using ErpEntityLibrary;
+using Kutuphanem;
+using System.Data;
+using System.Data.Entity;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.Utils.Extensions;
+using DevExpress.XtraBars;
+
+using System.Transactions;
+using System.Data.Entity.Migrations;
+
+namespace Quantum_Erp_Devir
+{
+    public partial class FormDevir : DevExpress.XtraEditors.XtraForm
+    {
+        /// <summary>
+        /// Carries each card's open balance (spending total minus type-13 bank movements) from the
+        /// source database into the target one, inside a single transaction scope with a 15-minute
+        /// timeout.
+        /// </summary>
+        void FirmaKrediKartiDevirDb()
+        {
+            int sr = 1;
+
+            try
+            {
+                string deviredileceksirket = gridLookUpEditAktifSirket.EditValue.ToString();
+                string yenisirketkodu = textEditYeniSirketNo.Text;
+                int yil = DateTime.Now.Year;
+                try
+                {
+                    // If the year text does not parse, the current year is kept and the opening
+                    // records are dated at its start.
+                    yil = Convert.ToInt32(textEditYil.Text);
+                }
+                catch (Exception hata)
+                {
+                }
+
+                var tr = new Erp_EntitiyEntities();
+                string conn = tr.Database.Connection.ConnectionString;
+                System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
+                System.Text.RegularExpressions.Regex regex1 = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
+                // The target context is pointed at the new database by rewriting the catalog name
+                // in its connection string. Both spellings are replaced because the regex is
+                // case-sensitive.
+                string ss = regex.Replace(conn, textEditYeniDatabaseAdi.Text);
+                ss = regex1.Replace(ss, textEditYeniDatabaseAdi.Text);
+                tr.Database.Connection.ConnectionString = ss;
+                Erp_EntitiyEntities erpkaynak = new Erp_EntitiyEntities();
+                string cona = erpkaynak.Database.Connection.ConnectionString;
+                System.Text.RegularExpressions.Regex regexa = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
+                System.Text.RegularExpressions.Regex regex1a = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
+                // The source context reads from the database named in textBoxsqldatabase, whatever
+                // catalog the default connection string names.
+                string ssa = regexa.Replace(cona, textBoxsqldatabase.Text);
+                ssa = regex1a.Replace(ssa, textBoxsqldatabase.Text);
+                erpkaynak.Database.Connection.ConnectionString = ssa;
+
+
+                using (TransactionScope scope = new TransactionScope(TransactionScopeOption.Required,
+                    new TimeSpan(0, 15, 0)))
+                {
+                    using (var kayitlari = new Erp_EntitiyEntities())
+                    {
+                        DateTime telpkamyil = Kutuphanem.tarihsaatisle.belirli_YilinYilBasi_tarihi(yil);
+
+                        // This array is never read in this method.
+                        int[] subeler = new int[] { 0, 1, 2, 3, 7, 8, 9, 10 };
+
+                        var kredikartlaridevir = (from kredikard in erpkaynak.KrediKartlari
+                                                  where kredikard.SirketKodu == deviredileceksirket
+                                                  select new
+                                                  {
+                                                      kredikard.BankaHesapId,
+                                                      kredikard.CariKodu,
+                                                      kredikard.HesapKesimGunu,
+                                                      kredikard.Id,
+                                                      kredikard.KartAdi,
+                                                      kredikard.KartSon4No,
+                                                      kredikard.Limit,
+                                                      kredikard.OdemeHesapKesimGunSayisi,
+                                                      kredikard.SirketKodu,
+                                                      kredikard.SktTarihi,
+                                                      KalanLimit = 0d,
+                                                      HarcamaToplami = (from kredikartharcama in erpkaynak.KrediKartHarcamaDetay
+                                                                        where kredikartharcama.KrediKartId == (Int32?)kredikard.Id
+                                                                        select kredikartharcama.Tutar).Sum(),
+                                                      OdemeToplami = (from kredikartodeme in erpkaynak.BankaHareketleri
+                                                                      where (kredikartodeme.KrediKartiId == (Int32?)kredikard.Id) && (((Int32?)kredikartodeme.Turu) == (Int32?)13)
+                                                                      select kredikartodeme.Tutar).Sum()
+
+                                                  });
+                        foreach (var item in kredikartlaridevir)
+                        {
+                            decimal toplam = 0;
+                            try
+                            {
+                                // A null spending total leaves toplam at 0. A null payment total
+                                // leaves it unchanged, so a card with no payments carries its full
+                                // spending.
+                                toplam = item.HarcamaToplami.Value;
+                            }
+                            catch (Exception hata)
+                            {
+                            }
+                            try
+                            {
+                                toplam = toplam - item.OdemeToplami.Value;
+                            }
+                            catch (Exception hata)
+                            {
+                            }
+
+                            int yenikredikartid = 0;
+
+                            try
+                            {
+                                // The card is matched by the same Id first. If there is none, it
+                                // falls back to the last four digits within the new company code,
+                                // and 0 means neither matched.
+                                yenikredikartid = tr.KrediKartlari.Where(m => m.Id == item.Id).FirstOrDefault().Id;
+                            }
+                            catch (Exception hata)
+                            {
+                            }
+
+                            if (yenikredikartid == 0)
+                            {
+                                try
+                                {
+                                    yenikredikartid = tr.KrediKartlari.Where(m => m.KartSon4No == item.KartSon4No && m.SirketKodu == yenisirketkodu).FirstOrDefault().Id;
+                                }
+                                catch (Exception hata)
+                                {
+                                }
+                            }
+
+                            // Zero balances are skipped silently. A negative balance (overpaid) is
+                            // also skipped, and is not reported either.
+                            if (toplam != 0)
+                            {
+                                if (yenikredikartid > 0)
+                                {
+                                    if (toplam > 0)
+                                    {
+                                        var firmaodemegirisi = new ErpEntityLibrary.KrediKartHarcama();
+
+                                        firmaodemegirisi.TaksitTutari = 0;
+                                        // sr is never incremented, so every opening record gets
+                                        // TaksitSayisi 1.
+                                        firmaodemegirisi.TaksitSayisi = sr;
+                                        firmaodemegirisi.Aciklama = "Devir " + item.KartSon4No;
+                                        firmaodemegirisi.SirketKodu = yenisirketkodu;
+                                        firmaodemegirisi.Devir = true;
+                                        // This throws if the new company has no department, and
+                                        // the outer catch then aborts the whole transfer, because
+                                        // the scope is never completed.
+                                        firmaodemegirisi.BolumKodu = tr.Bolumler.Where(f => f.SirketKodu == yenisirketkodu).FirstOrDefault().BolumKodu;
+                                        firmaodemegirisi.BankaHareketId = -1;
+                                        firmaodemegirisi.ProjeId = 0;
+                                        firmaodemegirisi.CariFisId = 0;
+                                        firmaodemegirisi.CariId = 0;
+                                        firmaodemegirisi.Tarih = telpkamyil;
+                                        firmaodemegirisi.IslemFisiMuhasebeHesapId = 0;
+                                        tr.KrediKartHarcama.Add(firmaodemegirisi);
+
+                                        // This save must happen before the instalments are built,
+                                        // so that HarcamaId has the generated key of the new
+                                        // header record.
+                                        tr.SaveChanges();
+
+                                        decimal oodemeler = toplam;
+                                        // Instalments are walked latest-due-first, so the
+                                        // remaining balance is charged to the furthest dues. For
+                                        // example, a balance of 250 with instalments of 100 each
+                                        // due in Mar, Feb and Jan re-creates Mar 100, Feb 100 and
+                                        // Jan 50, and drops any earlier ones.
+                                        var eskikredikartdevirtaksitleri = erpkaynak.KrediKartHarcamaDetay.Where(h => h.KrediKartId == (Int32?)item.Id).OrderByDescending(h => h.Vade);
+                                        foreach (var item1 in eskikredikartdevirtaksitleri.ToList())
+                                        {
+                                            if (oodemeler > 0)
+                                            {
+                                                // A null Tutar throws here, and the outer catch then
+                                                // rolls back every card.
+                                                decimal itemtutar = item1.Tutar.Value;
+
+                                                if (itemtutar > oodemeler)
+                                                {
+                                                    // The last instalment that is carried is cut down to
+                                                    // what is left of the balance, and the remainder
+                                                    // becomes 0, so later iterations add nothing.
+                                                    itemtutar = oodemeler;
+                                                    oodemeler = 0;
+                                                }
+                                                else
+                                                {
+                                                    oodemeler = oodemeler - itemtutar;
+                                                }
+
+                                                if (itemtutar > 0)
+                                                {
+                                                    var firmakredikartekleme = new ErpEntityLibrary.KrediKartHarcamaDetay();
+
+                                                    firmakredikartekleme.TaksitNo = item1.TaksitNo;
+                                                    firmakredikartekleme.Tutar = itemtutar;
+                                                    // Re-created instalments always start fully unpaid,
+                                                    // because the paid part is already taken out of
+                                                    // toplam.
+                                                    firmakredikartekleme.OdenenTutar = 0;
+                                                    firmakredikartekleme.Odendi = false;
+                                                    firmakredikartekleme.ProjeId = 0;
+                                                    firmakredikartekleme.Tarih = item1.Tarih;
+                                                    firmakredikartekleme.HarcamaId = firmaodemegirisi.HarcamaId;
+                                                    firmakredikartekleme.Vade = item1.Vade;
+                                                    firmakredikartekleme.KrediKartId = yenikredikartid;
+                                                    tr.KrediKartHarcamaDetay.Add(firmakredikartekleme);
+                                                }
+                                            }
+                                        }
+
+                                        tr.SaveChanges();
+                                    }
+                                }
+                                else
+                                {
+                                    // yenikredikartid is always 0 at this point, so the message
+                                    // shows 0 rather than the source card's Id.
+                                    ListeyeEkle("Hata : " + yenikredikartid + " Id li Firma Kredi Kartı Devir Şirketinde Bulunamadı .");
+                                }
+                            }
+                        }
+
+                        tr.SaveChanges();
+                    }
+                    // Without Complete, disposing the scope rolls back every save made above. This
+                    // includes the per-card saves, as long as the contexts enlist in the ambient
+                    // transaction.
+                    scope.Complete();
+                }
+
+                // Success is shown with the error message type.
+                FormMesaj.ShowBox("Firma Kredi Kartı Devir Edildi.", "Devir Tamam!", 999, FormMesaj.MesajTuru.Hata);
+            }
+            catch (Exception hata)
+            {
+                FormMesaj.ShowBox(hata.ToString(), "Devir Hatası!", 999, FormMesaj.MesajTuru.Hata);
+            }
+        }
+    }
+}

@@ -1,0 +1,155 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using DevExpress.XtraEditors;
+using ErpEntityLibrary;
+using Kutuphanem;
+
+namespace Quantum_Erp_Devir
+{
+    public partial class FormDevir : XtraForm
+    {
+        private void SenetDevirDb()
+        {
+            //Senetler 
+            try
+            {
+                // If no company is selected, EditValue is null and ToString throws, which is
+                // caught and logged by the outer handler.
+                string deviredileceksirket = gridLookUpEditAktifSirket.EditValue.ToString(),
+                    yenisirketno = (textEditYeniSirketNo.Text);
+
+                int YilIndex = DateTime.Now.Year;
+                try
+                {
+                    // An empty or non-numeric year leaves the current year in place.
+                    YilIndex = Convert.ToInt32(textEditYil.Text);
+                }
+                catch
+                {
+                }
+                // Despite its name, this context is pointed at the new database named in
+                // textEditYeniDatabaseAdi, and the copied notes are added to it below.
+                Erp_EntitiyEntities erpkaynakcontext = new Erp_EntitiyEntities();
+                string sCon = erpkaynakcontext.Database.Connection.ConnectionString;
+                // Two patterns are used because the lookbehind is case-sensitive; together they
+                // cover both spellings of the catalog keyword, and only the database name after it
+                // is replaced.
+                Regex regexs = new Regex(@"(?<=initial catalog=)\w+");
+                Regex re = new Regex(@"(?<=Initial Catalog=)\w+");
+                string sNewKey1 = regexs.Replace(sCon, textEditYeniDatabaseAdi.Text);
+                sNewKey1 = re.Replace(sNewKey1, textEditYeniDatabaseAdi.Text);//le bir key oluşturulda yenikey e yaz.
+                erpkaynakcontext.Database.Connection.ConnectionString = sNewKey1;
+
+                // This context is pointed at the database named in textBoxsqldatabase and is the
+                // one the open notes are read from.
+                Erp_EntitiyEntities erphedefcontext = new Erp_EntitiyEntities();
+                string sCons = erphedefcontext.Database.Connection.ConnectionString;
+                Regex regex = new Regex(@"(?<=initial catalog=)\w+");
+                Regex res = new Regex(@"(?<=Initial Catalog=)\w+");
+                string sNewKeys = regex.Replace(sCons, textBoxsqldatabase.Text);
+                sNewKeys = res.Replace(sNewKeys, textBoxsqldatabase.Text);//le bir key oluşturulda yenikey e yaz.
+                erphedefcontext.Database.Connection.ConnectionString = sNewKeys;
+
+                using (Erp_EntitiyEntities entho = new Erp_EntitiyEntities())
+                {
+                    DateTime yilbasi2 = tarihsaatisle.belirli_YilinYilBasi_tarihi(YilIndex);
+                    short[] durumkodlari = new short[] { 0, 1, 2, 3, 4, 5, 6,7 };
+                    // Only notes whose status is one of 0 to 7 are carried over. The query runs in
+                    // the database, where a null status matches none of them.
+                    var senetlerListesi = erphedefcontext.Senetler.Where(c => c.SirketKodu == deviredileceksirket && (durumkodlari.Contains(c.Durumu.Value)));
+
+                    int sayisenet = 0;
+                    foreach (var senetn in senetlerListesi)
+                    {
+                        try
+                        {
+                            // Each note is copied field by field into a new entity so it is
+                            // inserted as a new row under the new company code, not moved or
+                            // reattached.
+                            Senetler yenisenet = new Senetler();
+                            yenisenet.Tur = senetn.Tur;
+                            yenisenet.No = senetn.No;
+                            yenisenet.SirketKodu = yenisirketno;
+                            yenisenet.Ozelkod = senetn.Ozelkod;
+                            yenisenet.Vade = senetn.Vade;
+                            yenisenet.Tutar = senetn.Tutar;
+                            yenisenet.DovizTutari = senetn.DovizTutari;
+                            yenisenet.DovizTuru = senetn.DovizTuru;
+                            yenisenet.BorcluAdi = senetn.BorcluAdi;
+                            yenisenet.BorcluVergiNoTckNo = senetn.BorcluVergiNoTckNo;
+                            yenisenet.SeriNo = senetn.SeriNo;
+                            yenisenet.Aciklama = senetn.Aciklama;
+                            yenisenet.Durumu = senetn.Durumu;
+                            yenisenet.Ciro = senetn.Ciro;
+                            yenisenet.OdemeYeri = senetn.OdemeYeri;
+                            yenisenet.Kefil1 = senetn.Kefil1;
+                            yenisenet.Kefil2 = senetn.Kefil2;
+                            yenisenet.Pul = senetn.Pul;
+                            yenisenet.Resim = senetn.Resim;
+                            yenisenet.ParcaliTahsilati = senetn.ParcaliTahsilati;
+                            try
+                            {
+                                yenisenet.ZimmetAciklamasi = senetn.ZimmetAciklamasi;
+                                yenisenet.ZimmetPlasiyerId = senetn.ZimmetPlasiyerId;
+                            }
+                            catch
+                            {
+                            }
+                            try
+                            {
+                                yenisenet.VerenCariId = senetn.VerenCariId;
+                            }
+                            catch
+                            {
+                            }
+                            try
+                            {
+                                yenisenet.TahsileCikilanBankaHesapId = senetn.TahsileCikilanBankaHesapId;
+                            }
+                            catch
+                            {
+                            }
+                            try
+                            {
+                                yenisenet.VerilenCariId = senetn.VerilenCariId;
+                            }
+                            catch
+                            {
+                            }
+                            yenisenet.ProjeId = senetn.ProjeId;
+                            yenisenet.EkleyenKullaniciAdiSoyadi = senetn.EkleyenKullaniciAdiSoyadi;
+                            yenisenet.EkleyenKullaniciId = senetn.EkleyenKullaniciId;
+                            yenisenet.EklemeZamani = senetn.EklemeZamani;
+                            yenisenet.DuzeltenKullaniciAdiSoyadi = senetn.DuzeltenKullaniciAdiSoyadi;
+                            yenisenet.DuzeltenKullaniciId = senetn.DuzeltenKullaniciId;
+                            yenisenet.DuzeltmeZamani = senetn.DuzeltmeZamani;
+                            yenisenet.DisProgramFizikselKod = senetn.DisProgramFizikselKod;
+                            erpkaynakcontext.Senetler.Add(yenisenet);
+                            // This counts notes queued for insert, not rows saved, so the logged
+                            // number assumes SaveChanges succeeds.
+                            sayisenet++;
+                        }
+                        catch (Exception hata)
+                        {
+                            // A failure while copying one note is logged with its number, and the
+                            // loop carries on with the rest.
+                            ListeyeEkle(senetn.No + " Numaralı Senet Devri Hata Oluştu !" + hata.ToString());
+                        }
+                    }
+                    // Everything is saved in one call after the loop. If saving fails, no notes
+                    // are written, control goes to the outer catch, and the count message is never
+                    // logged.
+                    erpkaynakcontext.SaveChanges();
+                    ListeyeEkle(sayisenet.ToString() + " Adet Senet Yeni Şirkete Devir Edildi.");
+                }
+                //Senetler
+
+            }
+            catch (Exception ex)
+            {
+                ListeyeEkle("Senet Devri Hata Oluştu !" + ex.ToString());
+            }
+        }
+    }
+}
