@@ -1,7 +1,6 @@
 using ErpEntityLibrary;
 using System;
 using System.Linq;
-using DevExpress.XtraEditors;
 using System.Windows.Forms;
 using System.Data;
 
@@ -798,6 +797,23 @@ namespace Quantum_Erp_Devir
             MailReportEnginde = 36,
             VarlikEmtia = 37,
             Dekont=38
+        }
+
+        /// <summary>
+        /// Record types whose numeric value is the Islemtipi of their number template.
+        /// </summary>
+        public enum EntityKayitTipi : int
+        {
+            KapanisFisi = 99
+        }
+
+        /// <summary>
+        /// Direction code of a movement line: incoming (credit side) or outgoing (debit side).
+        /// </summary>
+        public enum EntityBankaGirisCikisKodu : int
+        {
+            Giris = 1,
+            Cikis = -1
         }
 
       

@@ -1,7 +1,4 @@
-using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Views.Grid;
 using ErpEntityLibrary;
-using Fonksiyonlarim;
 using Kutuphanem;
 using System;
 using System.Linq;
@@ -286,7 +283,7 @@ namespace Quantum_Erp_Devir
                                         // never reset. The value passed to ReportProgress
                                         // therefore keeps growing past any single warehouse.
                                         b = b + 1;
-                                        backgroundWorkercaridevir.ReportProgress(b);
+                                        backgroundWorkerstokDevir.ReportProgress(b);
                                     }
                                     else
                                     {

@@ -6,20 +6,9 @@ using System.Text.RegularExpressions;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using DevExpress.XtraEditors;
-using DevExpress.XtraBars;
-using DevExpress.XtraLayout;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid;
-using DevExpress.Data;
-using DevExpress.ClipboardSource.SpreadsheetML;
-using DevExpress.Utils;
 using ErpEntityLibrary;
 using System.Transactions;
 using System.CodeDom.Compiler;
-using DevExpress.XtraGrid.Views.Base;
 
 namespace Quantum_Erp_Devir
 {

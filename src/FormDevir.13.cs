@@ -1,6 +1,4 @@
-using DevExpress.XtraBars;
 using ErpEntityLibrary;
-using Kutuphane;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using System;
@@ -15,13 +13,6 @@ namespace Quantum_Erp_Devir
 {
     public partial class FormDevir : DevExpress.XtraEditors.XtraForm
     {
-        private DevExpress.XtraEditors.GridLookUpEdit gridLookUpEditAktifSirket;
-        private DevExpress.XtraEditors.TextEdit textEditYeniSirketNo;
-        private DevExpress.XtraEditors.TextEdit textEditYil;
-        private DevExpress.XtraEditors.ProgressBarControl progressBarControl1;
-        private DevExpress.XtraEditors.DateEdit dateEditAlinanBit;
-        private DevExpress.XtraEditors.DateEdit dateEditAlinanBas;
-        private System.ComponentModel.BackgroundWorker backgroundWorkerAlinanSiparisDevri;
 
         #region "ALINAN SİPARİŞ DEVRİ"
         /// <summary>

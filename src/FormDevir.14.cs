@@ -1,6 +1,4 @@
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraSplashScreen;
 using ErpEntityLibrary;
 using System;
 using System.Linq;

@@ -1,5 +1,3 @@
-using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
 using ErpEntityLibrary;
 using System;
 using System.Data;
@@ -367,7 +365,7 @@ namespace Quantum_Erp_Devir
                             RaporlamaSayaci++;
                             // Progress is reported through the background worker, so this method
                             // is expected to run on that worker's thread.
-                            backgroundWorkerAlinanSiparisDevri.ReportProgress(RaporlamaSayaci);
+                            backgroundWorkerVerilenSiparisDevri.ReportProgress(RaporlamaSayaci);
                         }
                         catch (Exception ex)
                         {

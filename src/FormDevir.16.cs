@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using ErpEntityLibrary;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors;
 using System.Transactions;
 using System.Data.Entity;
 
@@ -150,7 +148,7 @@ namespace Quantum_Erp_Devir
                                 // company code. If none exists, cari is null and the next line
                                 // throws. The order is then reported and skipped before anything
                                 // is added for it.
-                                var cari = yenifirma.Cariler.Where(c => c.CariId == sip.CariId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
+                                var cari = eskifirma.Cariler.Where(c => c.CariId == sip.CariId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
                                 yeni.CariId = cari.CariId;
                                 yeni.Brut = sip.Brut;
                                 yeni.Isk = sip.Isk;
@@ -416,7 +414,7 @@ namespace Quantum_Erp_Devir
                                 devredilen++;
                                 // The progress value is the count of finished orders and rises to
                                 // the bar maximum set above.
-                                this.backgroundWorkerAlinanSiparisDevri.ReportProgress(devredilen);
+                                this.backgroundWorkerVerilenSiparisDevri.ReportProgress(devredilen);
                             }
 
                             catch (Exception hata)

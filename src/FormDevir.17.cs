@@ -8,13 +8,6 @@ namespace Quantum_Erp_Devir
 {
     public partial class FormDevir : DevExpress.XtraEditors.XtraForm
     {
-        private DevExpress.XtraEditors.GridLookUpEdit gridLookUpEditAktifSirket;
-        private DevExpress.XtraEditors.TextEdit textEditYeniSirketNo;
-        private DevExpress.XtraEditors.TextEdit textEditYil;
-        private DevExpress.XtraEditors.ProgressBarControl progressBarControl1;
-        private System.ComponentModel.BackgroundWorker backgroundWorkerPersonel;
-        private DevExpress.XtraEditors.TextEdit textEditYeniDatabaseAdi;
-        private TextBox textBoxsqldatabase;
 
         private void PersonelDevriDb()
         {

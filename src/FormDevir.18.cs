@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Transactions;
-using DevExpress.Utils;
 using Kutuphanem;
 using System.Data.Entity;
 
@@ -186,7 +185,7 @@ namespace Quantum_Erp_Devir
                 }
 
 
-                FormMesaj.ShowBox("Firma Kredi Kartı Devir Edildi.", "Devir Tamam!", 999, FormMesaj.MesajTuru.Hata);
+                FormMesaj.ShowBox("Firma Kredi Kartı Devir Edildi.", "Devir Tamam!", 999, FormMesaj.MesajTuru.Ok);
             }
             catch (Exception e)
             {

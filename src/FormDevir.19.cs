@@ -1,17 +1,11 @@
-using DevExpress.XtraEditors;
 using System;
-using DevExpress.XtraEditors.Controls;
 using System.Linq;
 using ErpEntityLibrary;
 using Kutuphanem;
 using System.Data;
 using System.Data.Entity;
-using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.Utils.Extensions;
-using DevExpress.XtraBars;
 
 using System.Transactions;
-using System.Data.Entity.Migrations;
 
 namespace Quantum_Erp_Devir
 {
@@ -228,9 +222,7 @@ namespace Quantum_Erp_Devir
                                 }
                                 else
                                 {
-                                    // yenikredikartid is always 0 at this point, so the message
-                                    // shows 0 rather than the source card's Id.
-                                    ListeyeEkle("Hata : " + yenikredikartid + " Id li Firma Kredi Kartı Devir Şirketinde Bulunamadı .");
+                                    ListeyeEkle("Hata : " + item.Id + " Id li Firma Kredi Kartı Devir Şirketinde Bulunamadı .");
                                 }
                             }
                         }
@@ -243,8 +235,7 @@ namespace Quantum_Erp_Devir
                     scope.Complete();
                 }
 
-                // Success is shown with the error message type.
-                FormMesaj.ShowBox("Firma Kredi Kartı Devir Edildi.", "Devir Tamam!", 999, FormMesaj.MesajTuru.Hata);
+                FormMesaj.ShowBox("Firma Kredi Kartı Devir Edildi.", "Devir Tamam!", 999, FormMesaj.MesajTuru.Ok);
             }
             catch (Exception hata)
             {

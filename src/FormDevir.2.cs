@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using DevExpress.XtraEditors.Controls;
 using ErpEntityLibrary;
 
 namespace Quantum_Erp_Devir
@@ -375,15 +374,15 @@ namespace Quantum_Erp_Devir
                     Thread.Sleep(1000);
                     var cdbs = new List<ErpEntityLibrary.CariDokumanBelge>();
                     // Loops over the copied customer objects in que. Each document is re-pointed
-                    // to the new customer whose DevirId equals item.CariId. A document whose new
+                    // to the new customer whose DevirId equals item.DevirId. A document whose new
                     // customer is not found is dropped, not copied with the old ID.
                     foreach (ErpEntityLibrary.Cari item in que)
                     {
-                        var dbs = dbc.CariDokumanBelge.Where(d => d.CariId == item.CariId);
+                        var dbs = dbc.CariDokumanBelge.Where(d => d.CariId == item.DevirId);
                         foreach (ErpEntityLibrary.CariDokumanBelge cdb in dbs)
                         {
                             ErpEntityLibrary.CariDokumanBelge db = cdb;
-                            ErpEntityLibrary.Cari c = dbc.Cariler.Where(r => r.DevirId == item.CariId && r.SirketKodu == yenisirketkodu).FirstOrDefault();
+                            ErpEntityLibrary.Cari c = dbc.Cariler.Where(r => r.DevirId == item.DevirId && r.SirketKodu == yenisirketkodu).FirstOrDefault();
                             if (c != null)
                             {
                                 db.CariId = c.CariId;
@@ -404,7 +403,7 @@ namespace Quantum_Erp_Devir
                     // company code. Any branch without a matching new customer is left out.
                     foreach (ErpEntityLibrary.Cari item in que)
                     {
-                        var subeler = dbc.CariSube.Where(d => d.CariId == item.CariId);
+                        var subeler = dbc.CariSube.Where(d => d.CariId == item.DevirId);
                         foreach (ErpEntityLibrary.CariSube sube in subeler)
                         {
                             ErpEntityLibrary.CariSube csube = sube;
@@ -509,7 +508,7 @@ namespace Quantum_Erp_Devir
                     var resimNew = new List<ErpEntityLibrary.MalzemeResimleri>();
                     foreach (ErpEntityLibrary.Malzeme malz in malzemeler)
                     {
-                        var queryyenimalzeme = dbc.Malzemeler.Where(cark => malz.DevirId == malz.MalzemeId && malz.SirketKodu == yenisirketkodu);
+                        var queryyenimalzeme = dbc.Malzemeler.Where(cark => cark.DevirId == malz.MalzemeId && cark.SirketKodu == yenisirketkodu);
                         if (queryyenimalzeme.Count() == 0)
                         {
                             ErpEntityLibrary.Malzeme yenimalz = malz;
@@ -672,7 +671,7 @@ namespace Quantum_Erp_Devir
                     // exist in the new company. A value with no match keeps the old ID.
                     try
                     {
-                        var insertmalzs2 = dbc.Malzemeler.Where(mal => mal.SirketKodu == yenisirketkodu);
+                        var insertmalzs2 = ctx.Malzemeler.Where(mal => mal.SirketKodu == yenisirketkodu);
                         foreach (ErpEntityLibrary.Malzeme malz in insertmalzs2)
                         {
                             try
@@ -682,8 +681,6 @@ namespace Quantum_Erp_Devir
                                     var marka = dbc.Malzemeler.Where(m => m.DevirId == malz.MalzemeSinifId && m.SirketKodu == yenisirketkodu).FirstOrDefault();
                                     if (marka != null)
                                     {
-                                        // Only the tracked dbc row is changed here. The
-                                        // SaveChanges below is called on ctx.
                                         malz.MalzemeSinifId = marka.MalzemeId;
 
                                     }

@@ -1,12 +1,9 @@
-using DevExpress.XtraEditors;
 using ErpEntityLibrary;
-using Quantum_Erp_Devir.FormFunctions;
 using System;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using KUT;
 using Microsoft.VisualBasic;
 
 namespace Quantum_Erp_Devir

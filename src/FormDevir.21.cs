@@ -13,12 +13,7 @@ using System.Net.Mime;
 using Kutuphanem;
 using ErpEntityLibrary;
 using System.Data.Entity;
-using System.Data.Entity.Core.Objects;
 using System.Threading;
-using DevExpress.Office.Utils;
-using DevExpress.LookAndFeel;
-using DevExpress.XtraRichEdit;
-using static Kutuphanem.Kutuphane;
 using System.Threading.Tasks;
 
 

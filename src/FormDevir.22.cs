@@ -1,4 +1,3 @@
-using DevExpress.XtraEditors;
 using ErpEntityLibrary;
 using Kutuphanem;
 using System;
@@ -6,8 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data.Entity;
-using System.Data.Entity.Migrations;
-using DevExpress.XtraBars;
 using System.Drawing;
 
 namespace Quantum_Erp_Devir

@@ -4,23 +4,14 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using DevExpress.XtraEditors.Controls;
 using System.Xml;
 using System.IO;
 using System.Reflection;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
 using System.Drawing;
-using DevExpress.XtraGrid.Columns;
-using Quantum_Erp_Devir.Properties;
 using ErpEntityLibrary;
 using Kutuphanem;
-using System.Data.Entity.Core.EntityClient;
-using DevExpress.Data.Export;
-using DevExpress.XtraGrid.Export;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraGrid;
-using DevExpress.XtraRichEdit.API.Native;
 
 namespace Quantum_Erp_Devir
 {
@@ -424,7 +415,7 @@ namespace Quantum_Erp_Devir
                 }
 
                 // The button stays disabled while a worker runs. Every early return after this
-                // point must re-enable it. The return at 409 does not re-enable it.
+                // point must re-enable it.
                 simpleButtonSirketKopyala.Enabled = false;
 
                 if (checkEditFarkliDbOlacak.Checked)
@@ -455,6 +446,7 @@ namespace Quantum_Erp_Devir
                             if (list != null)
                             {
                                 FormMesaj.ShowBox("Yeni Şirketi Numarası Kullanılmış Veya Zaten Yeni Şirket Kopyalanmış!", "Şirket Kayıtlı!", 999, FormMesaj.MesajTuru.Hata);
+                                simpleButtonSirketKopyala.Enabled = true;
                                 return;
                             }
                         }

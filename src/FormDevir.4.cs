@@ -1,7 +1,4 @@
 using ErpEntityLibrary;
-using DevExpress.XtraTabbedMdi;
-using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors;
 using Kutuphanem;
 using System;
 using System.Collections.Generic;
@@ -603,11 +600,11 @@ namespace Quantum_Erp_Devir
 
                     // Progress goes to 40 once the list is built and to 100 after saving. Both
                     // values are within the Maximum of 100 set above.
-                    backgroundWorkercaridevir.ReportProgress(40);
+                    backgroundWorkerMuhasebeKarti.ReportProgress(40);
 
                     context.MuhasebeHesapPlani.AddRange(yeniHesaplar);
                     context.SaveChanges();
-                    backgroundWorkercaridevir.ReportProgress(100);
+                    backgroundWorkerMuhasebeKarti.ReportProgress(100);
                     ListeyeEkle("Muhasebe Hesap Plani Kayıtları Ekleniyor..." + yeniHesaplar.Count().ToString() + " Adet Muhasebe Hesap Planı Kartı Eklendi.");
                 }
             }

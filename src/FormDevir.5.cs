@@ -2,14 +2,10 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.XtraBars;
 using ErpEntityLibrary;
 using Kutuphanem;
-using ErpEntityLibrary.Model;
-using DevExpress.XtraRichEdit;
 using System.Data.SqlClient;
 using System.Data.Entity;
-using DevExpress.XtraEditors;
 
 namespace Quantum_Erp_Devir
 {
@@ -79,7 +75,7 @@ namespace Quantum_Erp_Devir
                 {
                     // Number is fetched and then advanced for type 90 in the new database. If
                     // either call throws, the fixed number "AÇILIŞ" is used instead.
-                    acilisfisi.No = Erp.YeniKayitNumarasiGetir(ErpEntityLibrary.Erp.Modul.Muhasebe, 90, textEditYeniDatabaseAdi.Text);
+                    acilisfisi.No = Erp.YeniKayitNumarasiGetir(Erp.Modul.Muhasebe, 90, textEditYeniDatabaseAdi.Text);
                     Erp.YeniKayitNumaraArtir(Erp.Modul.Muhasebe, 90, textEditYeniDatabaseAdi.Text);
                 }
                 catch

@@ -1,9 +1,3 @@
-using DevExpress.XtraBars.Docking2010.Views.Widget;
-using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using ErpEntityLibrary;
 using Kutuphanem;
 using System;

@@ -10,18 +10,17 @@ using System.Transactions;
 using ErpEntityLibrary;
 
 using Kutuphanem;
-using DevExpress.XtraEditors;
 namespace Quantum_Erp_Devir
 {
     public partial class FormDevir : DevExpress.XtraEditors.XtraForm
     {
         /// <summary>
         /// Sets the final total of a saved voucher. If FisId does not exist, fis is null and the
-        /// assignment throws.
+        /// assignment throws. database names the new company's own database, null the default one.
         /// </summary>
-        void FisToplamGuncelle(int FisId, decimal Toplam)
+        void FisToplamGuncelle(int FisId, decimal Toplam, string database = null)
         {
-            using (Erp_EntitiyEntities db = new Erp_EntitiyEntities())
+            using (Erp_EntitiyEntities db = DevirContext(database))
             {
                 CariHareketFisleri fis = db.CariHareketFisleri.Where(f => f.ID == FisId).FirstOrDefault();
                 {
@@ -33,11 +32,12 @@ namespace Quantum_Erp_Devir
         /// <summary>
         /// Creates and saves a type 90 opening voucher with a zero total. FisToplamGuncelle fills
         /// the total in later. The record number is read and then incremented in the new database,
-        /// so two runs at once can get the same number.
+        /// so two runs at once can get the same number. database names the new company's own
+        /// database, null the default one.
         /// </summary>
-        CariHareketFisleri FisOlusturYeni(DateTime yilbasi ,string yenisirketkodu)
+        CariHareketFisleri FisOlusturYeni(DateTime yilbasi ,string yenisirketkodu, string database = null)
         {
-            using (Erp_EntitiyEntities db = new Erp_EntitiyEntities())
+            using (Erp_EntitiyEntities db = DevirContext(database))
             {
                 CariHareketFisleri fis = new CariHareketFisleri();
                 {
