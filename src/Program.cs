@@ -7,15 +7,25 @@ using System.Windows.Forms;
 
 namespace Quantum_Erp_Devir
 {
-    internal static class Program
+    public static class Program
     {
         /// <summary>
-        /// Fills FormMenu from the config (server, database and SQL login from the
-        /// "Erp_EntitiyEntities" connection string, the company from appSettings) and the
-        /// operating-system account, then opens FormDevir.
+        /// Fills FormMenu from the config and the operating-system account, then opens FormDevir.
         /// </summary>
         [STAThread]
         private static void Main()
+        {
+            FormMenuDoldur();
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new FormDevir());
+        }
+
+        /// <summary>
+        /// Server, database and SQL login from the "Erp_EntitiyEntities" connection string, the
+        /// login company from appSettings, the user from the operating-system account.
+        /// </summary>
+        public static void FormMenuDoldur()
         {
             string cs = ConfigurationManager.ConnectionStrings["Erp_EntitiyEntities"].ConnectionString;
             var entity = new DbConnectionStringBuilder { ConnectionString = cs };
@@ -33,10 +43,6 @@ namespace Quantum_Erp_Devir
             FormMenu.BolumNo = ConfigurationManager.AppSettings["BolumNo"];
             FormMenu.AktifKullanici.ID = KullaniciNo();
             FormMenu.AktifKullanici.AdiSoyadi = Environment.UserName;
-
-            Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new FormDevir());
         }
 
         /// <summary>The account's numeric user id (Linux: the Uid line of /proc/self/status); 0 where there is none.</summary>
