@@ -11,6 +11,29 @@ namespace DevExpress.XtraEditors
 {
     public class XtraForm : Form
     {
+        private bool closing;
+
+        /// <summary>
+        /// Mono's Application.Exit raises FormClosing again on the form whose FormClosing handler
+        /// calls it (FormDevir does); the nested raise is let through without running the handler
+        /// twice, as on .NET Framework.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (closing)
+            {
+                return;
+            }
+            closing = true;
+            try
+            {
+                base.OnFormClosing(e);
+            }
+            finally
+            {
+                closing = false;
+            }
+        }
     }
 
     public enum ImageLocation
