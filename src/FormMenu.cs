@@ -1,3 +1,5 @@
+// Stand-in for the full program's main menu and sign-in (FormMenu), which this tool does not include:
+// only the session values the form reads, filled by Program from App.config and the OS account.
 using ErpEntityLibrary;
 
 namespace Quantum_Erp_Devir
