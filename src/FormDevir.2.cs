@@ -1073,13 +1073,14 @@ namespace Quantum_Erp_Devir
                         }
                         // The source recipe headers are walked once more for the three tables that
                         // hang off ReceteId: cost centre links, quality constants and shared
-                        // products.
+                        // products. The headers come back as the objects copied above, whose
+                        // ReceteId is now the new one, so the source Id is read from DevirId.
                         var URetRec = dbc.UretimReceteleri.Where(cark => cark.SirketKodu == deviredileceksirket);
 
                         foreach (ErpEntityLibrary.UretimReceteleri ure in URetRec)
                         {
-                            ErpEntityLibrary.UretimReceteleri r = dbc.UretimReceteleri.Where(r2 => r2.DevirId == ure.ReceteId && r2.SirketKodu == yenisirketkodu).FirstOrDefault();
-                            var ureBagliMerkezs = dbc.UretimRecetesiMasrafMerkeziBaglanti.Where(b => b.ReceteId == ure.ReceteId);
+                            ErpEntityLibrary.UretimReceteleri r = dbc.UretimReceteleri.Where(r2 => r2.DevirId == ure.DevirId && r2.SirketKodu == yenisirketkodu).FirstOrDefault();
+                            var ureBagliMerkezs = dbc.UretimRecetesiMasrafMerkeziBaglanti.Where(b => b.ReceteId == ure.DevirId);
                             foreach (var eskibaglanti in ureBagliMerkezs)
                             {
                                 // Cost centre links are built as new objects. If the cost centre
@@ -1100,7 +1101,7 @@ namespace Quantum_Erp_Devir
                             }
                             if (r != null)
                             {
-                                var qks = dbc.KaliteKontrolSabitleriRecete.Where(b => b.ReceteId == ure.ReceteId);
+                                var qks = dbc.KaliteKontrolSabitleriRecete.Where(b => b.ReceteId == ure.DevirId);
                                 foreach (var eskiqk in qks)
                                 {
                                     var yeniqk = new ErpEntityLibrary.KaliteKontrolSabitleriRecete();
@@ -1118,7 +1119,7 @@ namespace Quantum_Erp_Devir
                                 // field, meaning the product and the twelve packaging slots, is
                                 // remapped only when positive and found. Otherwise the old value
                                 // stays.
-                                var qtros = dbc.UretimRecetesiTemelOrtakUretilecekMalzeme.Where(b => b.TemelReceteId == ure.ReceteId);
+                                var qtros = dbc.UretimRecetesiTemelOrtakUretilecekMalzeme.Where(b => b.TemelReceteId == ure.DevirId);
                                 foreach (var eskiortak in qtros)
                                 {
                                     ErpEntityLibrary.UretimRecetesiTemelOrtakUretilecekMalzeme yeniOrtak = eskiortak;

@@ -193,7 +193,9 @@ namespace Quantum_Erp_Devir
                 // own; if the second fails, the company stays saved without a head office.
                 dbc.SaveChanges();
                 ListeyeEkle("Yeni Şirket Açıldı (Hedef Database)");
-                backgroundWorkerSirketKopyalam.ReportProgress(10);
+                // This runs on the UI thread, not on a worker: the bar is set directly, since
+                // reporting on the copy worker throws once that worker has run.
+                progressBarControl1.EditValue = 10;
 
                 var yeniBolum = new Bolumler();
                 yeniBolum.Aciklama = "Merkez";
@@ -205,7 +207,7 @@ namespace Quantum_Erp_Devir
                 dbc.SaveChanges();
 
                 ListeyeEkle("Yeni Bölüm Açıldı (Hedef Database)");
-                backgroundWorkerSirketKopyalam.ReportProgress(12);
+                progressBarControl1.EditValue = 12;
 
                 // Şimdi sistem database'inde de şirket kaydı oluştur (eğer gerekliyse)
                 if (checkEditFarkliDbOlacak.Checked)
