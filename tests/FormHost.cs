@@ -23,6 +23,17 @@ namespace Quantum_Erp_Devir.Tests
             ManualResetEventSlim shown = new ManualResetEventSlim();
             thread = new Thread(() =>
             {
+                // Mono's WindowsFormsSynchronizationContext posts through one static control made on
+                // the first UI thread, which ends with its host; point it at this host's thread so
+                // BackgroundWorker events reach this form, as on the program's single UI thread.
+                FieldInfo posta = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+                if (posta != null)
+                {
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(WindowsFormsSynchronizationContext).TypeHandle);
+                    Control control = new Control();
+                    control.CreateControl();
+                    posta.SetValue(null, control);
+                }
                 Form = new FormDevir();
                 Form.Shown += (s, e) => shown.Set();
                 Application.Run(Form);
