@@ -193,7 +193,9 @@ namespace Quantum_Erp_Devir
                 // own; if the second fails, the company stays saved without a head office.
                 dbc.SaveChanges();
                 ListeyeEkle("Yeni Şirket Açıldı (Hedef Database)");
-                backgroundWorkerSirketKopyalam.ReportProgress(10);
+                // This runs on the UI thread, not on backgroundWorkerSirketKopyalam, whose
+                // ReportProgress throws once it has run in the session; so the bar is set here.
+                progressBarControl1.EditValue = 10;
 
                 var yeniBolum = new Bolumler();
                 yeniBolum.Aciklama = "Merkez";
@@ -205,7 +207,7 @@ namespace Quantum_Erp_Devir
                 dbc.SaveChanges();
 
                 ListeyeEkle("Yeni Bölüm Açıldı (Hedef Database)");
-                backgroundWorkerSirketKopyalam.ReportProgress(12);
+                progressBarControl1.EditValue = 12;
 
                 // Şimdi sistem database'inde de şirket kaydı oluştur (eğer gerekliyse)
                 if (checkEditFarkliDbOlacak.Checked)
@@ -309,9 +311,9 @@ namespace Quantum_Erp_Devir
             bool result = false;
             try
             {
-                // The path is StartupPath\<AppName>.exe.Config. For example, with product name
+                // The path is <program folder>/<AppName>.exe.Config. For example, with product name
                 // "Quantum_Erp_Devir" the file is Quantum_Erp_Devir.exe.Config.
-                var appConfigPath = Application.StartupPath + @"\" + AppName.Trim() + ".exe.Config";
+                var appConfigPath = ConfigDosyasi(AppName.Trim() + ".exe.Config");
                 var doc = new XmlTextReader(appConfigPath);
                 // With a null XmlResolver, no external entities or DTDs are fetched while the
                 // config is read.
@@ -364,6 +366,25 @@ namespace Quantum_Erp_Devir
                 result = false;
             }
             return result;
+        }
+
+        /// <summary>
+        /// A file in the program's folder. File names are case-sensitive here and the build writes
+        /// the config as ".exe.config", so a file whose name differs only in case is taken.
+        /// </summary>
+        private static string ConfigDosyasi(string dosyaAdi)
+        {
+            string klasor = ProgramKlasoru();
+            string yol = Path.Combine(klasor, dosyaAdi);
+            if (!File.Exists(yol) && Directory.Exists(klasor))
+            {
+                string ayni = Directory.GetFiles(klasor).FirstOrDefault(f => string.Equals(Path.GetFileName(f), dosyaAdi, StringComparison.OrdinalIgnoreCase));
+                if (ayni != null)
+                {
+                    yol = ayni;
+                }
+            }
+            return yol;
         }
 
         // Hedef (yeni) DB için config entry oluşturur: Erp_EntitiyEntitiesTarget
@@ -514,9 +535,19 @@ namespace Quantum_Erp_Devir
         {
             // Dosya adı: <DatabaseName>_YYYYMMDD.bak
             string backupFileName = string.Format("{0}_{1}.bak", databaseName, DateTime.Now.ToString("yyyyMMdd"));
-            // Backup dizini
-            string backupDir = Application.StartupPath + @"\DevirDatabase\";
+            // Backup dizini: the DevirDatabase folder beside the program.
+            string backupDir = Path.Combine(ProgramKlasoru(), "DevirDatabase");
             return Path.Combine(backupDir, backupFileName);
+        }
+
+        /// <summary>
+        /// The folder of the program's own file. When the program runs by itself this is
+        /// Application.StartupPath; when another process hosts the form (a test runner), it is still
+        /// the program's folder, not the host's.
+        /// </summary>
+        private static string ProgramKlasoru()
+        {
+            return Path.GetDirectoryName(typeof(FormDevir).Assembly.Location);
         }
 
         // Connection string oluştur

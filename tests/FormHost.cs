@@ -23,6 +23,7 @@ namespace Quantum_Erp_Devir.Tests
             ManualResetEventSlim shown = new ManualResetEventSlim();
             thread = new Thread(() =>
             {
+                PostlarBuThreadeGelsin();
                 Form = new FormDevir();
                 Form.Shown += (s, e) => shown.Set();
                 Application.Run(Form);
@@ -33,6 +34,23 @@ namespace Quantum_Erp_Devir.Tests
             if (!shown.Wait(60000))
             {
                 throw new TimeoutException("FormDevir did not open.");
+            }
+        }
+
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts (a BackgroundWorker's ProgressChanged and
+        /// RunWorkerCompleted) through one static control, made on the first UI thread of the
+        /// process; once an earlier host's thread has ended, those posts never run. Each host's
+        /// thread makes its own, so they come back to this form's thread, as in the program.
+        /// </summary>
+        private static void PostlarBuThreadeGelsin()
+        {
+            FieldInfo field = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+            if (field != null)
+            {
+                Control control = new Control();
+                control.CreateControl();
+                field.SetValue(null, control);
             }
         }
 
