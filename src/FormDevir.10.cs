@@ -45,8 +45,8 @@ namespace Quantum_Erp_Devir
                             {
                                 // Failures while getting or advancing the number are swallowed, so
                                 // the header can be saved with its default No.
-                                MalzemeFis.No = Erp.YeniKayitNumarasiGetir(Erp.Modul.Malzeme, 90, textEditYeniDatabaseAdi.Text);
-                                Erp.YeniKayitNumaraArtir(Erp.Modul.Malzeme, 90, textEditYeniDatabaseAdi.Text);
+                                MalzemeFis.No = Erp.YeniKayitNumarasiGetir(Erp.Modul.Malzeme, 90, "");
+                                Erp.YeniKayitNumaraArtir(Erp.Modul.Malzeme, 90, "");
                             }
                             catch { }
                             MalzemeFis.Aciklama = Tarih.ToLongDateString() + " Tarihli Mali Yıl Açılış Kaydı";
@@ -124,7 +124,7 @@ namespace Quantum_Erp_Devir
                                     (from har in erp.BelgeDetaylari
                                      where har.GirisCikisKodu == 1 && har.MalzemeId == malzeme.MalzemeId
                                      select har)
-                                    .Sum(s => (s.Net) / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari))
+                                    .Average(s => (s.Net) / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari))
                                     ,
 
                                     #endregion
@@ -179,9 +179,9 @@ namespace Quantum_Erp_Devir
                                         try { songiris = (decimal)MalzemeListesi.SonGiris; }
                                         catch { }
                                         decimal girisortmaliyet = 0;
-                                        // GirislerinOrt is the sum of per-line unit prices over
-                                        // all entries. For example, entries priced 5 and 7 give
-                                        // 12.
+                                        // GirislerinOrt is the average of per-line unit prices
+                                        // over all entries. For example, entries priced 5 and 7
+                                        // give 6.
                                         try { girisortmaliyet = (decimal)MalzemeListesi.GirislerinOrt; }
                                         catch { }
                                         // Index 0 uses FIFO, 1 the last purchase (Turu 1), 2
@@ -257,8 +257,8 @@ namespace Quantum_Erp_Devir
                                             #region KAYIT YAZ
                                             // Unlike the first header, a numbering failure here is
                                             // not swallowed, so it rolls back the whole transfer.
-                                            MalzemeFis.No = Erp.YeniKayitNumarasiGetir(Erp.Modul.Malzeme, 90, textEditYeniDatabaseAdi.Text);
-                                            Erp.YeniKayitNumaraArtir(Erp.Modul.Malzeme, 90, textEditYeniDatabaseAdi.Text);
+                                            MalzemeFis.No = Erp.YeniKayitNumarasiGetir(Erp.Modul.Malzeme, 90, "");
+                                            Erp.YeniKayitNumaraArtir(Erp.Modul.Malzeme, 90, "");
                                             MalzemeFis.Aciklama = Tarih.ToLongDateString() + " Tarihli Mali Yıl Açılış Kaydı";
                                             MalzemeFis.BelgeNo = "";
                                             MalzemeFis.BolumKodu = erp.Bolumler.FirstOrDefault(f => f.SirketKodu == yenisirketkodu).BolumKodu;

@@ -143,7 +143,7 @@ namespace Quantum_Erp_Devir
                                 SonUretimdenGirisFiyati = erpkaynak.BelgeDetaylari.Where(har => har.Turu == 26 && har.MalzemeId == malzeme.MalzemeId && har.Tarih < yilbasi).OrderByDescending(har => har.Tarih).Select(s => s.Net / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari)).FirstOrDefault(),
                                 Bakiye = erpkaynak.BelgeDetaylari.Where(har => har.AmbarKodu == ambar.AmbarKodu && har.SirketKodu == deviredileceksirket && har.MalzemeId == malzeme.MalzemeId && har.Tarih < yilbasi).Sum(har => har.AnaMiktari * har.GirisCikisKodu),
                                 SonGiris = erpkaynak.BelgeDetaylari.Where(har => har.GirisCikisKodu == 1 && har.MalzemeId == malzeme.MalzemeId && har.Tarih < yilbasi).OrderByDescending(har => har.Tarih).Select(s => s.Net / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari)).FirstOrDefault(),
-                                GirislerinOrt = erpkaynak.BelgeDetaylari.Where(har => har.GirisCikisKodu == 1 && har.MalzemeId == malzeme.MalzemeId && har.Tarih < yilbasi).Sum(s => s.Net / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari)),
+                                GirislerinOrt = erpkaynak.BelgeDetaylari.Where(har => har.GirisCikisKodu == 1 && har.MalzemeId == malzeme.MalzemeId && har.Tarih < yilbasi).Average(s => s.Net / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari)),
                                 YeniMalzemeId = malzeme.MalzemeId
                             });
                             foreach (var stok in malzemeler)
@@ -217,7 +217,7 @@ namespace Quantum_Erp_Devir
 
 
                                         // Combo indexes: 0 is FIFO, 1 is last purchase, 2 is the
-                                        // entry sum, and 3 is the first positive value in a
+                                        // entry average, and 3 is the first positive value in a
                                         // fallback chain. Any other index leaves BrmFiyati at its
                                         // default.
                                         if (comboBoxEditMalzemedevirMaliyet.SelectedIndex == 0)
@@ -239,9 +239,9 @@ namespace Quantum_Erp_Devir
                                         else if (comboBoxEditMalzemedevirMaliyet.SelectedIndex == 3)
                                         {
                                             // Fallback order: last purchase, then last production
-                                            // receipt, then FIFO, then entry sum, then last entry.
-                                            // If every value is zero or less, BrmFiyati is never
-                                            // set.
+                                            // receipt, then FIFO, then entry average, then last
+                                            // entry. If every value is zero or less, BrmFiyati is
+                                            // never set.
                                             if (sonalisfiyati > 0) { satir.BrmFiyati = sonalisfiyati; }
                                             else if (sonuretimdenalinanfiyat > 0) { satir.BrmFiyati = sonuretimdenalinanfiyat; }
                                             else if (fifobrmfiyat > 0) { satir.BrmFiyati = fifobrmfiyat; }

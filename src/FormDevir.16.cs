@@ -13,7 +13,7 @@ namespace Quantum_Erp_Devir
     {
         /// <summary>
         /// Runs on the background worker thread, since progress goes out through
-        /// backgroundWorkerAlinanSiparisDevri.ReportProgress. Orders are read through yenifirma and
+        /// backgroundWorkerVerilenSiparisDevri.ReportProgress. Orders are read through yenifirma and
         /// written through eskifirma, each pointed at the database named in its own text box.
         /// </summary>
         private void VerilenSiparisDevriDb()

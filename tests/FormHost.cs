@@ -23,6 +23,13 @@ namespace Quantum_Erp_Devir.Tests
             ManualResetEventSlim shown = new ManualResetEventSlim();
             thread = new Thread(() =>
             {
+                // Mono posts every WindowsFormsSynchronizationContext callback (BackgroundWorker
+                // progress and completion) to one hidden control made on the first UI thread of
+                // the process; a later host's jobs would never complete. Make it on this thread.
+                Control poster = new Control();
+                poster.CreateControl();
+                System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(WindowsFormsSynchronizationContext).TypeHandle);
+                typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, poster);
                 Form = new FormDevir();
                 Form.Shown += (s, e) => shown.Set();
                 Application.Run(Form);
