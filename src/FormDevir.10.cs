@@ -124,7 +124,7 @@ namespace Quantum_Erp_Devir
                                     (from har in erp.BelgeDetaylari
                                      where har.GirisCikisKodu == 1 && har.MalzemeId == malzeme.MalzemeId
                                      select har)
-                                    .Sum(s => (s.Net) / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari))
+                                    .Average(s => (s.Net) / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari))
                                     ,
 
                                     #endregion
@@ -179,9 +179,9 @@ namespace Quantum_Erp_Devir
                                         try { songiris = (decimal)MalzemeListesi.SonGiris; }
                                         catch { }
                                         decimal girisortmaliyet = 0;
-                                        // GirislerinOrt is the sum of per-line unit prices over
-                                        // all entries. For example, entries priced 5 and 7 give
-                                        // 12.
+                                        // GirislerinOrt is the average of per-line unit prices
+                                        // over all entries. For example, entries priced 5 and 7
+                                        // give 6.
                                         try { girisortmaliyet = (decimal)MalzemeListesi.GirislerinOrt; }
                                         catch { }
                                         // Index 0 uses FIFO, 1 the last purchase (Turu 1), 2
