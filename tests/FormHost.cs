@@ -23,6 +23,7 @@ namespace Quantum_Erp_Devir.Tests
             ManualResetEventSlim shown = new ManualResetEventSlim();
             thread = new Thread(() =>
             {
+                WorkerOlaylariBuThreadde();
                 Form = new FormDevir();
                 Form.Shown += (s, e) => shown.Set();
                 Application.Run(Form);
@@ -33,6 +34,22 @@ namespace Quantum_Erp_Devir.Tests
             if (!shown.Wait(60000))
             {
                 throw new TimeoutException("FormDevir did not open.");
+            }
+        }
+
+        /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext posts every BackgroundWorker's progress and
+        /// completion through one static control, made on the first UI thread, which ends with its
+        /// host: so a later host's workers never complete. This remakes that control on this thread.
+        /// </summary>
+        private static void WorkerOlaylariBuThreadde()
+        {
+            FieldInfo field = typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static);
+            if (field != null)
+            {
+                Control control = new Control();
+                control.CreateControl();
+                field.SetValue(null, control);
             }
         }
 

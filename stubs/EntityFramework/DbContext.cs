@@ -46,9 +46,9 @@ namespace System.Data.Entity
         public DbContextConfiguration Configuration { get; private set; }
 
         /// <summary>
-        /// Inserts the added entities in the order they were added (an integer key left at 0 is
-        /// assigned by the database and written back), then updates every tracked entity whose
-        /// values differ from those read. Returns the number of rows written.
+        /// Inserts the added entities in the order they were added (an integer key is an identity:
+        /// the database assigns it, whatever the entity holds, and it is written back), then updates
+        /// every tracked entity whose values differ from those read. Returns the number of rows written.
         /// </summary>
         public virtual int SaveChanges()
         {
@@ -228,7 +228,7 @@ namespace System.Data.Entity
             HashSet<string> existing = Columns(connection, transaction, database, entry.Table);
             EntityMap map = entry.Map;
             object[] values = map.Values(entry.Entity);
-            bool generated = map.Key != null && map.IsIntegerKey && Convert.ToInt64(values[map.KeyIndex]) == 0;
+            bool generated = map.Key != null && map.IsIntegerKey;
             List<string> names = new List<string>();
             using (MySqlCommand command = Command(connection, transaction, null))
             {

@@ -113,7 +113,8 @@ namespace System.Data.Entity
     /// <summary>
     /// Prepares a query for LINQ to Objects: each DbSet it names (also through a captured variable
     /// or another query) becomes the rows read now, once per execution; member reads and instance
-    /// calls on a null object give the default, as do Nullable.Value and casts of a null nullable.
+    /// calls on a null object give the default, as do Nullable.Value and casts of a null nullable,
+    /// except as the item of a Contains, which a null item does not match (SQL's NULL IN (...)).
     /// </summary>
     internal sealed class QueryRewriter : ExpressionVisitor
     {
@@ -165,6 +166,14 @@ namespace System.Data.Entity
 
         protected override Expression VisitMethodCall(MethodCallExpression node)
         {
+            Expression nullable = node.Object == null && node.Method.Name == "Contains" && node.Arguments.Count == 2 ? NullableOperand(node.Arguments[1]) : null;
+            if (nullable != null)
+            {
+                // list.Contains((short)x) or list.Contains(x.Value): in SQL a null x is in no list.
+                ParameterExpression item = Expression.Variable(nullable.Type);
+                Expression contains = node.Update(null, new[] { Visit(node.Arguments[0]), Expression.Convert(Expression.Property(item, "Value"), node.Arguments[1].Type) });
+                return Expression.Block(typeof(bool), new[] { item }, Expression.Assign(item, Visit(nullable)), Expression.AndAlso(Expression.Property(item, "HasValue"), contains));
+            }
             Expression target = Visit(node.Object);
             List<Expression> arguments = node.Arguments.Select(Visit).ToList();
             if (target == null || target is ConstantExpression || target.Type.IsValueType || typeof(IQueryable).IsAssignableFrom(target.Type))
@@ -183,6 +192,16 @@ namespace System.Data.Entity
                 return Safe(operand, node.Type, t => node.Update(t));
             }
             return node.Update(operand);
+        }
+
+        /// <summary>The nullable that a cast to its value type or a .Value read takes; null for anything else.</summary>
+        private static Expression NullableOperand(Expression expression)
+        {
+            UnaryExpression convert = expression as UnaryExpression;
+            MemberExpression member = expression as MemberExpression;
+            Expression operand = convert != null && (convert.NodeType == ExpressionType.Convert || convert.NodeType == ExpressionType.ConvertChecked) ? convert.Operand
+                : member != null && member.Member.Name == "Value" ? member.Expression : null;
+            return operand != null && Nullable.GetUnderlyingType(operand.Type) != null && Nullable.GetUnderlyingType(expression.Type) == null ? operand : null;
         }
 
         /// <summary>The rows of a DbSet, or the rewritten expression of another query; null for anything else.</summary>
