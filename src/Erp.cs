@@ -824,9 +824,10 @@ namespace Quantum_Erp_Devir
         /// Returns today plus the amount-weighted average number of days to due date of the open
         /// balance. The newest movements on the balance side are counted as the open part. Example:
         /// the debit balance is 300, the newest debit is 200 due in 10 days and the next is 150 due
-        /// 20 days ago. That gives 200*10 + 100*(-20) = 0, so the result is today.
+        /// 20 days ago. That gives 200*10 + 100*(-20) = 0, so the result is today. With oncesi, only
+        /// movements dated before it count.
         /// </summary>
-        public static DateTime CariHesapOrtalamVadeGetir(int CariId, int GelenGizliBelgeTuru, string sirketno)
+        public static DateTime CariHesapOrtalamVadeGetir(int CariId, int GelenGizliBelgeTuru, string sirketno, DateTime? oncesi = null)
         {
             Erp_EntitiyEntities DB = new Erp_EntitiyEntities();
 
@@ -848,7 +849,7 @@ namespace Quantum_Erp_Devir
             decimal totalalacak = 0;
             DateTime sonuc = DateTime.Today;
 
-            var hda = DB.CariHareketleri.Where(har => har.CariId == CariId && har.SirketKodu == sirketno);
+            var hda = DB.CariHareketleri.Where(har => har.CariId == CariId && har.SirketKodu == sirketno && (oncesi == null || har.Tarih < oncesi));
             
             // A GelenGizliBelgeTuru of 1 keeps only hidden documents and 2 keeps only the rest.
             // Any other value keeps all movements.
@@ -897,7 +898,7 @@ namespace Quantum_Erp_Devir
             }
             
 
-            var hdaFifo = DB.CariHareketleri.Where(har => har.CariId == CariId && har.SirketKodu == sirketno);
+            var hdaFifo = DB.CariHareketleri.Where(har => har.CariId == CariId && har.SirketKodu == sirketno && (oncesi == null || har.Tarih < oncesi));
 
             if (GelenGizliBelgeTuru == 1)
             {

@@ -116,7 +116,7 @@ namespace Quantum_Erp_Devir
                             List<CariHareketleri> satirlar = new List<CariHareketleri>();
                             if (comboBoxEditcaridevirtipi.SelectedIndex == 0)
                             {
-                                DateTime vade = Erp.CariHesapOrtalamVadeGetir(cari.CariId, gizliTuru, deviredileceksirket);
+                                DateTime vade = Erp.CariHesapOrtalamVadeGetir(cari.CariId, gizliTuru, deviredileceksirket, ayriDb ? yilbasi : (DateTime?)null);
                                 satirlar.Add(CariDevirHareketiOlustur(fis, yilbasi, vade, yenicari.CariId, borc, fis.No, fis.Aciklama, Math.Abs(bakiye), Math.Abs(bakiye), 1, 1));
                             }
                             else

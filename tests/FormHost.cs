@@ -23,7 +23,11 @@ namespace Quantum_Erp_Devir.Tests
             ManualResetEventSlim shown = new ManualResetEventSlim();
             thread = new Thread(() =>
             {
+                // Mono's WindowsFormsSynchronizationContext posts to one control made on the first UI
+                // thread of the process, so the BackgroundWorker events of a later form never ran.
+                WindowsFormsSynchronizationContext.AutoInstall = false;
                 Form = new FormDevir();
+                SynchronizationContext.SetSynchronizationContext(new FormContext(Form));
                 Form.Shown += (s, e) => shown.Set();
                 Application.Run(Form);
             });
@@ -33,6 +37,32 @@ namespace Quantum_Erp_Devir.Tests
             if (!shown.Wait(60000))
             {
                 throw new TimeoutException("FormDevir did not open.");
+            }
+        }
+
+        /// <summary>Runs posted work (a BackgroundWorker's events) on the form's own thread.</summary>
+        private sealed class FormContext : SynchronizationContext
+        {
+            private readonly Control control;
+
+            public FormContext(Control control)
+            {
+                this.control = control;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                control.BeginInvoke(d, new object[] { state });
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                control.Invoke(d, new object[] { state });
+            }
+
+            public override SynchronizationContext CreateCopy()
+            {
+                return this;
             }
         }
 
