@@ -81,7 +81,7 @@ namespace Quantum_Erp_Devir
 
 
                 // This points yenifirma at the database typed in textBoxsqldatabase. The order
-                // list and the customer accounts are both read from it.
+                // list is read from it; the customer accounts are looked up through eskifirma.
                 yenifirma.Database.Connection.ConnectionString = _connectionStringyeni;
 
                 yenifirma.Configuration.ProxyCreationEnabled = false;

@@ -480,9 +480,10 @@ namespace Quantum_Erp_Devir
                     db.Kredi.AddRange(Kredile);
                     db.SaveChanges();
                     // Plan rows are read only after the loans are saved, because their KrediId has
-                    // to be matched against loans whose DevirId holds the old loan id. All plan
-                    // rows of the company are taken, including those of closed loans.
-                    ko = emi.KrediOdemePlani.Where(k => k.SirketKodu == deviredileceksirket);
+                    // to be matched against loans whose DevirId holds the old loan id. Only the
+                    // plan rows of the loans carried above are taken; closed loans' rows stay.
+                    List<int?> tasinanKrediler = Kredile.Select(k => k.DevirId).ToList();
+                    ko = emi.KrediOdemePlani.Where(k => k.SirketKodu == deviredileceksirket && tasinanKrediler.Contains(k.KrediId));
                     foreach (KrediOdemePlani krediop in ko)
                     {
                         KrediOdemePlani ss = krediop;

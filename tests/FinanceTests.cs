@@ -166,7 +166,7 @@ namespace Quantum_Erp_Devir.Tests
                 Assert.Equal("Kredi Devri Tamamlandı.", host.Mesaj());
                 Assert.Equal(v.YeniBanka + "/" + v.YeniMalzeme + "/" + acik, FormHost.Sql("SELECT GROUP_CONCAT(CONCAT_WS('/', BankaHesapId, HizmetKartiIdFaiz, DevirId)) FROM Kredi WHERE SirketKodu = @p0", v.Yeni));
                 int yeniKredi = N(null, "SELECT Id FROM Kredi WHERE SirketKodu = @p0", v.Yeni);
-                Assert.Equal(yeniKredi + "/999999999/1," + yeniKredi + "/0," + kapali + "/999999999/1",
+                Assert.Equal(yeniKredi + "/999999999/1," + yeniKredi + "/0",
                     FormHost.Sql("SELECT GROUP_CONCAT(CONCAT_WS('/', KrediId, OdemeBankaHareketId, Devirden) ORDER BY Id) FROM KrediOdemePlani WHERE SirketKodu = @p0", v.Yeni));
                 Assert.Equal("2/3", FormHost.Sql("SELECT CONCAT((SELECT COUNT(*) FROM Kredi WHERE SirketKodu = @p0), '/', (SELECT COUNT(*) FROM KrediOdemePlani WHERE SirketKodu = @p0))", v.Kod));
             }
