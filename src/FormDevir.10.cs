@@ -242,6 +242,7 @@ namespace Quantum_Erp_Devir
                                         BelgeHar.GizliBelge = false;
                                         BelgeHar.PersonelId = 0;
                                         erp.BelgeDetaylari.Add(BelgeHar);
+                                        belgetutari += Convert.ToDecimal(BelgeHar.GenelTutar);
                                         yapilankayit = yapilankayit + 1;
                                         // Every 250 lines the pending lines are saved and a fresh
                                         // header is opened for this warehouse. A warehouse with
@@ -292,7 +293,13 @@ namespace Quantum_Erp_Devir
                                 }
                             }
                             // Saves the lines left over from the last, partial batch of this
-                            // warehouse.
+                            // warehouse with their header's total; a header left without lines
+                            // (no balances, or a batch that ended on the last line) is deleted.
+                            MalzemeFis.Tutar = belgetutari;
+                            if (yapilankayit == 0)
+                            {
+                                erp.MalzemeFisleri.Remove(MalzemeFis);
+                            }
                             erp.SaveChanges();
                         }
                     }

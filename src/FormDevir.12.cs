@@ -50,7 +50,7 @@ namespace Quantum_Erp_Devir
                     db.Database.Connection.ConnectionString = devredilecek;
                     // erpkaynak is pointed at the old database named in textBoxsqldatabase. All
                     // balances and prices are read from it.
-                    Erp_EntitiyEntities erpkaynak = new Erp_EntitiyEntities(); //kaynak vt
+                    using Erp_EntitiyEntities erpkaynak = new Erp_EntitiyEntities(); //kaynak vt
                     string StandardDbString2 = erpkaynak.Database.Connection.ConnectionString;
                     Regex RegexObj_kaynak = new Regex(@"(?<=initial catalog=)\w+");
                     Regex RegexObj2_kaynak = new Regex(@"(?<=Initial Catalog=)\w+");
@@ -86,7 +86,7 @@ namespace Quantum_Erp_Devir
 
                         #region listelenecekambarlar
                         // The warehouses come from the new company in the new database. Each one
-                        // gets its own run of vouchers, even when it has no balances.
+                        // gets its own run of vouchers; a warehouse without balances keeps none.
                         var devredilecekambarlar = (from a in db.MalzemeAmbarlari where a.SirketKodu == yenisirketkodu select a);
                         foreach (var ambar in devredilecekambarlar)
                         {
@@ -182,10 +182,10 @@ namespace Quantum_Erp_Devir
                                         decimal fifobrmfiyat = 0;
                                         try
                                         {
-                                            // The FIFO value is taken as of now, not as of
-                                            // yilbasi, against the old company and this warehouse.
-                                            // Any failure leaves it at 0.
-                                            fifobrmfiyat = Erp.StokFifoDegeriGetirBrmFiyat(stok.MalzemeId, DateTime.Now, ambar.AmbarKodu, "", false, deviredileceksirket);
+                                            // The FIFO value is taken as of the last day before
+                                            // yilbasi, like the balance, against the old company
+                                            // and this warehouse. Any failure leaves it at 0.
+                                            fifobrmfiyat = Erp.StokFifoDegeriGetirBrmFiyat(stok.MalzemeId, yilbasi.AddDays(-1), ambar.AmbarKodu, "", false, deviredileceksirket);
                                         }
                                         catch { }
 
@@ -293,15 +293,17 @@ namespace Quantum_Erp_Devir
                                         satir.GizliBelge = false;
                                         satir.PersonelId = 0;
                                         db.BelgeDetaylari.Add(satir);
+                                        fistoplam += Convert.ToDecimal(satir.GenelTutar);
                                         fissayac = fissayac + 1;
                                         // The line just added already carries the old voucher's No
                                         // and BelgeId, so each voucher holds exactly 250 lines.
-                                        // From here on, lines are built from the new header. The
-                                        // new header is saved at once, even if no further lines
-                                        // follow.
+                                        // Its header was saved by MalzemeFisiKaydet, so its total
+                                        // is set on the header as db reads it. From here on, lines
+                                        // are built from the new header. The new header is saved
+                                        // at once, even if no further lines follow.
                                         if (fissayac == limit)
                                         {
-                                            mlzfis.Tutar = fistoplam;
+                                            db.MalzemeFisleri.Where(f => f.Id == mlzfisid).FirstOrDefault().Tutar = fistoplam;
                                             fistoplam = 0;
                                             fissayac = 0;
                                             mlzfis = new MalzemeFisleri();
@@ -344,13 +346,22 @@ namespace Quantum_Erp_Devir
                                     }
                                 }
                             }
+                            // The last header of the warehouse gets its total; one left without
+                            // lines (no balances, or a voucher that ended on the last line) is
+                            // deleted.
+                            MalzemeFisleri sonfis = db.MalzemeFisleri.Where(f => f.Id == mlzfisid).FirstOrDefault();
+                            sonfis.Tutar = fistoplam;
+                            if (fissayac == 0)
+                            {
+                                db.MalzemeFisleri.Remove(sonfis);
+                            }
                             #endregion
                         }
                     }
                     // Voucher lines are only added to db until this point. One SaveChanges writes
-                    // the lines of every warehouse together. Any exception before this point
-                    // discards all lines, but headers written by MalzemeFisiKaydet are not undone
-                    // here.
+                    // the lines of every warehouse together, with the header totals and deletes.
+                    // Any exception before this point discards all lines, but headers written by
+                    // MalzemeFisiKaydet are not undone here.
                     db.SaveChanges();
                 }
                 #endregion

@@ -17,6 +17,7 @@ namespace Quantum_Erp_Devir.Tests
         public void MalzemeDevriYazarAcilisFisiniHerIkiVaryantta()
         {
             string eski = FormHost.YeniKod(), yeni = FormHost.YeniKod(), yeniDb = FormHost.YeniKod(), db = FormHost.YeniKod() + "db";
+            string eski2 = FormHost.YeniKod(), yeniDb2 = FormHost.YeniKod(), db2 = FormHost.YeniKod() + "db";
             string sirketNo = FormMenu.SirketNo;
             try
             {
@@ -31,7 +32,7 @@ namespace Quantum_Erp_Devir.Tests
                     Assert.Equal(0L, FormHost.Sql("SELECT COUNT(*) FROM MalzemeFisleri WHERE SirketKodu = @p0", yeni));
 
                     // Fifo: D1 holds 6 of M1, the newest 5 at 12 and 1 of the older at 8.
-                    string beklenen = "D1:M1:6:11.3333:D1:1:68,D2:M1:4:16:D2:1:64,D2:M2:2:25:D2:1:50";
+                    string beklenen = "D1:M1:6:11.3333:D1:1:68:68,D2:M1:4:16:D2:1:64:114,D2:M2:2:25:D2:1:50:114";
                     host.Ortak(eski, yeni, Yil);
                     Assert.Equal("Malzeme Stok Devri Tamamlandı.", Calistir(host, "simpleButtonMalzemeDevri"));
                     Assert.Equal(beklenen, Fis(null, yeni));
@@ -42,12 +43,23 @@ namespace Quantum_Erp_Devir.Tests
                     Assert.Equal(beklenen, Fis(db, yeniDb));
                     Assert.Contains("Devir Fişi Eklendi.", host.Rapor());
                     Assert.Equal(0L, FormHost.Sql("SELECT COUNT(*) FROM MalzemeFisleri WHERE SirketKodu = @p0", yeniDb));
+
+                    // Run after the new year began: the Db variant's Fifo counts only what came in
+                    // before it, 10 at 8 last year, not the 5 at 20 of this year.
+                    Kaynak(eski2);
+                    Hareket(eski2, "D1", "M1", 1, 1, 10, 80, 1 - DateTime.Now.DayOfYear - 30);
+                    Hareket(eski2, "D1", "M1", 1, 1, 5, 100, 1 - DateTime.Now.DayOfYear);
+                    YeniDb(eski2, yeniDb2, db2);
+                    host.Ortak(eski2, yeniDb2, DateTime.Now.Year.ToString(), db2);
+                    Assert.Equal("Malzeme Stok Devri Tamamlandı.", Calistir(host, "simpleButtonMalzemeDevri"));
+                    Assert.Equal("D1:M1:8", Fiyatlar(db2, yeniDb2));
                 }
             }
             finally
             {
                 FormMenu.SirketNo = sirketNo;
                 Temizle(db, eski, yeni, yeniDb);
+                Temizle(db2, eski2, yeniDb2);
             }
         }
 
@@ -188,10 +200,10 @@ namespace Quantum_Erp_Devir.Tests
             return fiyatlar;
         }
 
-        /// <summary>Each voucher line: warehouse, item, quantity, price, its voucher's warehouse, whether the numbers match, the amount.</summary>
+        /// <summary>Each voucher line: warehouse, item, quantity, price, its voucher's warehouse, whether the numbers match, the amount, the voucher's total.</summary>
         private static object Fis(string db, string yeni)
         {
-            return FormHost.SqlOn(db, "SELECT GROUP_CONCAT(CONCAT(b.AmbarKodu, ':', m.Kodu, ':', CAST(b.Miktar AS DOUBLE), ':', CAST(b.BrmFiyati AS DOUBLE), ':', a.AmbarKodu, ':', b.No = f.No, ':', CAST(b.Net AS DOUBLE)) ORDER BY b.AmbarKodu, m.Kodu)"
+            return FormHost.SqlOn(db, "SELECT GROUP_CONCAT(CONCAT(b.AmbarKodu, ':', m.Kodu, ':', CAST(b.Miktar AS DOUBLE), ':', CAST(b.BrmFiyati AS DOUBLE), ':', a.AmbarKodu, ':', b.No = f.No, ':', CAST(b.Net AS DOUBLE), ':', CAST(f.Tutar AS DOUBLE)) ORDER BY b.AmbarKodu, m.Kodu)"
                 + " FROM BelgeDetaylari b JOIN Malzemeler m ON m.MalzemeId = b.MalzemeId AND m.SirketKodu = b.SirketKodu"
                 + " JOIN MalzemeFisleri f ON f.Id = b.BelgeId AND f.SirketKodu = b.SirketKodu JOIN MalzemeAmbarlari a ON a.ID = f.AmbarId AND a.SirketKodu = b.SirketKodu"
                 + " WHERE b.SirketKodu = @p0 AND b.Turu = 90 AND b.GirisCikisKodu = 1 AND b.Tarih = @p1", yeni, new DateTime(int.Parse(Yil), 1, 1));

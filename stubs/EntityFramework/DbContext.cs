@@ -1,5 +1,6 @@
 // Stand-in for Entity Framework 6 (System.Data.Entity) over MariaDB through MySqlConnector:
-// DbContext, Database and the configuration flags, with only the members the program calls.
+// DbContext, Database, the change tracker and the configuration flags, with only the members the
+// program calls.
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data.Common;
@@ -10,6 +11,17 @@ using MySqlConnector;
 
 namespace System.Data.Entity
 {
+    /// <summary>What SaveChanges will do with an entity.</summary>
+    [Flags]
+    public enum EntityState
+    {
+        Detached = 1,
+        Unchanged = 2,
+        Added = 4,
+        Deleted = 8,
+        Modified = 16
+    }
+
     /// <summary>
     /// A unit of work over one database. The constructor creates every DbSet property of the derived
     /// class (the table is the property's name); rows a query reads are tracked, and SaveChanges
@@ -30,6 +42,7 @@ namespace System.Data.Entity
         {
             Database = new Database(ResolveConnectionString(nameOrConnectionString));
             Configuration = new DbContextConfiguration();
+            ChangeTracker = new DbChangeTracker(this);
             foreach (PropertyInfo property in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 Type type = property.PropertyType;
@@ -44,6 +57,8 @@ namespace System.Data.Entity
         public Database Database { get; private set; }
 
         public DbContextConfiguration Configuration { get; private set; }
+
+        public DbChangeTracker ChangeTracker { get; private set; }
 
         /// <summary>
         /// Inserts the added entities in the order they were added (an integer key is
@@ -143,6 +158,29 @@ namespace System.Data.Entity
             throw new InvalidOperationException("The object cannot be deleted because it was not found in the ObjectStateManager.");
         }
 
+        /// <summary>The entities the context holds: added, read (changed or not) and marked to be deleted.</summary>
+        internal IEnumerable<DbEntityEntry> Entries()
+        {
+            return added.Select(e => new DbEntityEntry(this, e.Entity, EntityState.Added))
+                .Concat(tracked.Values.SelectMany(d => d.Values).Select(e => new DbEntityEntry(this, e.Entity, e.Map.Same(e.Entity, e.Original) ? EntityState.Unchanged : EntityState.Modified)))
+                .Concat(removed.Select(e => new DbEntityEntry(this, e.Entity, EntityState.Deleted)))
+                .ToList();
+        }
+
+        /// <summary>Stops following the entity: the next SaveChanges neither inserts, updates nor deletes it.</summary>
+        internal void Detach(object entity)
+        {
+            added.RemoveAll(e => ReferenceEquals(e.Entity, entity));
+            removed.RemoveAll(e => ReferenceEquals(e.Entity, entity));
+            foreach (Dictionary<object, Entry> byKey in tracked.Values)
+            {
+                foreach (object key in byKey.Where(pair => ReferenceEquals(pair.Value.Entity, entity)).Select(pair => pair.Key).ToList())
+                {
+                    byKey.Remove(key);
+                }
+            }
+        }
+
         internal void Add(object entity, string table)
         {
             if (entity == null)
@@ -168,9 +206,10 @@ namespace System.Data.Entity
 
         /// <summary>
         /// Reads every row of the table; rows already tracked come back as the tracked objects, or,
-        /// given substitutes, as the row read when the tracked object was changed in memory.
+        /// given substitutes, as the row read when the tracked object was changed in memory. Without
+        /// track every row is a new object that the context does not follow.
         /// </summary>
-        internal List<T> Load<T>(string table, Dictionary<object, object> substitutes)
+        internal List<T> Load<T>(string table, Dictionary<object, object> substitutes, bool track = true)
         {
             EntityMap map = EntityMap.For(typeof(T));
             return Run((connection, database) =>
@@ -187,14 +226,14 @@ namespace System.Data.Entity
                         object[] row = map.Row(values, ordinals);
                         Entry entry = null;
                         Dictionary<object, Entry> byKey;
-                        if (map.Key != null && tracked.TryGetValue(map.Type, out byKey))
+                        if (track && map.Key != null && tracked.TryGetValue(map.Type, out byKey))
                         {
                             byKey.TryGetValue(row[map.KeyIndex], out entry);
                         }
                         if (entry == null)
                         {
                             entry = new Entry { Entity = map.Create(row), Original = row, Map = map, Table = table };
-                            if (map.Key != null)
+                            if (track && map.Key != null)
                             {
                                 Track(entry);
                             }
@@ -432,6 +471,52 @@ namespace System.Data.Entity
 
 namespace System.Data.Entity.Infrastructure
 {
+    /// <summary>The entities a context follows, each with its state.</summary>
+    public class DbChangeTracker
+    {
+        private readonly DbContext context;
+
+        internal DbChangeTracker(DbContext context)
+        {
+            this.context = context;
+        }
+
+        public IEnumerable<DbEntityEntry> Entries()
+        {
+            return context.Entries();
+        }
+    }
+
+    /// <summary>One entity a context follows; setting State to Detached makes the context let go of it.</summary>
+    public class DbEntityEntry
+    {
+        private readonly DbContext context;
+        private EntityState state;
+
+        internal DbEntityEntry(DbContext context, object entity, EntityState state)
+        {
+            this.context = context;
+            Entity = entity;
+            this.state = state;
+        }
+
+        public object Entity { get; private set; }
+
+        public EntityState State
+        {
+            get { return state; }
+            set
+            {
+                if (value != EntityState.Detached)
+                {
+                    throw new NotSupportedException("Only detaching an entity is supported.");
+                }
+                context.Detach(Entity);
+                state = value;
+            }
+        }
+    }
+
     /// <summary>EF6's configuration switches; here plain flags (there are no proxies or lazy loading).</summary>
     public class DbContextConfiguration
     {

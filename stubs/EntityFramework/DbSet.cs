@@ -46,6 +46,13 @@ namespace System.Data.Entity
             return list;
         }
 
+        /// <summary>Marks the entity to be deleted by the next SaveChanges.</summary>
+        public virtual TEntity Remove(TEntity entity)
+        {
+            context.Remove(entity);
+            return entity;
+        }
+
         /// <summary>Marks the entities to be deleted by the next SaveChanges.</summary>
         public virtual IEnumerable<TEntity> RemoveRange(IEnumerable<TEntity> entities)
         {
@@ -57,6 +64,12 @@ namespace System.Data.Entity
             return list;
         }
 
+        /// <summary>The set's rows as new objects the context does not follow, read afresh by each query.</summary>
+        public virtual DbQuery<TEntity> AsNoTracking()
+        {
+            return new UntrackedSet<TEntity>(context, table);
+        }
+
         public override IEnumerator<TEntity> GetEnumerator()
         {
             return context.Load<TEntity>(table, null).GetEnumerator();
@@ -65,6 +78,36 @@ namespace System.Data.Entity
         IQueryable IDbSetSource.Load(Dictionary<object, object> substitutes)
         {
             return context.Load<TEntity>(table, substitutes).AsQueryable();
+        }
+    }
+
+    /// <summary>A DbSet's rows read without tracking (DbSet.AsNoTracking).</summary>
+    internal sealed class UntrackedSet<TEntity> : DbQuery<TEntity>, IDbSetSource
+        where TEntity : class
+    {
+        private readonly DbContext context;
+        private readonly string table;
+
+        internal UntrackedSet(DbContext context, string table)
+            : base(null)
+        {
+            this.context = context;
+            this.table = table;
+        }
+
+        public override Expression Expression
+        {
+            get { return Expression.Constant(this); }
+        }
+
+        public override IEnumerator<TEntity> GetEnumerator()
+        {
+            return context.Load<TEntity>(table, null, false).GetEnumerator();
+        }
+
+        IQueryable IDbSetSource.Load(Dictionary<object, object> substitutes)
+        {
+            return context.Load<TEntity>(table, null, false).AsQueryable();
         }
     }
 
