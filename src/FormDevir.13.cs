@@ -4,6 +4,7 @@ using Microsoft.SqlServer.Management.Smo;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Entity;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Transactions;
@@ -44,15 +45,16 @@ namespace Quantum_Erp_Devir
 
             bDevirObject.baslangic = dateEditAlinanBas.DateTime.Date;
             // This makes the end date inclusive for the whole day. For example, an end date of the
-            // 10th becomes 23:59:59 on the 10th, so an order at 18:30 that day still matches the
-            // Tarih <= bitis filter.
-            bDevirObject.bitis = dateEditAlinanBit.DateTime.Date.AddDays(1).AddSeconds(-1);
+            // 10th becomes the last tick of the 10th, so an order at 18:30 or at 23:59:59.5 that
+            // day still matches the Tarih <= bitis filter.
+            bDevirObject.bitis = dateEditAlinanBit.DateTime.Date.AddDays(1).AddTicks(-1);
 
 
             // Every SaveChanges inside this block only commits if trans.Complete() is reached. If
             // an exception escapes to the outer catch, Complete is skipped and everything written
-            // so far is rolled back when the scope is disposed.
-            using (TransactionScope trans = new TransactionScope())
+            // so far is rolled back when the scope is disposed. The scope may run 15 minutes, as a
+            // few hundred orders saved one by one outlast the default of one minute.
+            using (TransactionScope trans = new TransactionScope(TransactionScopeOption.Required, new TimeSpan(0, 15, 0)))
             {
                 using (Erp_EntitiyEntities erpContext = new Erp_EntitiyEntities())
                 {
@@ -89,8 +91,9 @@ namespace Quantum_Erp_Devir
 
                         // The maximum is the number of orders found, which lines up with the
                         // processedCount values sent through ReportProgress. If no orders are
-                        // found, the maximum is zero and the loop body never runs.
-                        progressBarControl1.Properties.Maximum = siparisler.Count;
+                        // found, the maximum is zero and the loop body never runs. The bar is set
+                        // on the UI thread.
+                        Invoke(new Action(() => progressBarControl1.Properties.Maximum = siparisler.Count));
                         ListeyeEkle($"Toplam {siparisler.Count} sipariş bulundu. Aktarılıyor...");
 
                         int processedCount = 0;
@@ -98,9 +101,8 @@ namespace Quantum_Erp_Devir
                         int currentBatchCount = 0;
 
                         // A failure on one order is logged and the loop moves on to the next one.
-                        // However, the failed order's entities can still be tracked by the
-                        // context, so they may be written again or make the next SaveChanges
-                        // throw.
+                        // The rows still waiting to be saved are dropped from the context, so they
+                        // are not written again and do not make the next SaveChanges throw.
                         foreach (var sip in siparisler)
                         {
                             try
@@ -267,8 +269,8 @@ namespace Quantum_Erp_Devir
                                 {
                                     // The company, department and date on each line are taken from
                                     // the new header, so they follow the new company code. The
-                                    // line's own PlasiyerId and AmbarKodu are copied as they are
-                                    // and are not remapped.
+                                    // line's PlasiyerId is mapped like the header's; AmbarKodu is
+                                    // copied as it is.
                                     SiparisDetaylari detay = new SiparisDetaylari
                                     {
                                         SiparisId = siparis.SiparisId, // Yeni oluşan master ID
@@ -307,7 +309,7 @@ namespace Quantum_Erp_Devir
                                         MiktarNetKg = d.MiktarNetKg,
                                         MiktarBrutKg = d.MiktarBrutKg,
                                         MiktarHacimDs = d.MiktarHacimDs,
-                                        PlasiyerId = d.PlasiyerId,
+                                        PlasiyerId = (d.PlasiyerId.HasValue && _plasiyerAliasler.TryGetValue(d.PlasiyerId.Value, out int satirPlasiyerId)) ? (int?)satirPlasiyerId : null,
                                         AmbarFisAltSatiri = d.AmbarFisAltSatiri,
                                         KayitTarihi = d.KayitTarihi,
                                         TeklifDetayId = 0,
@@ -373,16 +375,15 @@ namespace Quantum_Erp_Devir
                                 // keeps going, and the orders that succeeded are still committed
                                 // together with the others.
                                 ListeyeEkle($"Sipariş Hata: {sip.No} - {ex_sip.Message}");
+                                erpContext.ChangeTracker.Entries().Where(g => g.State == EntityState.Added).ToList().ForEach(g => g.State = EntityState.Detached);
                             }
                         }
                         // This saves whatever lines and orders are left after the last full batch,
                         // before the transaction is completed.
                         erpContext.SaveChanges();
 
-                        // This uses the number of orders found, not processedCount. If any order
-                        // failed, the reported count will be higher than the number actually
-                        // copied.
-                        ListeyeEkle($"Sipariş Kayıtları Devrediliyor...{siparisler.Count.ToString()} Adet Sipariş Kaydı Eklendi.");
+                        // This is the number of orders copied; orders that failed are not counted.
+                        ListeyeEkle($"Sipariş Kayıtları Devrediliyor...{processedCount.ToString()} Adet Sipariş Kaydı Eklendi.");
                         // Without this call, disposing the scope rolls back every insert. It has
                         // to stay the last step, after the final SaveChanges.
                         trans.Complete();

@@ -1,6 +1,7 @@
 using DevExpress.XtraEditors;
 using ErpEntityLibrary;
 using System;
+using System.Data.Entity;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -26,7 +27,7 @@ namespace Quantum_Erp_Devir
             catch { }
 
 
-            var donanBaglam = new Erp_EntitiyEntities();
+            using var donanBaglam = new Erp_EntitiyEntities();
             var connStr = donanBaglam.Database.Connection.ConnectionString;
             // Replaces only the database name after "initial catalog=" in the configured
             // connection string. Server, credentials and other settings stay as they are. \w+
@@ -53,7 +54,7 @@ namespace Quantum_Erp_Devir
 
             // Context for the database being carried over from. Its catalog comes from
             // textBoxsqldatabase; the target catalog comes from textEditYeniDatabaseAdi.
-            var eskabaglam = new Erp_EntitiyEntities();
+            using var eskabaglam = new Erp_EntitiyEntities();
             var connStre = eskabaglam.Database.Connection.ConnectionString;
             var regexYenie = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
             var regexYeni2e = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
@@ -66,17 +67,17 @@ namespace Quantum_Erp_Devir
 
 
             // This context is not used to read or write any order data; both databases go through
-            // donanBaglam and eskabaglam. Neither of those two is disposed here.
+            // donanBaglam and eskabaglam, which are disposed when the method ends.
             using (var entity = new Erp_EntitiyEntities())
             {
                 entity.Configuration.ProxyCreationEnabled = false;
                 entity.Configuration.LazyLoadingEnabled = false;
                 entity.Database.CommandTimeout = 180;
                 DateTime baslangic = dateEditAlinanBas.DateTime.Date;
-                // Makes the range inclusive of the whole end day, up to 23:59:59. For example, an
-                // end date of 31.12 gives bitis = 31.12 23:59:59. An order stamped inside the last
-                // second, such as 23:59:59.500, falls outside the range.
-                DateTime bitis = dateEditAlinanBit.DateTime.Date.AddDays(1).AddSeconds(-1);
+                // Makes the range inclusive of the whole end day, up to its last tick. For example,
+                // an end date of 31.12 gives bitis = 31.12 23:59:59.9999999, so an order stamped
+                // inside the last second, such as 23:59:59.500, is still in the range.
+                DateTime bitis = dateEditAlinanBit.DateTime.Date.AddDays(1).AddTicks(-1);
                 try
                 {
                     // Selects orders of the source company with Turu 2 whose GerceklesmeDurumu is
@@ -87,7 +88,9 @@ namespace Quantum_Erp_Devir
                     var donenvar = eskabaglam.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == 2 && car.GerceklesmeDurumu != 1 && car.Tarih >= baslangic && car.Tarih <= bitis && (car.Birlestirilmis != true));
                     // The progress maximum equals the number of orders. sayac rises by one per
                     // fully copied order, so the bar reaches the maximum only if no order fails.
-                    progressBarControl1.Properties.Maximum = donenvar.Count();
+                    // The bar is set on the UI thread.
+                    int siparisSayisi = donenvar.Count();
+                    Invoke(new Action(() => progressBarControl1.Properties.Maximum = siparisSayisi));
                     var sayac = 0;
                     // Enumerating keeps a reader open on eskabaglam while the inner detail query
                     // runs on the same context. That only works if the connection allows multiple
@@ -265,10 +268,10 @@ namespace Quantum_Erp_Devir
                             // _ekle.SiparisId with the new key, and each detail line below uses it
                             // as its SiparisId.
                             donanBaglam.Siparisler.Add(_ekle);
-                            // If this save fails, the exception is swallowed. _ekle stays in the
-                            // context in the Added state, so every later SaveChanges on
+                            // If this save fails, the order is reported below and skipped, and
+                            // _ekle is dropped from the context, so no later SaveChanges on
                             // donanBaglam tries to insert it again.
-                            try { donanBaglam.SaveChanges(); } catch { }
+                            donanBaglam.SaveChanges();
                             // Detail lines are looked up by the source order's own id, not by the
                             // new id.
                             var siparisDetaylariAktar = eskabaglam.SiparisDetaylari.Where(d => d.SiparisId == sip.SiparisId);
@@ -363,16 +366,16 @@ namespace Quantum_Erp_Devir
                         }
                         catch (Exception ex)
                         {
+                            donanBaglam.ChangeTracker.Entries().Where(g => g.State == EntityState.Added).ToList().ForEach(g => g.State = EntityState.Detached);
                             FormMesaj.ShowBox(ex.ToString(), "Hata", FormMesaj.MesajTuru.Hata);
                         }
                     }
                     // Flushes anything still pending in the context. Normally nothing is left,
                     // because each order and line was already saved inside the loop.
                     donanBaglam.SaveChanges();
-                    // The reported number comes from running the filter query again against the
-                    // old database. It shows how many orders matched, not how many were copied,
-                    // and failed orders are still counted.
-                    ListeyeEkle("Sipariş Kayıtları Devrediliyor..." + donenvar.Count().ToString() + " Adet Sipariş Kaydı Eklendi.");
+                    // The reported number is the count of orders copied; failed orders are not
+                    // counted.
+                    ListeyeEkle("Sipariş Kayıtları Devrediliyor..." + sayac.ToString() + " Adet Sipariş Kaydı Eklendi.");
                     // Holds for a second so the status line stays visible before the next
                     // carry-over step begins.
                     System.Threading.Thread.Sleep(1000);

@@ -29,22 +29,25 @@ namespace Quantum_Erp_Devir
             }
             // Everything written below joins this one transaction. It commits only if
             // scope.Complete is reached; any exception escaping the outer try leaves the scope
-            // uncompleted, so disposing it rolls back every copied order.
-            using (TransactionScope scope = new TransactionScope())
+            // uncompleted, so disposing it rolls back every copied order. The scope may run 15
+            // minutes, as a few hundred orders saved line by line outlast the default of one minute.
+            using (TransactionScope scope = new TransactionScope(TransactionScopeOption.Required, new TimeSpan(0, 15, 0)))
             using (Erp_EntitiyEntities db = new Erp_EntitiyEntities())
             {
                 // The range covers whole days: the start is cut to midnight.
                 DateTime baslangic = dateEditVerilenBas.DateTime.Date;
-                // The end date is pushed to its last second, e.g. an end of 31.03 gives 31.03
-                // 23:59:59, so orders stamped during that day still match the "<=" test.
-                DateTime bitis = dateEditVerilenBit.DateTime.Date.AddDays(1).AddSeconds(-1);
+                // The end date is pushed to its last tick, e.g. an end of 31.03 gives 31.03
+                // 23:59:59.9999999, so orders stamped during that day still match the "<=" test.
+                DateTime bitis = dateEditVerilenBit.DateTime.Date.AddDays(1).AddTicks(-1);
                 try
                 {
                     //Alınan Siparişleri Kontrol için Alımdaki Siparişleri sayalım
                     var siparisler = db.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == 1 && car.GerceklesmeDurumu != 1 && car.Tarih >= baslangic && car.Tarih <= bitis && car.Birlestirilmis != true);
                     // Count runs the filter as its own query. The progress bar's maximum equals
                     // the number of orders to copy, and each finished order advances it by one.
-                    progressBarControl1.Properties.Maximum = siparisler.Count();
+                    // The bar is set on the UI thread.
+                    int siparisSayisi = siparisler.Count();
+                    Invoke(new Action(() => progressBarControl1.Properties.Maximum = siparisSayisi));
                     int RaporlamaSayaci = 0;
                     // Only orders of Turu 1 are selected, with GerceklesmeDurumu other than 1,
                     // inside the date range and not marked Birlestirilmis. A null Birlestirilmis
@@ -52,11 +55,11 @@ namespace Quantum_Erp_Devir
                     foreach (var sip in siparisler)
                     {
                         // Each order gets its own try, so one failing order shows an error and the
-                        // loop goes on with the next. Work already written for the failed order
-                        // stays in the transaction.
+                        // loop goes on with the next. Work already written for the failed order is
+                        // taken back out in the catch.
+                        Siparisler siparisler1 = new Siparisler();
                         try
                         {
-                            Siparisler siparisler1 = new Siparisler();
                             siparisler1.Turu = sip.Turu;
                             siparisler1.SirketKodu = yenisirketkodu;
                             siparisler1.BolumKodu = sip.BolumKodu;
@@ -258,17 +261,10 @@ namespace Quantum_Erp_Devir
 
                             db.Siparisler.Add(siparisler1);
 
-                            try
-                            {
-                                // This save must run before the lines are copied, because it
-                                // assigns the new order's SiparisId that each line points to. A
-                                // failure here is ignored, and the lines then take whatever
-                                // SiparisId the entity holds.
-                                db.SaveChanges();
-                            }
-                            catch
-                            {
-                            }
+                            // This save must run before the lines are copied, because it assigns
+                            // the new order's SiparisId that each line points to. A failure here
+                            // skips the order.
+                            db.SaveChanges();
 
                             // Lines are read by the source order's id, not the copy's.
                             detaylar = db.SiparisDetaylari.Where(d => d.SiparisId == sip.SiparisId);
@@ -285,8 +281,7 @@ namespace Quantum_Erp_Devir
                                 detaylar1.No = detay.No;
                                 // Materials are mapped through DevirId. If no material is mapped,
                                 // m is null, the line throws, and the outer per-order catch
-                                // reports it. The header and the lines saved before it remain in
-                                // the transaction.
+                                // reports it and deletes the header and the lines saved before it.
                                 var m = db.Malzemeler.Where(c => c.DevirId == detay.MalzemeId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
                                 detaylar1.MalzemeId = m.MalzemeId;
                                 detaylar1.GirisCikisKodu = detay.GirisCikisKodu;
@@ -314,13 +309,20 @@ namespace Quantum_Erp_Devir
                                 detaylar1.EkKdv = detay.EkKdv;
                                 detaylar1.GenelTutar = detay.GenelTutar;
                                 detaylar1.Aciklama = detay.Aciklama;
-                                // AmbarKodu and the line's PlasiyerId are copied as stored; only
-                                // the header's warehouse and rep are mapped.
+                                // AmbarKodu is copied as stored; the line's rep is mapped like the
+                                // header's.
                                 detaylar1.AmbarKodu = detay.AmbarKodu;
                                 detaylar1.MiktarNetKg = detay.MiktarNetKg;
                                 detaylar1.MiktarBrutKg = detay.MiktarBrutKg;
                                 detaylar1.MiktarHacimDs = detay.MiktarHacimDs;
-                                detaylar1.PlasiyerId = detay.PlasiyerId;
+                                if (detay.PlasiyerId > 0)
+                                {
+                                    var lp = db.Plasiyer.Where(c => c.DevirId == detay.PlasiyerId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
+                                    if (lp != null)
+                                    {
+                                        detaylar1.PlasiyerId = lp.PlasiyerId;
+                                    }
+                                }
                                 detaylar1.AmbarFisAltSatiri = detay.AmbarFisAltSatiri;
                                 detaylar1.KayitTarihi = detay.KayitTarihi;
                                 // Lines are cut loose from quote lines, like the header.
@@ -356,8 +358,8 @@ namespace Quantum_Erp_Devir
                                 detaylar1.RezerveEdilsin = detay.RezerveEdilsin;
 
                                 db.SiparisDetaylari.Add(detaylar1);
-                                // Each line is saved as soon as it is added, so a later failing
-                                // line does not undo earlier ones inside this transaction.
+                                // Each line is saved as soon as it is added; if a later line
+                                // fails, the catch deletes the earlier ones again.
                                 db.SaveChanges();
                             }
                             // Progress counts only orders whose lines all copied; a skipped order
@@ -369,6 +371,15 @@ namespace Quantum_Erp_Devir
                         }
                         catch (Exception ex)
                         {
+                            // An order is carried whole or not at all: rows waiting to be saved
+                            // are dropped, and a saved header is deleted with its saved lines.
+                            db.ChangeTracker.Entries().Where(g => g.State == EntityState.Added).ToList().ForEach(g => g.State = EntityState.Detached);
+                            if (siparisler1.SiparisId > 0)
+                            {
+                                db.SiparisDetaylari.RemoveRange(db.SiparisDetaylari.Where(d => d.SiparisId == siparisler1.SiparisId).ToList());
+                                db.Siparisler.Remove(siparisler1);
+                                db.SaveChanges();
+                            }
                             FormMesaj.ShowBox(ex.ToString(), "Hata", FormMesaj.MesajTuru.Hata);
                         }
 
@@ -379,10 +390,9 @@ namespace Quantum_Erp_Devir
                     }
                     // Flushes anything still pending before the transaction is completed.
                     db.SaveChanges();
-                    // Count re-runs the source query, so the number shown is how many orders
-                    // matched the filter, including those skipped after an error, not how many
-                    // were copied.
-                    ListeyeEkle("Sipariş Kayıtları Devrediliyor..." + siparisler.Count().ToString() + " Adet Sipariş Kaydı Eklendi.");
+                    // The number shown is how many orders were copied; those skipped after an
+                    // error are not counted.
+                    ListeyeEkle("Sipariş Kayıtları Devrediliyor..." + RaporlamaSayaci.ToString() + " Adet Sipariş Kaydı Eklendi.");
                     System.Threading.Thread.Sleep(1000);
                     // Reached only when the outer try ran to here; orders skipped by the inner
                     // catch do not stop the commit.

@@ -37,10 +37,12 @@ namespace Quantum_Erp_Devir
             // All writes from both contexts run inside this scope. They commit only if
             // scope.Complete() is reached at the end. An exception from the outer try skips
             // Complete, so every order saved so far rolls back. Two contexts on different
-            // connection strings inside one scope can escalate to a distributed transaction.
-            using (TransactionScope scope = new TransactionScope())
+            // connection strings inside one scope can escalate to a distributed transaction. The
+            // scope may run 15 minutes, as a few hundred orders saved line by line outlast the
+            // default of one minute.
+            using (TransactionScope scope = new TransactionScope(TransactionScopeOption.Required, new TimeSpan(0, 15, 0)))
             {
-                Erp_EntitiyEntities eskifirma = new Erp_EntitiyEntities();
+                using Erp_EntitiyEntities eskifirma = new Erp_EntitiyEntities();
 
                 var SqlConnection = eskifirma.Database.Connection.ConnectionString;
 
@@ -68,7 +70,7 @@ namespace Quantum_Erp_Devir
                 // below can run long on large order tables.
                 eskifirma.Database.CommandTimeout = 180;
 
-                Erp_EntitiyEntities yenifirma = new Erp_EntitiyEntities();
+                using Erp_EntitiyEntities yenifirma = new Erp_EntitiyEntities();
 
                 var SqlConnectionyeni = yenifirma.Database.Connection.ConnectionString;
 
@@ -99,10 +101,10 @@ namespace Quantum_Erp_Devir
                     // The range covers whole days. The start is midnight of the first day.
                     DateTime baslangic = dateEditVerilenBas.DateTime.Date;
 
-                    // The end is the last second of the chosen day. For example, picking day D
-                    // gives D 00:00:00 + 1 day − 1 s = D 23:59:59, so orders stamped during D are
-                    // included.
-                    DateTime bitis = dateEditVerilenBit.DateTime.Date.AddDays(1).AddSeconds(-1);
+                    // The end is the last tick of the chosen day. For example, picking day D
+                    // gives D 00:00:00 + 1 day − 1 tick = D 23:59:59.9999999, so orders stamped
+                    // during D are included.
+                    DateTime bitis = dateEditVerilenBit.DateTime.Date.AddDays(1).AddTicks(-1);
 
                     try
                     {
@@ -113,8 +115,10 @@ namespace Quantum_Erp_Devir
                         var list = yenifirma.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == 1 && car.GerceklesmeDurumu != 1 && (car.Tarih >= baslangic && car.Tarih <= bitis) && car.Birlestirilmis != true);
                        
                         // Count() runs its own query, so the bar maximum can differ from the rows
-                        // enumerated below if the data changes in between.
-                        progressBarControl1.Properties.Maximum = list.Count();
+                        // enumerated below if the data changes in between. The bar is set on the
+                        // UI thread.
+                        int siparisSayisi = list.Count();
+                        Invoke(new Action(() => progressBarControl1.Properties.Maximum = siparisSayisi));
                         
                         int devredilen = 0;
 
@@ -125,7 +129,8 @@ namespace Quantum_Erp_Devir
                         {
                             // Errors are caught per order, so one failing order shows a message
                             // and the loop moves on to the next. The failure does not cancel the
-                            // transaction.
+                            // transaction, and the order's rows still waiting to be saved are
+                            // dropped so that later saves do not repeat them.
                             try
                             {
 
@@ -311,14 +316,7 @@ namespace Quantum_Erp_Devir
                                 // The header must be saved before the lines, so that its
                                 // store-generated SiparisId can be used as the lines' foreign key.
                                 eskifirma.Siparisler.Add(yeni);
-                                try
-                                {
-                                    eskifirma.SaveChanges();
-                                }
-                                catch
-                                {
-
-                                }
+                                eskifirma.SaveChanges();
 
 
 
@@ -419,7 +417,7 @@ namespace Quantum_Erp_Devir
 
                             catch (Exception hata)
                             {
-
+                                eskifirma.ChangeTracker.Entries().Where(g => g.State == EntityState.Added).ToList().ForEach(g => g.State = EntityState.Detached);
                                 FormMesaj.ShowBox(hata.ToString(), "Hata", FormMesaj.MesajTuru.Hata);
                             }
                         }
@@ -428,9 +426,9 @@ namespace Quantum_Erp_Devir
                         // completed.
                         eskifirma.SaveChanges();
                         
-                        // The number shown comes from a new count query, not from devredilen.
-                        // Orders skipped because of errors are still counted here.
-                        ListeyeEkle("Sipariş Kayıtları Devrediliyor..." + list.Count().ToString() + " Adet Sipariş Kaydı Eklendi.");
+                        // The number shown is devredilen; orders skipped because of errors are not
+                        // counted.
+                        ListeyeEkle("Sipariş Kayıtları Devrediliyor..." + devredilen.ToString() + " Adet Sipariş Kaydı Eklendi.");
 
 
 

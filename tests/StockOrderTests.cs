@@ -1,7 +1,9 @@
 // Jobs 12 (opening stock voucher), 13 (received orders) and 14 (given orders), each run from the
 // form in both variants: the new company in the same database, and in its own database.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using Xunit;
@@ -111,12 +113,49 @@ namespace Quantum_Erp_Devir.Tests
         }
 
         /// <summary>
+        /// The Db variants: an order without a number, which the new database does not take, is
+        /// reported and skipped, and the order after it is still carried.
+        /// </summary>
+        [Theory]
+        [InlineData(2, "simpleButtonSiparis", "Alınan Sipariş Devri Tamamlandı.")]
+        [InlineData(1, "simpleButtonVerilenSiparisDevri", "Verilen Sipariş Devri Tamamlandı.")]
+        public void SiparisDevriDbKaydedilemeyenSiparisiAtlar(int turu, string buton, string tamam)
+        {
+            string eski = FormHost.YeniKod(), yeniDb = FormHost.YeniKod(), db = FormHost.YeniKod() + "db";
+            try
+            {
+                Kaynak(eski);
+                Siparis(eski, turu, null, -20, 0, 0);
+                Siparis(eski, turu, "B", -20, 0, 0);
+                YeniDb(eski, yeniDb, db);
+                FormHost.SqlOn(db, "ALTER TABLE Siparisler MODIFY No VARCHAR(50) NOT NULL");
+                using (FormHost host = Ac())
+                {
+                    host.Ortak(eski, yeniDb, Yil, db);
+                    host.Click(buton);
+                    List<string> mesajlar = new List<string> { host.Mesaj() };
+                    while (mesajlar.Last() != tamam)
+                    {
+                        mesajlar.Add(host.Mesaj());
+                    }
+                    Assert.Equal(2, mesajlar.Count);
+                    Assert.Contains("'No' cannot be null", mesajlar[0]);
+                    Assert.Equal("B:" + turu + ":1:2:0", Siparisler(db, yeniDb));
+                }
+            }
+            finally
+            {
+                Temizle(db, eski, yeniDb);
+            }
+        }
+
+        /// <summary>
         /// Orders of both kinds: A open and B partly delivered inside the range, C delivered, D before
         /// the range, E merged; only A and B of the job's kind are carried, with their lines.
         /// </summary>
         private static void SiparisDevri(int turu, string buton, string tarih, string tamam)
         {
-            string eski = FormHost.YeniKod(), yeni = FormHost.YeniKod(), yeniDb = FormHost.YeniKod(), db = FormHost.YeniKod() + "db";
+            string eski = FormHost.YeniKod(), yeni = FormHost.YeniKod(), yeniDb = FormHost.YeniKod(), db = FormHost.YeniKod() + "db", eksik = FormHost.YeniKod();
             try
             {
                 Kaynak(eski);
@@ -152,11 +191,26 @@ namespace Quantum_Erp_Devir.Tests
                     Assert.Equal(tamam, Calistir(host, buton));
                     Assert.Equal(beklenen, Siparisler(db, yeniDb));
                     Assert.Equal(0L, FormHost.Sql("SELECT COUNT(*) FROM Siparisler WHERE SirketKodu = @p0", yeniDb));
+
+                    if (turu == 1)
+                    {
+                        // A new company without M2: each order fails on its M2 line and is not
+                        // carried in part.
+                        YeniSirket(eski, eksik);
+                        FormHost.Sql("DELETE FROM Malzemeler WHERE SirketKodu = @p0 AND Kodu = 'M2'", eksik);
+                        host.Ortak(eski, eksik, Yil);
+                        host.Click(buton);
+                        Assert.Contains("NullReferenceException", host.Mesaj());
+                        Assert.Contains("NullReferenceException", host.Mesaj());
+                        Assert.Equal(tamam, host.Mesaj());
+                        Assert.Equal(0L, FormHost.Sql("SELECT COUNT(*) FROM Siparisler WHERE SirketKodu = @p0", eksik));
+                        Assert.Contains("Sipariş Kayıtları Devrediliyor...0 Adet Sipariş Kaydı Eklendi.", host.Rapor());
+                    }
                 }
             }
             finally
             {
-                Temizle(db, eski, yeni, yeniDb);
+                Temizle(db, eski, yeni, yeniDb, eksik);
             }
         }
 
@@ -209,11 +263,12 @@ namespace Quantum_Erp_Devir.Tests
                 + " WHERE b.SirketKodu = @p0 AND b.Turu = 90 AND b.GirisCikisKodu = 1 AND b.Tarih = @p1", yeni, new DateTime(int.Parse(Yil), 1, 1));
         }
 
-        /// <summary>Each order: number, kind, whether customer, warehouse and rep are the new company's, its lines on new items, their delivered sum.</summary>
+        /// <summary>Each order: number, kind, whether customer, warehouse and rep are the new company's, its lines on new items and reps, their delivered sum.</summary>
         private static object Siparisler(string db, string yeni)
         {
             return FormHost.SqlOn(db, "SELECT GROUP_CONCAT(CONCAT(s.No, ':', s.Turu, ':', IFNULL(c.SirketKodu = s.SirketKodu AND a.SirketKodu = s.SirketKodu AND p.SirketKodu = s.SirketKodu, 0), ':',"
                 + " (SELECT CONCAT(COUNT(*), ':', CAST(SUM(d.GerceklesenMiktar) AS DOUBLE)) FROM SiparisDetaylari d JOIN Malzemeler m ON m.MalzemeId = d.MalzemeId AND m.SirketKodu = s.SirketKodu"
+                + " JOIN Plasiyer lp ON lp.PlasiyerId = d.PlasiyerId AND lp.SirketKodu = s.SirketKodu"
                 + " WHERE d.SiparisId = s.SiparisId AND d.SirketKodu = s.SirketKodu)) ORDER BY s.No)"
                 + " FROM Siparisler s LEFT JOIN Cariler c ON c.CariId = s.CariId LEFT JOIN MalzemeAmbarlari a ON a.ID = s.AmbarId LEFT JOIN Plasiyer p ON p.PlasiyerId = s.PlasiyerId"
                 + " WHERE s.SirketKodu = @p0", yeni);
@@ -236,14 +291,14 @@ namespace Quantum_Erp_Devir.Tests
                 eski, ambar, malzeme, turu, yon, miktar, net, DateTime.Now.AddDays(gun));
         }
 
-        /// <summary>An order (durum 2: partly delivered, 4 of each line) with lines for M1 and M2.</summary>
+        /// <summary>An order (durum 2: partly delivered, 4 of each line) with lines for M1 and M2, each with the rep.</summary>
         private static void Siparis(string eski, int turu, string no, int gun, int durum, int birlesik)
         {
             object id = FormHost.Sql("INSERT INTO Siparisler (SirketKodu, BolumKodu, Turu, No, Tarih, GerceklesmeDurumu, Birlestirilmis, CariId, AmbarId, PlasiyerId)"
                 + " SELECT @p0, '01', @p1, @p2, @p3, @p4, @p5, (SELECT MIN(CariId) FROM Cariler WHERE SirketKodu = @p0), (SELECT MIN(ID) FROM MalzemeAmbarlari WHERE SirketKodu = @p0),"
                 + " (SELECT MIN(PlasiyerId) FROM Plasiyer WHERE SirketKodu = @p0); SELECT LAST_INSERT_ID()", eski, turu, no, DateTime.Now.AddDays(gun), durum, birlesik);
-            FormHost.Sql("INSERT INTO SiparisDetaylari (SiparisId, SirketKodu, Turu, No, Tarih, MalzemeId, Miktar, GerceklesenMiktar, AmbarKodu)"
-                + " SELECT @p0, SirketKodu, @p1, @p2, @p3, MalzemeId, 10, @p4, 'D1' FROM Malzemeler WHERE SirketKodu = @p5 AND Kodu IN ('M1', 'M2')",
+            FormHost.Sql("INSERT INTO SiparisDetaylari (SiparisId, SirketKodu, Turu, No, Tarih, MalzemeId, Miktar, GerceklesenMiktar, AmbarKodu, PlasiyerId)"
+                + " SELECT @p0, SirketKodu, @p1, @p2, @p3, MalzemeId, 10, @p4, 'D1', (SELECT MIN(PlasiyerId) FROM Plasiyer WHERE SirketKodu = @p5) FROM Malzemeler WHERE SirketKodu = @p5 AND Kodu IN ('M1', 'M2') ORDER BY Kodu",
                 id, turu, no, DateTime.Now.AddDays(gun), durum == 2 ? 4 : 0, eski);
         }
 
