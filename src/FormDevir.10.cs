@@ -52,9 +52,8 @@ namespace Quantum_Erp_Devir
                             MalzemeFis.Aciklama = Tarih.ToLongDateString() + " Tarihli Mali Yıl Açılış Kaydı";
                             MalzemeFis.BelgeNo = "";
                             MalzemeFis.AcilisKaydi = true;
-                            // FirstOrDefault().BolumKodu throws if the new company has no
-                            // department. That aborts the transfer and rolls it back.
-                            MalzemeFis.BolumKodu = erp.Bolumler.Where(f => f.SirketKodu == yenisirketkodu).FirstOrDefault().BolumKodu;
+                            // A new company without a department gets the voucher without one.
+                            MalzemeFis.BolumKodu = erp.Bolumler.Where(f => f.SirketKodu == yenisirketkodu).FirstOrDefault()?.BolumKodu;
                             MalzemeFis.PlasiyerId = 0;
                             MalzemeFis.Tutar = 0;
                             MalzemeFis.Durumu = 0;
@@ -262,7 +261,7 @@ namespace Quantum_Erp_Devir
                                             Erp.YeniKayitNumaraArtir(Erp.Modul.Malzeme, 90, textEditYeniDatabaseAdi.Text);
                                             MalzemeFis.Aciklama = Tarih.ToLongDateString() + " Tarihli Mali Yıl Açılış Kaydı";
                                             MalzemeFis.BelgeNo = "";
-                                            MalzemeFis.BolumKodu = erp.Bolumler.FirstOrDefault(f => f.SirketKodu == yenisirketkodu).BolumKodu;
+                                            MalzemeFis.BolumKodu = erp.Bolumler.FirstOrDefault(f => f.SirketKodu == yenisirketkodu)?.BolumKodu;
                                             MalzemeFis.PlasiyerId = 0;
                                             MalzemeFis.Tutar = 0;
                                             MalzemeFis.Durumu = 0;

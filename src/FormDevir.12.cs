@@ -63,10 +63,8 @@ namespace Quantum_Erp_Devir
                     erpkaynak.Configuration.ProxyCreationEnabled = false;
                     erpkaynak.Configuration.LazyLoadingEnabled = false;
                     erpkaynak.Database.CommandTimeout = 180;
-                    // If the new company has no department, FirstOrDefault returns null and
-                    // .BolumKodu throws. The outer catch then shows the error, and nothing is
-                    // carried over.
-                    var devrsbldr = (from f in db.Bolumler where f.SirketKodu == yenisirketkodu select f).FirstOrDefault().BolumKodu;
+                    // If the new company has no department, the vouchers get none.
+                    var devrsbldr = (from f in db.Bolumler where f.SirketKodu == yenisirketkodu select f).FirstOrDefault()?.BolumKodu;
                     #endregion
 
 

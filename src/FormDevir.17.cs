@@ -75,10 +75,9 @@ namespace Quantum_Erp_Devir
                 Erp.YeniKayitNumaraArtir(Erp.Modul.Personel, 90, textEditYeniDatabaseAdi.Text);
                 yenikayit.Aciklama = yilbasi.ToLongDateString() + " Tarihli Mali Yıl Açılış Kaydı";
                 yenikayit.BelgeNo = "";
-                // This takes the first department of the new company. If that company has no
-                // department, FirstOrDefault returns null and this line throws before anything is
-                // saved.
-                yenikayit.BolumKodu = db3.Bolumler.Where(f => f.SirketKodu == pk.yenisirketkodu).FirstOrDefault().BolumKodu;
+                // This takes the first department of the new company in the new database. If that
+                // company has none there, the voucher gets no department.
+                yenikayit.BolumKodu = db.Bolumler.Where(f => f.SirketKodu == pk.yenisirketkodu).FirstOrDefault()?.BolumKodu;
                 yenikayit.PlasiyerId = 0;
                 yenikayit.Tutar = 0;
                 yenikayit.Durumu = 0;

@@ -108,7 +108,7 @@ namespace Quantum_Erp_Devir
                                             Aciklama = "Devir " + kayit.KartSon4No,
                                             SirketKodu = yenisirketkodu,
                                             Devir = true,
-                                            BolumKodu = erp.Bolumler.Where(f => f.SirketKodu == yenisirketkodu).FirstOrDefault().BolumKodu,
+                                            BolumKodu = erp.Bolumler.Where(f => f.SirketKodu == yenisirketkodu).FirstOrDefault()?.BolumKodu,
                                             BankaHareketId = -1,
                                             ProjeId = 0,
                                             CariFisId = 0,

@@ -151,10 +151,9 @@ namespace Quantum_Erp_Devir
                                         firmaodemegirisi.Aciklama = "Devir " + item.KartSon4No;
                                         firmaodemegirisi.SirketKodu = yenisirketkodu;
                                         firmaodemegirisi.Devir = true;
-                                        // This throws if the new company has no department, and
-                                        // the outer catch then aborts the whole transfer, because
-                                        // the scope is never completed.
-                                        firmaodemegirisi.BolumKodu = tr.Bolumler.Where(f => f.SirketKodu == yenisirketkodu).FirstOrDefault().BolumKodu;
+                                        // If the new company has no department, the record gets
+                                        // none.
+                                        firmaodemegirisi.BolumKodu = tr.Bolumler.Where(f => f.SirketKodu == yenisirketkodu).FirstOrDefault()?.BolumKodu;
                                         firmaodemegirisi.BankaHareketId = -1;
                                         firmaodemegirisi.ProjeId = 0;
                                         firmaodemegirisi.CariFisId = 0;

@@ -84,7 +84,8 @@ namespace Quantum_Erp_Devir
                 }
                 acilisfisi.Aciklama = enmarihtarih.ToLongDateString() + " Tarihli Önceki Mali Yıldan";
                 acilisfisi.BelgeNo = "";
-                acilisfisi.BolumKodu = erp.Bolumler.Where(f => f.SirketKodu == yenisirketkodu).FirstOrDefault().BolumKodu;
+                // A new company without a department gets the entry without one.
+                acilisfisi.BolumKodu = erp.Bolumler.Where(f => f.SirketKodu == yenisirketkodu).FirstOrDefault()?.BolumKodu;
                 acilisfisi.Tutar = 0;
                 acilisfisi.Durumu = 0;
                 acilisfisi.Ozelkod = "Açılış Kaydı";

@@ -76,9 +76,11 @@ namespace Quantum_Erp_Devir
 					}
 					m.Aciklama = devirTarihi.ToLongDateString() + " Tarihli Önceki Mali Yıldan";
 					m.BelgeNo = "";
-					m.BolumKodu = (from f in erp.Bolumler
+					// The department comes from the new database the entry is written to; without
+					// one there, the entry gets none.
+					m.BolumKodu = (from f in _Target.Bolumler
 						where f.SirketKodu == sirketBilgisi.yenisirketkodu
-						select f).FirstOrDefault().BolumKodu;
+						select f).FirstOrDefault()?.BolumKodu;
 					m.Tutar = 0m;
 					m.Durumu = 0;
 					m.Ozelkod = "Açılış Kaydı";

@@ -64,7 +64,9 @@ namespace Quantum_Erp_Devir
                 Erp.YeniKayitNumaraArtir(Erp.Modul.Muhasebe, (int)Erp.EntityKayitTipi.KapanisFisi, textBoxsqldatabase.Text);
                 fis.Aciklama = bakiyeyildonumu.ToLongDateString() + " Tarihli Kapanış Fişi";
                 fis.BelgeNo = "";
-                fis.BolumKodu = db.Bolumler.FirstOrDefault(f => f.SirketKodu == yenisirketkodu).BolumKodu;
+                // The department comes from the database the voucher is written to; without one
+                // there, the voucher gets none.
+                fis.BolumKodu = erpkaynak.Bolumler.FirstOrDefault(f => f.SirketKodu == yenisirketkodu)?.BolumKodu;
                 fis.Tutar = 0;
                 fis.Durumu = (short)0;
                 fis.Ozelkod = "Kapanış Kaydı";

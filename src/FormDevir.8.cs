@@ -46,8 +46,8 @@ namespace Quantum_Erp_Devir
                     fis.Aciklama = yilbasi.ToLongDateString() + " Tarihli Mali Yıl Açılış Kaydı";
                     fis.BelgeNo = "";
                     // Takes the first department of the new company. If the company has none,
-                    // FirstOrDefault returns null and this line throws.
-                    fis.BolumKodu = db.Bolumler.Where(f => f.SirketKodu == yenisirketkodu).FirstOrDefault().BolumKodu;
+                    // the voucher gets none.
+                    fis.BolumKodu = db.Bolumler.Where(f => f.SirketKodu == yenisirketkodu).FirstOrDefault()?.BolumKodu;
                     fis.PlasiyerId = 0;
                     fis.Tutar = 0;
                     fis.Durumu = 0;

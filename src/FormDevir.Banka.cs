@@ -57,7 +57,7 @@ namespace Quantum_Erp_Devir
                     Erp.YeniKayitNumaraArtir(Erp.Modul.Banka, 90, textEditYeniDatabaseAdi.Text);
                     fis.Aciklama = yilbasi.ToLongDateString() + " Tarihli Mali Yıl Açılış Kaydı";
                     fis.BelgeNo = "";
-                    fis.BolumKodu = hedef.Bolumler.Where(b => b.SirketKodu == yenisirketkodu).FirstOrDefault().BolumKodu;
+                    fis.BolumKodu = hedef.Bolumler.Where(b => b.SirketKodu == yenisirketkodu).FirstOrDefault()?.BolumKodu;
                     fis.Tutar = 0;
                     fis.Durumu = 0;
                     fis.Ozelkod = "Devir";

@@ -45,7 +45,8 @@ namespace Quantum_Erp_Devir
                 Erp.YeniKayitNumaraArtir(Erp.Modul.Personel, 90, textEditYeniDatabaseAdi.Text);
                 p.Aciklama = tarih.ToLongDateString() + " Tarihli Mali Yıl Açılış Kaydı";
                 p.BelgeNo = "";
-                p.BolumKodu = db.Bolumler.Where(b => b.SirketKodu == f.yenisirketkodu).FirstOrDefault().BolumKodu;
+                // A new company without a department gets the voucher without one.
+                p.BolumKodu = db.Bolumler.Where(b => b.SirketKodu == f.yenisirketkodu).FirstOrDefault()?.BolumKodu;
                 p.PlasiyerId = 0;
                 p.Tutar = 0;
                 p.Durumu = 0;

@@ -1,7 +1,7 @@
 // Job 16 (staff balances), job 18 (closing ledger entry) and job 19 (opening ledger entry), run
 // through the form. The Db variants get a new database prepared the way job 2 leaves it: the
-// schema, the company's rows under the new code with the source ids, and a Sirketler row
-// (DatabaseAyri, DatabaseAdi) and a department for the new code in both databases.
+// schema, the company's rows under the new code with the source ids, a Sirketler row
+// (DatabaseAyri, DatabaseAdi) for the new code in both databases and its department in the new one.
 using System;
 using System.IO;
 using Xunit;
@@ -33,6 +33,7 @@ namespace Quantum_Erp_Devir.Tests
             FormHost.SqlOn(db, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../lib/ErpEntityLibrary/Schema.sql")));
             Sirket(null, yeni, 2026, db);
             Sirket(db, yeni, 2026, db);
+            FormHost.Sql("DELETE FROM Bolumler WHERE SirketKodu = @p0", yeni);
         }
 
         private static void Temizle(string database, params string[] kodlar)
@@ -67,19 +68,19 @@ namespace Quantum_Erp_Devir.Tests
         }
 
         /// <summary>Ledger accounts 100, 320 and 600 (none moved) of a company; 100 has debits 150, credits 40 and a type-99 debit of 1000, 320 credits 500.</summary>
-        private static int[] Hesaplar(string eski)
+        private static int[] Hesaplar(string eski, string database = null)
         {
             int[] id = new int[3];
             string[] kod = { "100", "320", "600" };
             for (int i = 0; i < 3; i++)
             {
-                id[i] = Ekle(null, "INSERT INTO MuhasebeHesapPlani (Kod, Adi, SirketKodu) VALUES (@p0, @p0, @p1)", kod[i], eski);
+                id[i] = Ekle(database, "INSERT INTO MuhasebeHesapPlani (Kod, Adi, SirketKodu) VALUES (@p0, @p0, @p1)", kod[i], eski);
             }
             string hareket = "INSERT INTO MuhasebeFisDetaylari (HesapId, Borc, Alacak, Turu, SirketKodu, Tarih) VALUES (@p0, @p1, @p2, @p3, @p4, '2025-05-01')";
-            FormHost.Sql(hareket, id[0], 150, 0, 1, eski);
-            FormHost.Sql(hareket, id[0], 0, 40, 1, eski);
-            FormHost.Sql(hareket, id[0], 1000, 0, 99, eski);
-            FormHost.Sql(hareket, id[1], 0, 500, 1, eski);
+            FormHost.SqlOn(database, hareket, id[0], 150, 0, 1, eski);
+            FormHost.SqlOn(database, hareket, id[0], 0, 40, 1, eski);
+            FormHost.SqlOn(database, hareket, id[0], 1000, 0, 99, eski);
+            FormHost.SqlOn(database, hareket, id[1], 0, 500, 1, eski);
             return id;
         }
 
@@ -119,6 +120,8 @@ namespace Quantum_Erp_Devir.Tests
             {
                 Sirket(null, eski, 2025, null);
                 Sirket(null, yeni, 2026, null);
+                // The plain new company has no department.
+                FormHost.Sql("DELETE FROM Bolumler WHERE SirketKodu = @p0", yeni);
                 YeniDb(db, yeniAyri);
                 string hareket = "INSERT INTO PersonelHareketleri (PersonelId, Borc, Alacak, SirketKodu, Tarih) VALUES (@p0, @p1, @p2, @p3, '2025-06-01')";
                 string[] kodu = { "K1", "K2", "K3" };
@@ -158,7 +161,8 @@ namespace Quantum_Erp_Devir.Tests
         [Fact]
         public void MuhasebeKapanisFisiClosesEveryBalanceOnTheOldCompany()
         {
-            string eski = FormHost.YeniKod(), yeni = FormHost.YeniKod();
+            string eski = FormHost.YeniKod(), yeni = FormHost.YeniKod(), ayri = FormHost.YeniKod();
+            string dbAyri = "ErpDevir_" + ayri;
             try
             {
                 Sirket(null, eski, 2025, null);
@@ -172,11 +176,24 @@ namespace Quantum_Erp_Devir.Tests
                     host.Click("simpleButtonMuhasebeKapanis");
                     Assert.Equal("Muhasebe Kapanış Fişi Tamamlandı.", Sonuc(host));
                     Assert.Equal("100:0/110/1,320:500/0/-1=610", FisSatirlari(null, eski, 99, "2025-12-31"));
+
+                    // A company keeping its books in its own database, chosen in the list: the
+                    // voucher is written there, with the department that database holds for it.
+                    YeniDb(dbAyri, ayri);
+                    FormHost.Sql("UPDATE Sirketler SET `Yıl` = 2025, SqlDatabaseName = @p1 WHERE SirketKodu = @p0", ayri, dbAyri);
+                    FormHost.Sql("INSERT INTO Bolumler (BolumKodu, Adi, SirketKodu) VALUES ('0', 'Merkez', @p0)", ayri);
+                    FormHost.SqlOn(dbAyri, "UPDATE Bolumler SET BolumKodu = '01' WHERE SirketKodu = @p0", ayri);
+                    Hesaplar(ayri, dbAyri);
+                    host.Ortak(ayri, yeni, "2026");
+                    host.Click("simpleButtonMuhasebeKapanis");
+                    Assert.Equal("Muhasebe Kapanış Fişi Tamamlandı.", Sonuc(host));
+                    Assert.Equal("100:0/110/1,320:500/0/-1=610", FisSatirlari(dbAyri, ayri, 99, "2025-12-31"));
+                    Assert.Equal("01", FormHost.SqlOn(dbAyri, "SELECT BolumKodu FROM MuhasebeFisleri WHERE SirketKodu = @p0 AND Turu = 99", ayri));
                 }
             }
             finally
             {
-                Temizle("ErpDevir_" + yeni, eski, yeni);
+                Temizle(dbAyri, eski, yeni, ayri);
             }
         }
 
