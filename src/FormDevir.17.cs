@@ -25,7 +25,7 @@ namespace Quantum_Erp_Devir
             }
             catch { }
 
-            ErpEntityLibrary.Erp_EntitiyEntities db = new ErpEntityLibrary.Erp_EntitiyEntities();
+            using ErpEntityLibrary.Erp_EntitiyEntities db = new ErpEntityLibrary.Erp_EntitiyEntities();
             string connnection = db.Database.Connection.ConnectionString;
             // Two patterns are used because each lookbehind is case-sensitive and the connection
             // string may spell the key either way. \w+ stops at the first non-word character, so
@@ -38,7 +38,7 @@ namespace Quantum_Erp_Devir
 
             // db2 reads from the database named in textBoxsqldatabase, while db writes to the new
             // database named in textEditYeniDatabaseAdi.
-            ErpEntityLibrary.Erp_EntitiyEntities db2 = new ErpEntityLibrary.Erp_EntitiyEntities();
+            using ErpEntityLibrary.Erp_EntitiyEntities db2 = new ErpEntityLibrary.Erp_EntitiyEntities();
             string connnection2 = db2.Database.Connection.ConnectionString;
             System.Text.RegularExpressions.Regex regex22 = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
             System.Text.RegularExpressions.Regex regex52 = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
@@ -65,8 +65,9 @@ namespace Quantum_Erp_Devir
                     });
                 // The bar maximum equals the number of employees, and ReportProgress sends the
                 // running count, so the bar reaches full only when every employee has been
-                // handled.
-                progressBarControl1.Properties.Maximum = islenecekkayitlar.Count();
+                // handled. The bar is set on the UI thread.
+                int personelSayisi = islenecekkayitlar.Count();
+                Invoke(new Action(() => progressBarControl1.Properties.Maximum = personelSayisi));
 
                 ErpEntityLibrary.PersonelHareketFisleri yenikayit = new ErpEntityLibrary.PersonelHareketFisleri();
                 // The number is read first and the counter is bumped afterwards, so the voucher
@@ -126,8 +127,8 @@ namespace Quantum_Erp_Devir
 
 
                             // The employee is matched by ID in the new company first and by code
-                            // second. If neither matches, p is null and the catch below skips this
-                            // employee.
+                            // second. If neither matches, p is null and the catch below reports and
+                            // skips this employee.
                             var p = db.Personel.Where(c => c.PersonelId == personel.PersonelId && c.SirketKodu == pk.yenisirketkodu).FirstOrDefault();
                             if (p == null)
                             {
@@ -181,13 +182,17 @@ namespace Quantum_Erp_Devir
                             db.PersonelHareketleri.Add(yenipersonelhareketi);
                             durumtutari += yenipersonelhareketi.Tutar.Value;
                         }
-                        islemsayaci += 1;
-                        backgroundWorkerPersonel.ReportProgress(islemsayaci);
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        ListeyeEkle("Hata : " + personel.Kodu + " Kodlu Personel Devredilemedi ! " + ex.Message);
+                    }
+                    islemsayaci += 1;
+                    backgroundWorkerPersonel.ReportProgress(islemsayaci);
                 }
                 // Lines are only added in memory inside the loop and are written together in this
-                // single save.
+                // single save, with the voucher's total.
+                yenikayit.Tutar = durumtutari;
                 db.SaveChanges();
 
                 ListeyeEkle("Personel Kayıtları Devredildi.");

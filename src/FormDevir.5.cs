@@ -127,8 +127,8 @@ namespace Quantum_Erp_Devir
                         {
                             // The target account is matched by DevirId first, then by the same
                             // code in the new company. If neither is found, Id access throws, the
-                            // outer catch drops the account silently, and progress is not reported
-                            // for it.
+                            // outer catch reports the account in the list, and progress is not
+                            // reported for it.
                             var hesaplaniyor = erp.MuhasebeHesapPlani.Where(c => c.DevirId == muhasebe.Id && c.SirketKodu == yenisirketkodu).FirstOrDefault();
                             if (hesaplaniyor == null)
                             {
@@ -193,9 +193,9 @@ namespace Quantum_Erp_Devir
                         aktaran++;
                         backgroundWorkerMuhasebeAcilisFisi.ReportProgress(aktaran);
                     }
-                    catch
+                    catch (Exception ex)
                     {
-
+                        ListeyeEkle("Hata : " + muhasebe.Kod + " Kodlu Hesap Devredilemedi ! " + ex.Message);
                     }
                 }
                 // Header total is the sum of the absolute line amounts. Debits 1000 and credits

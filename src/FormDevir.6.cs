@@ -34,7 +34,7 @@ namespace Quantum_Erp_Devir
 				hedefBaglanti = new Regex("(?<=initial catalog=)\\w+").Replace(hedefBaglanti, textEditYeniDatabaseAdi.Text);
 				hedefBaglanti = new Regex("(?<=Initial Catalog=)\\w+").Replace(hedefBaglanti, textEditYeniDatabaseAdi.Text);
 				_Target.Database.Connection.ConnectionString = hedefBaglanti;
-				Erp_EntitiyEntities erpkaynak = new Erp_EntitiyEntities();
+				using Erp_EntitiyEntities erpkaynak = new Erp_EntitiyEntities();
 				string kaynakBaglanti = erpkaynak.Database.Connection.ConnectionString;
 				kaynakBaglanti = new Regex("(?<=initial catalog=)\\w+").Replace(kaynakBaglanti, textBoxsqldatabase.Text);
 				kaynakBaglanti = new Regex("(?<=Initial Catalog=)\\w+").Replace(kaynakBaglanti, textBoxsqldatabase.Text);

@@ -27,7 +27,7 @@ namespace Quantum_Erp_Devir
             catch (Exception)
             {
             }
-            Erp_EntitiyEntities erpkaynak = new Erp_EntitiyEntities();
+            using Erp_EntitiyEntities erpkaynak = new Erp_EntitiyEntities();
             string constr = erpkaynak.Database.Connection.ConnectionString;
             // Both casings of the catalog key are rewritten so the context is pointed at the
             // database typed in textBoxsqldatabase, whatever casing the stored connection string

@@ -37,7 +37,9 @@ namespace Quantum_Erp_Devir
                 // This query is deferred: Count() runs it once here and the foreach runs it again,
                 // so Maximum and the loop see the same rows only if nothing changes in between.
                 var lstPersonel = from personel in db.Personel where personel.SirketKodu == f.deviredileceksirket select new { personel.Aciklama, personel.Adi, personel.Adres, personel.Aktif, personel.PersonelId, personel.Kodu };
-                progressBarControl1.Properties.Maximum = lstPersonel.Count();
+                // The bar is set on the UI thread.
+                int personelSayisi = lstPersonel.Count();
+                Invoke(new Action(() => progressBarControl1.Properties.Maximum = personelSayisi));
                 var p = new PersonelHareketFisleri();
                 // The number is read and then advanced as two separate calls on the new database,
                 // so the header takes the value before the increment.
@@ -113,8 +115,7 @@ namespace Quantum_Erp_Devir
                                 ph.PlasiyerId = p.PlasiyerId;
                                 {
                                     // If neither match is found this throws; the catch below
-                                    // swallows it, so that employee gets no entry and no progress
-                                    // report.
+                                    // reports it, and that employee gets no entry.
                                     ph.PersonelId = personeldevir.PersonelId;
                                 }
                                 ph.Tarih = p.Tarih;
@@ -164,17 +165,18 @@ namespace Quantum_Erp_Devir
 
 
                             }
-                            say++;
-                            backgroundWorkerPersonel.ReportProgress(say);
                         }
-                        catch
+                        catch (Exception ex)
                         {
-
+                            ListeyeEkle("Hata : " + personel.Kodu + " Kodlu Personel Devredilemedi ! " + ex.Message);
                         }
+                        say++;
+                        backgroundWorkerPersonel.ReportProgress(say);
                     }
                 }
-                // Movements are saved together here; the header saved earlier stays even if this
-                // fails.
+                // Movements are saved together here, with the header's total; the header saved
+                // earlier stays even if this fails.
+                p.Tutar = tutarkazanc;
                 db.SaveChanges();
 
                 ListeyeEkle("Personel Kayıtları Devredildi.");

@@ -4,6 +4,7 @@
 // (DatabaseAyri, DatabaseAdi) for the new code in both databases and its department in the new one.
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Quantum_Erp_Devir.Tests
@@ -134,6 +135,8 @@ namespace Quantum_Erp_Devir.Tests
                     FormHost.Sql("INSERT INTO Personel (Kodu, Adi, SirketKodu, DevirId) VALUES (@p0, @p0, @p1, @p2)", kodu[i], yeni, id);
                     FormHost.SqlOn(db, "INSERT INTO Personel (PersonelId, Kodu, Adi, SirketKodu) VALUES (@p0, @p1, @p1, @p2)", id, kodu[i], yeniAyri);
                 }
+                // K4 has a balance but no card in either new company.
+                FormHost.Sql(hareket, Ekle(null, "INSERT INTO Personel (Kodu, Adi, SirketKodu) VALUES ('K4', 'K4', @p0)", eski), 80, 0, eski);
                 using (FormHost host = new FormHost())
                 {
                     YilsizHataVerir(host, "simpleButtonPersonelBakiye", eski, yeni);
@@ -143,11 +146,13 @@ namespace Quantum_Erp_Devir.Tests
                     host.Click("simpleButtonPersonelBakiye");
                     Assert.Equal("Personel Devri Tamamlandı.", Sonuc(host));
                     Assert.Equal("K1:300/0/-1,K2:0/150/1", PersonelSatirlari(null, yeni));
+                    Assert.Single(host.Rapor(), l => l.StartsWith("Hata : K4 Kodlu Personel Devredilemedi !"));
 
                     host.Ortak(eski, yeniAyri, "2026", db);
                     host.Click("simpleButtonPersonelBakiye");
                     Assert.Equal("Personel Devri Tamamlandı.", Sonuc(host));
                     Assert.Equal("K1:300/0/-1,K2:0/150/1", PersonelSatirlari(db, yeniAyri));
+                    Assert.Equal(2, host.Rapor().Count(l => l.StartsWith("Hata : K4 Kodlu Personel Devredilemedi !")));
                     Assert.Equal(0L, FormHost.Sql("SELECT COUNT(*) FROM PersonelHareketleri WHERE SirketKodu = @p0", yeniAyri));
                     Assert.Contains("Personel Kayıtları Devredildi.", host.Rapor());
                 }
@@ -213,6 +218,9 @@ namespace Quantum_Erp_Devir.Tests
                     FormHost.Sql("INSERT INTO MuhasebeHesapPlani (Kod, Adi, SirketKodu, DevirId) SELECT Kod, Adi, @p0, Id FROM MuhasebeHesapPlani WHERE Id = @p1", yeni, h);
                     FormHost.SqlOn(db, "INSERT INTO MuhasebeHesapPlani (Id, Kod, Adi, SirketKodu) SELECT Id, Kod, Adi, @p0 FROM " + AnaDb + ".MuhasebeHesapPlani WHERE Id = @p1", yeniAyri, h);
                 }
+                // Account 102 has a balance but no copy in the plain new company.
+                int banka = Ekle(null, "INSERT INTO MuhasebeHesapPlani (Kod, Adi, SirketKodu) VALUES ('102', '102', @p0)", eski);
+                FormHost.Sql("INSERT INTO MuhasebeFisDetaylari (HesapId, Borc, Alacak, Turu, SirketKodu, Tarih) VALUES (@p0, 70, 0, 1, @p1, '2025-05-01')", banka, eski);
                 using (FormHost host = new FormHost())
                 {
                     YilsizHataVerir(host, "simpleButtonMuhasebeAcilis", eski, yeni);
@@ -222,7 +230,9 @@ namespace Quantum_Erp_Devir.Tests
                     host.Click("simpleButtonMuhasebeAcilis");
                     Assert.Equal("Muhasebe Açılış Fişi Tamamlandı.", Sonuc(host));
                     Assert.Equal("100:110/0/-1,320:0/500/1=610", FisSatirlari(null, yeni, 90, "2026-01-01"));
+                    Assert.Contains(host.Rapor(), l => l.StartsWith("Hata : 102 Kodlu Hesap Devredilemedi !"));
 
+                    FormHost.Sql("DELETE FROM MuhasebeFisDetaylari WHERE HesapId = @p0", banka);
                     host.Ortak(eski, yeniAyri, "2026", db);
                     host.Click("simpleButtonMuhasebeAcilis");
                     Assert.Equal("Muhasebe Açılış Fişi Tamamlandı.", Sonuc(host));
