@@ -10,6 +10,20 @@ namespace Quantum_Erp_Devir
 {
     public partial class FormDevir : DevExpress.XtraEditors.XtraForm
     {
+        /// <summary>
+        /// Shows the error a step's worker ended with, such as a new company code that matches no
+        /// company, and returns true; returns false when the worker ended without one.
+        /// </summary>
+        private bool DevirHatasiGoster(RunWorkerCompletedEventArgs e)
+        {
+            if (e.Error == null)
+            {
+                return false;
+            }
+            FormMesaj.ShowBox(e.Error.Message, "Devir Hatası!", 999, FormMesaj.MesajTuru.Hata);
+            return true;
+        }
+
         #region cekdevir
 
         #region Buttonlar ve Event
@@ -57,7 +71,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorkercaridevir_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Devir Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Devir Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
 
             simpleButtonCariDevri.Enabled = true;
             return;
@@ -81,8 +98,8 @@ namespace Quantum_Erp_Devir
 
 
 
-                // If the new company code matches no row, nothing is transferred. The Completed
-                // handler still reports that the carry-over is done.
+                // If the new company code matches no row, nothing is transferred, and the
+                // Completed handler shows that as an error.
                 if (yencekdevdetay != null)
                 {
                     // DatabaseAyri is compared with true, so both null and false count as sharing
@@ -116,6 +133,10 @@ namespace Quantum_Erp_Devir
                         CekDevir();
                     }
                 }
+                else
+                {
+                    throw new Exception("Yeni Şirket Bulunamadı: " + yenisirketkodu);
+                }
             }
         }
 
@@ -134,7 +155,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorkercekdevir_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Devir Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Devir Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
             simpleButtonCekDevri.Enabled = true;
             return;
         }
@@ -161,8 +185,8 @@ namespace Quantum_Erp_Devir
 
 
 
-                // If the new company code is not found, no notes are transferred, yet the
-                // completion message still appears.
+                // If the new company code is not found, no notes are transferred, and the
+                // Completed handler shows that as an error.
                 if (yenisendet != null)
                 {
                     if (yenisendet.DatabaseAyri == true)
@@ -188,6 +212,10 @@ namespace Quantum_Erp_Devir
                         SenetDevir();
                     }
                 }
+                else
+                {
+                    throw new Exception("Yeni Şirket Bulunamadı: " + yenisirketkodu);
+                }
             }
         }
         /// <summary>
@@ -196,7 +224,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorkersenetdevir_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Devir Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Devir Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
             simpleButtonSenet.Enabled = true;
             return;
         }
@@ -269,6 +300,10 @@ namespace Quantum_Erp_Devir
                     }
 
                 }
+                else
+                {
+                    throw new Exception("Yeni Şirket Bulunamadı: " + yenisirketkodu);
+                }
             }
         }
         private void backgroundWorkerAlinanSiparisDevri_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -279,7 +314,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorkerAlinanSiparisDevri_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Alınan Sipariş Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Alınan Sipariş Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
 
             simpleButtonSiparis.Enabled = true;
             return;
@@ -354,6 +392,10 @@ namespace Quantum_Erp_Devir
                         VerilenSiparisDevri();
                     }
                 }
+                else
+                {
+                    throw new Exception("Yeni Şirket Bulunamadı: " + yenisirketkodu);
+                }
             }
         }
         private void backgroundWorkerVerilenSiparisDevri_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -364,7 +406,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorkerVerilenSiparisDevri_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Verilen Sipariş Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Verilen Sipariş Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
 
             simpleButtonVerilenSiparisDevri.Enabled = true;
             return;
@@ -443,6 +488,10 @@ namespace Quantum_Erp_Devir
 
 
                 }
+                else
+                {
+                    throw new Exception("Yeni Şirket Bulunamadı: " + yenisirketkodu);
+                }
             }
         }
         private void backgroundWorkerstokDevir_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -453,7 +502,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorkerstokDevir_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Malzeme Stok Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Malzeme Stok Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
             simpleButtonMalzemeDevri.Enabled = true;
             return;
         }
@@ -638,6 +690,10 @@ namespace Quantum_Erp_Devir
 
 
                 }
+                else
+                {
+                    throw new Exception("Yeni Şirket Bulunamadı: " + yenisirketkodu);
+                }
             }
         }
         private void backgroundWorkerBankaDevri_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -648,7 +704,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorkerBankaDevri_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Banka Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Banka Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
             simpleButtonBanka.Enabled = true;
             return;
 
@@ -695,6 +754,10 @@ namespace Quantum_Erp_Devir
                         PersonelDevri();
                     }
                 }
+                else
+                {
+                    throw new Exception("Yeni Şirket Bulunamadı: " + yenisirketkodu);
+                }
             }
         }
         private void backgroundWorkerPersonel_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -705,7 +768,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorkerPersonel_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Personel Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Personel Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
             simpleButtonPersonelBakiye.Enabled = true;
             return;
 
@@ -732,7 +798,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorkerKrediDevir_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Kredi Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Kredi Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
             simpleButtonKredi.Enabled = true;
             return;
 

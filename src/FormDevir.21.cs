@@ -60,7 +60,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorkerMuhasebeKarti_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Muhasebe Hesap Kartı Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Muhasebe Hesap Kartı Devri Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
             simpleButtonHesapPlaniAktar.Enabled = true;
         }
 
@@ -79,7 +82,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorkerMuhasebeKapanisFisi_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Muhasebe Kapanış Fişi Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Muhasebe Kapanış Fişi Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
             simpleButtonMuhasebeKapanis.Enabled = true;
         }
 
@@ -101,7 +107,7 @@ namespace Quantum_Erp_Devir
                     // The Db variant is chosen when the new company has its own database and the
                     // old one either shares the main database or uses a different database name;
                     // otherwise the same-database variant runs. If the new company is not found,
-                    // nothing happens.
+                    // nothing is written and the Completed handler shows an error.
                     if (YeniSirket.DatabaseAyri == true)
                     {
                         if (EskiSirket.DatabaseAyri == true)
@@ -127,6 +133,10 @@ namespace Quantum_Erp_Devir
                     }
 
                 }
+                else
+                {
+                    throw new Exception("Yeni Şirket Bulunamadı: " + yenisirketkodu);
+                }
             }
 
             }
@@ -139,7 +149,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorkerMuhasebeAcilisFisi_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Muhasebe Açılış Fişi Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Muhasebe Açılış Fişi Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
             simpleButtonMuhasebeAcilis.Enabled = true;
         }
 

@@ -39,8 +39,8 @@ namespace Quantum_Erp_Devir
                     var yenisirketkodu = textEditYeniSirketNo.Text;
                     var sirketdevredilen = db.Sirketler.Where(sir => sir.SirketKodu == yenisirketkodu).FirstOrDefault();
                     var sirketcek = db.Sirketler.Where(sir => sir.SirketKodu == deviredileceksirket).FirstOrDefault();
-                    // When no company matches the new company code, the click ends silently with
-                    // no copy and no message.
+                    // When no company matches the new company code, the click ends with no copy
+                    // and an error message.
                     if (sirketdevredilen != null)
                     {
                         // The same-database copy runs when the new company has no separate
@@ -68,6 +68,10 @@ namespace Quantum_Erp_Devir
                         {
                             FirmaKrediKartiDevir();
                         }
+                    }
+                    else
+                    {
+                        FormMesaj.ShowBox("Yeni Şirket Bulunamadı: " + yenisirketkodu, "Devir Hatası!", 999, FormMesaj.MesajTuru.Hata);
                     }
 
                 }

@@ -439,7 +439,10 @@ namespace Quantum_Erp_Devir
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             progressBarControl1.EditValue = 0;
-            FormMesaj.ShowBox("Devir Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            if (!DevirHatasiGoster(e))
+            {
+                FormMesaj.ShowBox("Devir Tamamlandı.", "İşlem Ok!", 999, FormMesaj.MesajTuru.Ok);
+            }
             simpleButtonSirketKopyala.Enabled = true;
         }
         #endregion
@@ -519,7 +522,8 @@ namespace Quantum_Erp_Devir
         /// <summary>
         /// Sends the balances to the database transfer CariDevirDb when the target company uses a
         /// separate database that differs from the source's. In every other case it calls
-        /// CariDevir. If the target company code is not in Sirketler, nothing is done.
+        /// CariDevir. If the target company code is not in Sirketler, nothing is done and the
+        /// Completed handler shows an error.
         /// </summary>
         private void backgroundWorkercaridevir_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -555,6 +559,10 @@ namespace Quantum_Erp_Devir
                     {
                         CariDevir();
                     }
+                }
+                else
+                {
+                    throw new Exception("Yeni Şirket Bulunamadı: " + yenisirketkodu);
                 }
             }
         }

@@ -133,6 +133,8 @@ namespace Quantum_Erp_Devir.Tests
                 host.Text("textEditYeniSirketNo", "");
                 Assert.Equal("Yeni Şirketi Dönemini Seçiniz!", Calistir(host, "simpleButtonBanka"));
                 Assert.Equal("0", Tek(null, "SELECT COUNT(*) FROM BankaFisleri WHERE SirketKodu = @p0"));
+                host.Text("textEditYeniSirketNo", "X" + yeni);
+                Assert.Equal("Yeni Şirket Bulunamadı: X" + yeni, Calistir(host, "simpleButtonBanka"));
                 host.Text("textEditYeniSirketNo", yeni);
                 Assert.Equal("Banka Devri Tamamlandı.", Calistir(host, "simpleButtonBanka"));
                 Assert.Equal("1 00000001 1000 90 2025-01-01", BankaFisi(null));

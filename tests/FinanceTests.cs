@@ -90,6 +90,9 @@ namespace Quantum_Erp_Devir.Tests
                 host.Click("simpleButtonCekDevri");
                 Assert.Equal("Yeni Şirketi Yılını Seçiniz!", host.Mesaj());
                 Assert.Equal(0, N(null, "SELECT COUNT(*) FROM Cekler WHERE SirketKodu = @p0", v.Yeni));
+                host.Ortak(v.Kod, "X" + v.Yeni, "2026");
+                host.Click("simpleButtonCekDevri");
+                Assert.Equal("Yeni Şirket Bulunamadı: X" + v.Yeni, host.Mesaj());
 
                 host.Ortak(v.Kod, v.Yeni, "2026");
                 host.Click("simpleButtonCekDevri");

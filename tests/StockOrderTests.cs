@@ -32,6 +32,8 @@ namespace Quantum_Erp_Devir.Tests
                     host.Click("simpleButtonMalzemeDevri");
                     Assert.Equal("Yeni Şirketi Yılını Seçiniz!", host.Mesaj());
                     Assert.Equal(0L, FormHost.Sql("SELECT COUNT(*) FROM MalzemeFisleri WHERE SirketKodu = @p0", yeni));
+                    host.Ortak(eski, "X" + yeni, Yil);
+                    Assert.Equal("Yeni Şirket Bulunamadı: X" + yeni, Calistir(host, "simpleButtonMalzemeDevri"));
 
                     // Fifo: D1 holds 6 of M1, the newest 5 at 12 and 1 of the older at 8.
                     string beklenen = "D1:M1:6:11.3333:D1:1:68:68,D2:M1:4:16:D2:1:64:114,D2:M2:2:25:D2:1:50:114";
