@@ -187,7 +187,7 @@ namespace Quantum_Erp_Devir
             {
                 if (DosyaYolu != "")
                 {
-                    SqlGeriYukle(textEditYeniDatabaseAdi.Text, textBoxSqlName.Text, textBoxSqlUserName.Text, textBoxSqkUserpas.Text, DosyaYolu);
+                    e.Result = SqlGeriYukle(textEditYeniDatabaseAdi.Text, textBoxSqlName.Text, textBoxSqlUserName.Text, textBoxSqkUserpas.Text, DosyaYolu);
                 }
             }
            
@@ -199,11 +199,15 @@ namespace Quantum_Erp_Devir
         }
 
         /// <summary>
-        /// Step 3 starts even if the restore was skipped or failed.
+        /// Step 3 starts only after a restore that succeeded; a failed restore has shown its error
+        /// and turned the copy button back on.
         /// </summary>
         private void BackgroundworkerYedekleGeriYukle2_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            BackgroundworkerYedekleGeriYukle3.RunWorkerAsync();
+            if (e.Error == null && Equals(e.Result, true))
+            {
+                BackgroundworkerYedekleGeriYukle3.RunWorkerAsync();
+            }
         }
 
        
@@ -255,8 +259,8 @@ namespace Quantum_Erp_Devir
             komutlar.Add("delete from Belgeler where Tarih<Convert(datetime,'01-01-' + @yil,103)");
             komutlar.Add("delete from BelgeMasrafDagitma where Tarih<Convert(datetime,'01-01-' + @yil,103)");
             // Child tables without a date column are cleaned by orphan checks against their
-            // parent. This only works if the parent delete has already finished, but the parallel
-            // loop below does not guarantee that order, so some orphans can survive a run.
+            // parent. This only works once the parent delete has finished, so the loop below runs
+            // them after all the other commands.
             komutlar.Add("delete from BelgeMasrafDagilimTablosu  where BelgeId not in(select BelgeId from Belgeler)");
             komutlar.Add("delete from BelgeMasrafDagitilanHizmetFaturalari  where BelgeId not in(select BelgeId from Belgeler)");
             komutlar.Add("delete from CariHareketFisleri where Tarih<Convert(datetime,'01-01-' + @yil,103)");
@@ -327,8 +331,9 @@ namespace Quantum_Erp_Devir
 
 
             // The commands run on up to 4 threads at once, so their order in the list is not their
-            // execution order. Each thread opens its own connection because a single SqlConnection
-            // cannot be shared between threads.
+            // execution order; the orphan checks ("not in") run as a second group, after the rest.
+            // Each thread opens its own connection because a single SqlConnection cannot be shared
+            // between threads.
             int toplamKomut = komutlar.Count;
             int sayac = 0;
             object lockObj = new object();
@@ -338,7 +343,8 @@ namespace Quantum_Erp_Devir
             string parallelConnString = connectionStringDelete;
 
             // Her thread kendi bağlantısını oluşturacak (max 4 paralel)
-            Parallel.ForEach(komutlar, new ParallelOptions { MaxDegreeOfParallelism = 4 }, (sorgu) =>
+            foreach (var grup in komutlar.GroupBy(k => k.Contains(" not in(")).OrderBy(g => g.Key))
+            Parallel.ForEach(grup, new ParallelOptions { MaxDegreeOfParallelism = 4 }, (sorgu) =>
             {
                 try
                 {
@@ -417,10 +423,10 @@ namespace Quantum_Erp_Devir
                 ListeyeEkle("Bağlantı hatası: " + ex.Message);
             }
 
-            // Unlike the delete step, the controls are read directly here, even though this also
-            // runs on the worker thread.
-            string dvrdsirketkod = gridLookUpEditAktifSirket.EditValue.ToString();
-            string yenisirketkod = textEditYeniSirketNo.Text;
+            // This also runs on the worker thread, so, as in the delete step, the control values
+            // are read through Invoke.
+            string dvrdsirketkod = (string)Invoke(new Func<string>(() => gridLookUpEditAktifSirket.EditValue.ToString()));
+            string yenisirketkod = (string)Invoke(new Func<string>(() => textEditYeniSirketNo.Text));
 
             ListeyeEkle("Eski şirket kodu: " + dvrdsirketkod + " → Yeni şirket kodu: " + yenisirketkod);
 

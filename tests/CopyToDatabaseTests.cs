@@ -186,6 +186,35 @@ namespace Quantum_Erp_Devir.Tests
             }
         }
 
+        /// <summary>A name the server refuses: the restore fails, and nothing is cleaned or registered after it.</summary>
+        [Fact]
+        public void Job2StopsAtAFailedRestore()
+        {
+            string yedek = null;
+            try
+            {
+                using (FormHost host = new FormHost())
+                {
+                    host.Ortak(eski, yeni, Yil, yeniDb + " ");
+                    host.Click("simpleButtonSirketKopyala");
+                    Assert.Contains("Incorrect database name", host.Mesaj(1, 600));
+                    Assert.Throws<TimeoutException>(() => host.Mesaj(1, 15));
+                    List<string> rapor = host.Rapor();
+                    yedek = rapor.Where(s => s.StartsWith("Dosya: ")).Select(s => s.Substring(7)).Single();
+                    Assert.DoesNotContain("Delete işlemleri başlatılıyor...", rapor);
+                    Assert.True(host.Get<System.Windows.Forms.Control>("simpleButtonSirketKopyala").Enabled);
+                }
+                Assert.Equal(0, Say(null, "SELECT COUNT(*) FROM Sirketler WHERE SirketKodu = @p0", yeni));
+            }
+            finally
+            {
+                if (yedek != null)
+                {
+                    File.Delete(yedek);
+                }
+            }
+        }
+
         /// <summary>Row counts of the prepared database, to show that a cancelled run changed nothing.</summary>
         private string Durum()
         {
