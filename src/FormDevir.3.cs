@@ -62,8 +62,8 @@ namespace Quantum_Erp_Devir
                 // Owns the target context for the whole method. When the separate-database option
                 // is on, its catalog is switched to the new database before any query, so the
                 // duplicate check, the company insert and the department insert all go to the new
-                // database. It is never disposed here.
-                var dbc = new Erp_EntitiyEntities();
+                // database. It is disposed when the method ends.
+                using var dbc = new Erp_EntitiyEntities();
                 if (checkEditFarkliDbOlacak.Checked && !string.IsNullOrWhiteSpace(textEditYeniDatabaseAdi.Text))
                 {
                     // Yeni database'in connection string'ini ayarla
@@ -215,8 +215,7 @@ namespace Quantum_Erp_Devir
                     try
                     {
                         // App.config'i güncelle
-                        YeniDbTargetAyarla(textEditYeniDatabaseAdi.Text);
-                        ListeyeEkle("Config'e yeni database bağlantı bilgisi eklendi");
+                        ListeyeEkle(YeniDbTargetAyarla(textEditYeniDatabaseAdi.Text) ? "Config'e yeni database bağlantı bilgisi eklendi" : "Config'e yeni database bağlantı bilgisi eklenemedi");
 
                         // Sistem database'inde kontrol et
                         using (var dbSistem = new Erp_EntitiyEntities())
@@ -274,7 +273,13 @@ namespace Quantum_Erp_Devir
                 // Pauses the worker for one second after the work is done.
                 Thread.Sleep(1000);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                // A failure, for example a department that cannot be written after the company was,
+                // is shown, and the button is turned back on.
+                FormMesaj.ShowBox(ex.ToString(), FormMesaj.MesajTuru.Hata);
+                simpleButtonSirketKopyala.Enabled = true;
+            }
         }
 
         /// <summary>
@@ -314,7 +319,7 @@ namespace Quantum_Erp_Devir
                 // The path is <program folder>/<AppName>.exe.Config. For example, with product name
                 // "Quantum_Erp_Devir" the file is Quantum_Erp_Devir.exe.Config.
                 var appConfigPath = ConfigDosyasi(AppName.Trim() + ".exe.Config");
-                var doc = new XmlTextReader(appConfigPath);
+                using var doc = new XmlTextReader(appConfigPath);
                 // With a null XmlResolver, no external entities or DTDs are fetched while the
                 // config is read.
                 doc.XmlResolver = null;
@@ -388,11 +393,11 @@ namespace Quantum_Erp_Devir
         }
 
         // Hedef (yeni) DB için config entry oluşturur: Erp_EntitiyEntitiesTarget
-        private void YeniDbTargetAyarla(string Database)
+        private bool YeniDbTargetAyarla(string Database)
         {
             // The timeout is passed as empty, and the server and credentials come from FormMenu,
-            // not from the text boxes.
-            ConnStringEkleVeyaDegistir("Erp_EntitiyEntitiesTarget", Database, FormMenu.SqlName, FormMenu.SqlUserName, FormMenu.SqlUserPass, "", FormMenu.SqlWindowsUserUse, true);
+            // not from the text boxes. False when the config could not be written.
+            return ConnStringEkleVeyaDegistir("Erp_EntitiyEntitiesTarget", Database, FormMenu.SqlName, FormMenu.SqlUserName, FormMenu.SqlUserPass, "", FormMenu.SqlWindowsUserUse, true);
         }
 
         // Mevcut DB için config entry'sini günceller: Erp_EntitiyEntities
@@ -446,7 +451,7 @@ namespace Quantum_Erp_Devir
                         FormMesaj.ShowBox("Yeni Şirketi Database İsmi Giriniz!", "Database Girilmemiş !", 999, FormMesaj.MesajTuru.Hata);
                         simpleButtonSirketKopyala.Enabled = true;
                     }
-                    else if (textEditYeniDatabaseAdi.Text == textBoxsqldatabase.Text)
+                    else if (string.Equals(textEditYeniDatabaseAdi.Text, textBoxsqldatabase.Text, StringComparison.OrdinalIgnoreCase))
                     {
                         FormMesaj.ShowBox("Yeni Şirketi Database Eski Database İle Aynı Olamaz!!", "Database Aynı Olamaz !", 999, FormMesaj.MesajTuru.Hata);
                         simpleButtonSirketKopyala.Enabled = true;

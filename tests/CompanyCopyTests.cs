@@ -175,6 +175,8 @@ namespace Quantum_Erp_Devir.Tests
             string eski = FormHost.YeniKod();
             string yeni = FormHost.YeniKod();
             string hedef = "ErpDevir_" + yeni;
+            string bolumsuz = FormHost.YeniKod();
+            string bolumsuzDb = "ErpDevir_" + bolumsuz;
             try
             {
                 Ekle("INSERT INTO Sirketler (SirketKodu, Adi, `Yıl`, Tel) VALUES (@p0, 'Kaynak', 2025, '555')", eski);
@@ -193,6 +195,17 @@ namespace Quantum_Erp_Devir.Tests
 
                     host.Click("simpleButtonAracOlustur");
                     Assert.Equal("Yeni Şirket Numarası hedef veritabanında zaten kullanılıyor: " + yeni, host.Mesaj());
+
+                    // A department that cannot be written after the company was is not passed over
+                    // in silence.
+                    FormHost.Sql("CREATE DATABASE `" + bolumsuzDb + "`");
+                    foreach (string tablo in new[] { "Sirketler", "Malzemeler" })
+                    {
+                        FormHost.Sql("CREATE TABLE `" + bolumsuzDb + "`.`" + tablo + "` LIKE `" + tablo + "`");
+                    }
+                    host.Ortak(eski, bolumsuz, "2026", bolumsuzDb);
+                    host.Click("simpleButtonAracOlustur");
+                    Assert.Contains("Bolumler' doesn't exist", host.Mesaj(1, 30));
                 }
                 foreach (string db in new[] { hedef, "ErpDevir" })
                 {
@@ -203,7 +216,8 @@ namespace Quantum_Erp_Devir.Tests
             finally
             {
                 FormHost.Sql("DROP DATABASE IF EXISTS `" + hedef + "`");
-                Temizle(eski, yeni);
+                FormHost.Sql("DROP DATABASE IF EXISTS `" + bolumsuzDb + "`");
+                Temizle(eski, yeni, bolumsuz);
             }
         }
 
