@@ -277,9 +277,9 @@ namespace Quantum_Erp_Devir
                 // DosyaYolu is cleared at the start of the method and set only here, so it stays
                 // empty after any failure.
                 DosyaYolu = backupFilePath;
-                // Only the Minutes and Seconds parts are shown. A backup of 1 h 2 min 5 s is
-                // logged as "2 dakika 5 saniye".
-                ListeyeEkle(string.Format("Süre: {0} dakika {1} saniye", duration.Minutes, duration.Seconds));
+                // Whole minutes and the seconds left are shown. A backup of 1 h 2 min 5 s is
+                // logged as "62 dakika 5 saniye".
+                ListeyeEkle(string.Format("Süre: {0} dakika {1} saniye", (int)duration.TotalMinutes, duration.Seconds));
                 return true;
             }
             catch (System.Data.SqlClient.SqlException sqlEx)
@@ -569,14 +569,14 @@ namespace Quantum_Erp_Devir
 
         /// <summary>
         /// Copies the source company's chart of accounts to the new company code. DevirId stores
-        /// the source row's Id so each copy can be traced back to its original. Any exception is
-        /// swallowed, so a failure gives no log line.
+        /// the source row's Id so each copy can be traced back to its original. A failure is
+        /// logged and handed on to the worker, whose Completed handler shows it.
         /// </summary>
         private void MuhasebehesapkartiAkatar()
         {
             try
             {
-                progressBarControl1.Properties.Maximum = 100;
+                Invoke(new Action(() => progressBarControl1.Properties.Maximum = 100));
 
                 string deviredileceksirket = gridLookUpEditAktifSirket.EditValue.ToString();
                 string yenisirketkodu = textEditYeniSirketNo.Text;
@@ -589,11 +589,13 @@ namespace Quantum_Erp_Devir
                 }
                 catch { }
 
-                Erp_EntitiyEntities context = new Erp_EntitiyEntities();
+                using Erp_EntitiyEntities context = new Erp_EntitiyEntities();
 
                 using (Erp_EntitiyEntities ctx = new Erp_EntitiyEntities())
                 {
-                    var hesaplar = ctx.MuhasebeHesapPlani
+                    // Read without tracking: the rows handed to context as new accounts are not
+                    // also followed by ctx.
+                    var hesaplar = ctx.MuhasebeHesapPlani.AsNoTracking()
                         .Where(car => car.SirketKodu == deviredileceksirket);
 
                     List<MuhasebeHesapPlani> yeniHesaplar = new List<MuhasebeHesapPlani>();
@@ -616,8 +618,10 @@ namespace Quantum_Erp_Devir
                     ListeyeEkle("Muhasebe Hesap Plani Kayıtları Ekleniyor..." + yeniHesaplar.Count().ToString() + " Adet Muhasebe Hesap Planı Kartı Eklendi.");
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                ListeyeEkle("Muhasebe Hesap Planı Devri Hata Oluştu !" + ex.Message);
+                throw;
             }
         }
         #endregion

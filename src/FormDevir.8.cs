@@ -288,7 +288,7 @@ namespace Quantum_Erp_Devir
                 {
 
                 }
-                Erp_EntitiyEntities db = new Erp_EntitiyEntities();
+                using Erp_EntitiyEntities db = new Erp_EntitiyEntities();
                 string hedefBaglanti = db.Database.Connection.ConnectionString;
                 // Both casings are replaced, because connection strings may spell the key either
                 // way. \w+ stops at characters such as '-', so such a catalog name would be only
@@ -298,15 +298,15 @@ namespace Quantum_Erp_Devir
                 string yeniHedefBaglanti = hedefKucuk.Replace(hedefBaglanti, textEditYeniDatabaseAdi.Text);
                 yeniHedefBaglanti = hedefBuyuk.Replace(yeniHedefBaglanti, textEditYeniDatabaseAdi.Text);
                 db.Database.Connection.ConnectionString = yeniHedefBaglanti;
-                Erp_EntitiyEntities emi1 = new Erp_EntitiyEntities();
+                using Erp_EntitiyEntities emi1 = new Erp_EntitiyEntities();
                 string kaynakBaglanti = emi1.Database.Connection.ConnectionString;
                 Regex kaynakKucuk = new Regex("(?<=initial catalog=)\\w+");
                 Regex kaynakBuyuk = new Regex("(?<=Initial Catalog=)\\w+");
                 string yeniKaynakBaglanti = kaynakKucuk.Replace(kaynakBaglanti, textBoxsqldatabase.Text);
                 yeniKaynakBaglanti = kaynakBuyuk.Replace(yeniKaynakBaglanti, textBoxsqldatabase.Text);
                 emi1.Database.Connection.ConnectionString = yeniKaynakBaglanti;
-                // This context is never used; reads go through emi1 and writes through db, and
-                // neither is disposed.
+                // This context is never used; reads go through emi1 and writes through db, which
+                // are disposed when the method ends.
                 using (new Erp_EntitiyEntities())
                 {
 
@@ -427,15 +427,15 @@ namespace Quantum_Erp_Devir
                     DateTime yilbasi = Kutuphanem.tarihsaatisle.belirli_YilinYilBasi_tarihi(yil);
 
                     // Only loans not yet closed (Kapandi == false) are carried. The year-start
-                    // date computed above is not used to filter anything.
-                    IQueryable<Kredi> sorgu = emi.Kredi.Where(c => c.SirketKodu == deviredileceksirket && c.Kapandi == false);
+                    // date computed above is not used to filter anything. The loans and plan rows
+                    // are read without tracking, so the objects changed and added to db below are
+                    // not also followed by emi.
+                    IQueryable<Kredi> sorgu = emi.Kredi.AsNoTracking().Where(c => c.SirketKodu == deviredileceksirket && c.Kapandi == false);
                     IQueryable<KrediOdemePlani> ko;
                     foreach (Kredi kredi in sorgu)
                     {
-                        // ss is the tracked entity from emi, not a copy, so changing SirketKodu
-                        // and the remapped ids here edits the source loan in emi's tracker. Only
-                        // db is saved in this loop, and db.Kredi.AddRange attaches the same
-                        // objects to a second context.
+                        // ss is the loan as read, which emi does not follow; it gets the new
+                        // company code and the remapped ids and is added to db as a new loan.
                         Kredi ss = kredi;
                         ss.SirketKodu = yenisirketkodu;
 
@@ -483,7 +483,7 @@ namespace Quantum_Erp_Devir
                     // to be matched against loans whose DevirId holds the old loan id. Only the
                     // plan rows of the loans carried above are taken; closed loans' rows stay.
                     List<int?> tasinanKrediler = Kredile.Select(k => k.DevirId).ToList();
-                    ko = emi.KrediOdemePlani.Where(k => k.SirketKodu == deviredileceksirket && tasinanKrediler.Contains(k.KrediId));
+                    ko = emi.KrediOdemePlani.AsNoTracking().Where(k => k.SirketKodu == deviredileceksirket && tasinanKrediler.Contains(k.KrediId));
                     foreach (KrediOdemePlani krediop in ko)
                     {
                         KrediOdemePlani ss = krediop;
@@ -491,10 +491,10 @@ namespace Quantum_Erp_Devir
                         try
                         {
                             // This lookup goes through emi, where the carried-over loans were
-                            // never added, so it finds a loan only if one already exists in emi's
-                            // store with this DevirId under the new company code. Otherwise banka
-                            // is null, the catch swallows the error, and KrediId keeps the old
-                            // loan's id.
+                            // never added, so it finds a loan only if one already exists in the
+                            // database with this DevirId under the new company code; db saved the
+                            // carried loans above. Otherwise banka is null, the catch swallows the
+                            // error, and KrediId keeps the old loan's id.
                             Kredi banka = emi.Kredi.Where(h => h.DevirId == krediop.KrediId && h.SirketKodu == yenisirketkodu).FirstOrDefault();
                             ss.KrediId = banka.Id;
                         }
