@@ -21,10 +21,10 @@ namespace Quantum_Erp_Devir
         /// <param name="Key">Gönderilecek Tuş</param>
         public static void SendKey(string Key)
         {
-            // The handle is the process handle returned by GetCurrentProcess. SendKeys.Send then
-            // sends the keys to whichever window is active.
+            // The program's main window is brought to the front, so SendKeys.Send sends the keys
+            // to it.
             System.Diagnostics.Process proc = System.Diagnostics.Process.GetCurrentProcess();
-            IntPtr hWnd = proc.Handle;
+            IntPtr hWnd = proc.MainWindowHandle;
             SetForegroundWindow(hWnd);
             System.Windows.Forms.SendKeys.Send(Key);
         }
@@ -829,7 +829,7 @@ namespace Quantum_Erp_Devir
         /// </summary>
         public static DateTime CariHesapOrtalamVadeGetir(int CariId, int GelenGizliBelgeTuru, string sirketno, DateTime? oncesi = null)
         {
-            Erp_EntitiyEntities DB = new Erp_EntitiyEntities();
+            using Erp_EntitiyEntities DB = new Erp_EntitiyEntities();
 
             string conString = DB.Database.Connection.ConnectionString;
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");

@@ -35,7 +35,7 @@ namespace Quantum_Erp_Devir
                 {
                 }
 
-                var tr = new Erp_EntitiyEntities();
+                using var tr = new Erp_EntitiyEntities();
                 string conn = tr.Database.Connection.ConnectionString;
                 System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
                 System.Text.RegularExpressions.Regex regex1 = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
@@ -45,7 +45,7 @@ namespace Quantum_Erp_Devir
                 string ss = regex.Replace(conn, textEditYeniDatabaseAdi.Text);
                 ss = regex1.Replace(ss, textEditYeniDatabaseAdi.Text);
                 tr.Database.Connection.ConnectionString = ss;
-                Erp_EntitiyEntities erpkaynak = new Erp_EntitiyEntities();
+                using Erp_EntitiyEntities erpkaynak = new Erp_EntitiyEntities();
                 string cona = erpkaynak.Database.Connection.ConnectionString;
                 System.Text.RegularExpressions.Regex regexa = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
                 System.Text.RegularExpressions.Regex regex1a = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");

@@ -61,7 +61,7 @@ namespace Quantum_Erp_Devir
                 // Two contexts are used. dbc reads source rows and runs every DevirId lookup. ctx
                 // receives the new rows. Each lookup through dbc is a fresh database query, so it
                 // sees rows that ctx has already saved.
-                ErpEntityLibrary.Erp_EntitiyEntities ctx = new ErpEntityLibrary.Erp_EntitiyEntities();
+                using ErpEntityLibrary.Erp_EntitiyEntities ctx = new ErpEntityLibrary.Erp_EntitiyEntities();
                 using (ErpEntityLibrary.Erp_EntitiyEntities dbc = new ErpEntityLibrary.Erp_EntitiyEntities())
                 {
 

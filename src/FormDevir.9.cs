@@ -30,7 +30,7 @@ namespace Quantum_Erp_Devir
                 }
                 // Despite its name, this context is pointed at the new database named in
                 // textEditYeniDatabaseAdi, and the copied notes are added to it below.
-                Erp_EntitiyEntities erpkaynakcontext = new Erp_EntitiyEntities();
+                using Erp_EntitiyEntities erpkaynakcontext = new Erp_EntitiyEntities();
                 string sCon = erpkaynakcontext.Database.Connection.ConnectionString;
                 // Two patterns are used because the lookbehind is case-sensitive; together they
                 // cover both spellings of the catalog keyword, and only the database name after it
@@ -43,7 +43,7 @@ namespace Quantum_Erp_Devir
 
                 // This context is pointed at the database named in textBoxsqldatabase and is the
                 // one the open notes are read from.
-                Erp_EntitiyEntities erphedefcontext = new Erp_EntitiyEntities();
+                using Erp_EntitiyEntities erphedefcontext = new Erp_EntitiyEntities();
                 string sCons = erphedefcontext.Database.Connection.ConnectionString;
                 Regex regex = new Regex(@"(?<=initial catalog=)\w+");
                 Regex res = new Regex(@"(?<=Initial Catalog=)\w+");
