@@ -315,9 +315,11 @@ namespace Quantum_Erp_Devir
             }
             catch (Exception e1212)
             {
-                // The full exception text is shown to the user. Since Complete was not reached,
-                // the scope's disposal rolls the transaction back.
-                FormMesaj.ShowBox(e1212.ToString(), "Devir Hatası!", 999, FormMesaj.MesajTuru.Hata);
+                // The full exception text goes to the list, and the error is handed on to the
+                // worker, whose Completed handler shows it instead of the success message. Since
+                // Complete was not reached, the scope's disposal rolls the transaction back.
+                ListeyeEkle("Malzeme Devri Hata Oluştu !" + e1212.ToString());
+                throw;
             }
         }
     }

@@ -367,9 +367,11 @@ namespace Quantum_Erp_Devir
             }
             catch (Exception ex)
             {
-                // Any failure shows the full exception text. Headers saved before the failure
-                // remain.
-                FormMesaj.ShowBox(ex.ToString(), "Devir Hatası!", 999, FormMesaj.MesajTuru.Hata);
+                // Any failure's full text goes to the list, and the failure is handed on to the
+                // worker, whose Completed handler shows it instead of the success message. Headers
+                // saved before the failure remain.
+                ListeyeEkle("Malzeme Devri Hata Oluştu !" + ex.ToString());
+                throw;
             }
         }
 

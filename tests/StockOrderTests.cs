@@ -102,6 +102,37 @@ namespace Quantum_Erp_Devir.Tests
             }
         }
 
+        /// <summary>
+        /// 250 lines to carry with a "Yeni Database Adı" that names no database: the second
+        /// voucher's number cannot be had, the step stops and is rolled back, and the error is
+        /// shown instead of the success message.
+        /// </summary>
+        [Fact]
+        public void MalzemeDevriYarimKalincaHataGosterir()
+        {
+            string eski = FormHost.YeniKod(), yeni = FormHost.YeniKod();
+            try
+            {
+                Kaynak(eski);
+                FormHost.Sql("INSERT INTO Malzemeler (SirketKodu, Kodu, Adi, Brm1, Turu) SELECT @p0, CONCAT('S', seq), 'Seri', 'AD', 0 FROM seq_1_to_250;"
+                    + " INSERT INTO BelgeDetaylari (SirketKodu, AmbarKodu, MalzemeId, Turu, GirisCikisKodu, Miktar, AnaMiktari, Net, Tarih)"
+                    + " SELECT @p0, 'D1', MalzemeId, 1, 1, 1, 1, 1, @p1 FROM Malzemeler WHERE SirketKodu = @p0 AND Kodu LIKE 'S%'", eski, DateTime.Now.AddDays(-10));
+                YeniSirket(eski, yeni);
+                using (FormHost host = Ac())
+                {
+                    host.Ortak(eski, yeni, Yil, "Yok" + yeni);
+                    Assert.Contains("Yok" + yeni, Calistir(host, "simpleButtonMalzemeDevri"));
+                    Assert.Throws<TimeoutException>(() => host.Mesaj(1, 5));
+                    Assert.Contains(host.Rapor(), l => l.StartsWith("Malzeme Devri Hata Oluştu !"));
+                    Assert.Equal(0L, FormHost.Sql("SELECT COUNT(*) FROM MalzemeFisleri WHERE SirketKodu = @p0", yeni));
+                }
+            }
+            finally
+            {
+                Temizle("Yok" + yeni, eski, yeni);
+            }
+        }
+
         [Fact]
         public void AlinanSiparisDevriAcikSiparisleriTasir()
         {
