@@ -265,7 +265,10 @@ namespace Quantum_Erp_Devir
             }
             catch (Exception xx)
             {
+                // Logged, and handed on to the worker, whose Completed handler shows the error
+                // instead of the success message.
                 ListeyeEkle("Çek Devri Hata Oluştu !" + xx.ToString());
+                throw;
             }
         }
         /// <summary>
@@ -403,6 +406,7 @@ namespace Quantum_Erp_Devir
             catch (Exception xx)
             {
                 ListeyeEkle("Çek Devri Hata Oluştu !" + xx.ToString());
+                throw;
             }
         }
         void KrediDevri()

@@ -148,7 +148,10 @@ namespace Quantum_Erp_Devir
             }
             catch (Exception ex)
             {
+                // Logged, and handed on to the worker, whose Completed handler shows the error
+                // instead of the success message.
                 ListeyeEkle("Senet Devri Hata Oluştu !" + ex.ToString());
+                throw;
             }
         }
     }

@@ -154,7 +154,10 @@ namespace Quantum_Erp_Devir
             }
             catch (Exception xx)
             {
+                // Logged, and handed on to the worker, whose Completed handler shows the error
+                // instead of the success message.
                 ListeyeEkle("Cari Devri Hata Oluştu !" + xx.ToString());
+                throw;
             }
         }
     }

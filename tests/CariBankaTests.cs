@@ -136,6 +136,12 @@ namespace Quantum_Erp_Devir.Tests
                 host.Text("textEditYeniSirketNo", "X" + yeni);
                 Assert.Equal("Yeni Şirket Bulunamadı: X" + yeni, Calistir(host, "simpleButtonBanka"));
                 host.Text("textEditYeniSirketNo", yeni);
+                // A "Yeni Database Adı" that names no database: the voucher gets no number, and the
+                // error is shown instead of the success message.
+                host.Text("textEditYeniDatabaseAdi", "Yok" + yeni);
+                Assert.Contains("Yok" + yeni, Calistir(host, "simpleButtonBanka"));
+                Assert.Contains(host.Rapor(), l => l.StartsWith("Banka Devri Hata Oluştu !"));
+                host.Text("textEditYeniDatabaseAdi", "");
                 Assert.Equal("Banka Devri Tamamlandı.", Calistir(host, "simpleButtonBanka"));
                 Assert.Equal("1 00000001 1000 90 2025-01-01", BankaFisi(null));
                 Assert.Equal("00000001 " + YeniHesapId(h[0]) + " 700 1 2025-01-01; 00000001 " + YeniHesapId(h[1]) + " 300 -1 2025-01-01", BankaSatirlari(null));
