@@ -390,9 +390,12 @@ namespace Quantum_Erp_Devir
                     }
                     catch (Exception ex)
                     {
-                        // A failure that reaches this catch shows the full exception text. The
-                        // transaction is then rolled back, because Complete was never called.
-                        FormMesaj.ShowBox(ex.ToString(), "Hata", FormMesaj.MesajTuru.Hata);
+                        // A failure that reaches this catch is logged in full and handed on to
+                        // the worker, whose Completed handler shows it instead of the success
+                        // message. The transaction is then rolled back, because Complete was never
+                        // called.
+                        ListeyeEkle("Sipariş Devri Hata Oluştu !" + ex.ToString());
+                        throw;
                     }
                 }
             }

@@ -382,8 +382,10 @@ namespace Quantum_Erp_Devir
                 }
                 catch (Exception ex)
                 {
-
-                    FormMesaj.ShowBox(ex.ToString(), "Hata", FormMesaj.MesajTuru.Hata);
+                    // Logged, and handed on to the worker, whose Completed handler shows the error
+                    // instead of the success message.
+                    ListeyeEkle("Sipariş Devri Hata Oluştu !" + ex.ToString());
+                    throw;
                 }
             }
         }

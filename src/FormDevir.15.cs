@@ -402,8 +402,10 @@ namespace Quantum_Erp_Devir
                 catch (Exception ex)
                 {
                     // An error that reaches here skips scope.Complete, so the whole copy is rolled
-                    // back when the scope is disposed.
-                    FormMesaj.ShowBox(ex.ToString(), "Hata", FormMesaj.MesajTuru.Hata);
+                    // back when the scope is disposed. It is logged and handed on to the worker,
+                    // whose Completed handler shows it instead of the success message.
+                    ListeyeEkle("Sipariş Devri Hata Oluştu !" + ex.ToString());
+                    throw;
                 }
 
             }

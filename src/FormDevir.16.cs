@@ -441,8 +441,10 @@ namespace Quantum_Erp_Devir
                     }
                     catch (Exception er)
                     {
-
-                        FormMesaj.ShowBox(er.ToString(), "Hata", FormMesaj.MesajTuru.Hata);
+                        // Logged, and handed on to the worker, whose Completed handler shows the
+                        // error instead of the success message; the scope is not completed.
+                        ListeyeEkle("Sipariş Devri Hata Oluştu !" + er.ToString());
+                        throw;
                     }
                 }
             }
