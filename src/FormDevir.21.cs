@@ -159,7 +159,7 @@ namespace Quantum_Erp_Devir
         private void BackgroundworkerYedekleGeriYukle_DoWork(object sender, DoWorkEventArgs e)
         {
             // Step 1 of the chain: the backup sets DosyaYolu, the restore runs only when that path
-            // is non-empty, then the cleanup runs in worker 3.
+            // is non-empty, then, after a restore that succeeded, the cleanup runs in worker 3.
             BackupDatabase(textBoxsqldatabase.Text, textBoxSqlUserName.Text, textBoxSqkUserpas.Text, textBoxSqlName.Text);
         }
 
