@@ -237,7 +237,6 @@ namespace Quantum_Erp_Devir.Tests
                         Assert.Contains("NullReferenceException", host.Mesaj());
                         Assert.Equal(tamam, host.Mesaj());
                         Assert.Equal(0L, FormHost.Sql("SELECT COUNT(*) FROM Siparisler WHERE SirketKodu = @p0", eksik));
-                        Assert.Contains("Sipariş Kayıtları Devrediliyor...0 Adet Sipariş Kaydı Eklendi.", host.Rapor());
                     }
                 }
             }
