@@ -10,18 +10,28 @@ using System.Reflection;
 
 namespace System.Data.Entity
 {
-    /// <summary>The rows of one table (the set's property name on the context).</summary>
+    /// <summary>
+    /// The rows of one table (the set's property name on the context); without track (AsNoTracking)
+    /// each row read is a new object the context does not follow.
+    /// </summary>
     public class DbSet<TEntity> : DbQuery<TEntity>, IDbSetSource
         where TEntity : class
     {
         private readonly DbContext context;
         private readonly string table;
+        private readonly bool track;
 
         internal DbSet(DbContext context, string table)
+            : this(context, table, true)
+        {
+        }
+
+        private DbSet(DbContext context, string table, bool track)
             : base(null)
         {
             this.context = context;
             this.table = table;
+            this.track = track;
         }
 
         public override Expression Expression
@@ -67,47 +77,17 @@ namespace System.Data.Entity
         /// <summary>The set's rows as new objects the context does not follow, read afresh by each query.</summary>
         public virtual DbQuery<TEntity> AsNoTracking()
         {
-            return new UntrackedSet<TEntity>(context, table);
+            return new DbSet<TEntity>(context, table, false);
         }
 
         public override IEnumerator<TEntity> GetEnumerator()
         {
-            return context.Load<TEntity>(table, null).GetEnumerator();
+            return context.Load<TEntity>(table, null, track).GetEnumerator();
         }
 
         IQueryable IDbSetSource.Load(Dictionary<object, object> substitutes)
         {
-            return context.Load<TEntity>(table, substitutes).AsQueryable();
-        }
-    }
-
-    /// <summary>A DbSet's rows read without tracking (DbSet.AsNoTracking).</summary>
-    internal sealed class UntrackedSet<TEntity> : DbQuery<TEntity>, IDbSetSource
-        where TEntity : class
-    {
-        private readonly DbContext context;
-        private readonly string table;
-
-        internal UntrackedSet(DbContext context, string table)
-            : base(null)
-        {
-            this.context = context;
-            this.table = table;
-        }
-
-        public override Expression Expression
-        {
-            get { return Expression.Constant(this); }
-        }
-
-        public override IEnumerator<TEntity> GetEnumerator()
-        {
-            return context.Load<TEntity>(table, null, false).GetEnumerator();
-        }
-
-        IQueryable IDbSetSource.Load(Dictionary<object, object> substitutes)
-        {
-            return context.Load<TEntity>(table, null, false).AsQueryable();
+            return context.Load<TEntity>(table, track ? substitutes : null, track).AsQueryable();
         }
     }
 
