@@ -50,7 +50,7 @@ namespace Quantum_Erp_Devir
                 using (Erp_EntitiyEntities kaynak = DevirContext(ayriDb ? textBoxsqldatabase.Text : null))
                 {
                     var hesaplar = kaynak.BankaHesaplari.Where(h => h.SirketKodu == deviredileceksirket).ToList();
-                    progressBarControl1.Properties.Maximum = hesaplar.Count;
+                    Invoke(new Action(() => progressBarControl1.Properties.Maximum = hesaplar.Count));
 
                     BankaFisleri fis = new BankaFisleri();
                     fis.No = Erp.YeniKayitNumarasiGetir(Erp.Modul.Banka, 90, textEditYeniDatabaseAdi.Text);

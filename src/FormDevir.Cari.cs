@@ -84,7 +84,7 @@ namespace Quantum_Erp_Devir
                         eticaretCarileri.AddRange(new[] { sirket.PazaryeriTrendyolCariId, sirket.PazaryeriHepsiBuradaCariId, sirket.PazaryeriCicekSepetiCariId });
                     }
                     var cariler = kaynak.Cariler.Where(c => c.SirketKodu == deviredileceksirket && !eticaretCarileri.Contains(c.CariId)).ToList();
-                    progressBarControl1.Properties.Maximum = cariler.Count;
+                    Invoke(new Action(() => progressBarControl1.Properties.Maximum = cariler.Count));
 
                     CariHareketFisleri fis = FisOlusturYeni(yilbasi, yenisirketkodu, hedefDatabase);
                     // Hidden (1) and other (2) documents are split only when asked; 0 takes all.
