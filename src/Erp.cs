@@ -224,7 +224,7 @@ namespace Quantum_Erp_Devir
                 decimal bqtotal = toplam;
 
                 // Only rows with GirisCikisKodu 1 take part in the FIFO walk.
-                var dbFifo = DB.BelgeDetaylari.Where(stokbakiye => stokbakiye.MalzemeId == malzemeid && stokbakiye.SirketKodu == SirketNo && stokbakiye.GirisCikisKodu == 1 && stokbakiye.Tarih <= SonHareketTarihi);
+                var dbFifo = DB.BelgeDetaylari.Where(stokbakiye => stokbakiye.MalzemeId == malzemeid && stokbakiye.SirketKodu == SirketNo && stokbakiye.GirisCikisKodu == (int)Erp.EntityBankaGirisCikisKodu.Giris && stokbakiye.Tarih <= SonHareketTarihi);
 
                 if (bolumkodu != null && bolumkodu != "")
                 {

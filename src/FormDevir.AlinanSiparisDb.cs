@@ -85,7 +85,7 @@ namespace Quantum_Erp_Devir
                     // with "!= true", so a null value is also copied. The query is deferred:
                     // Count(), the foreach and the later Count() each run it again against the old
                     // database.
-                    var donenvar = eskabaglam.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == 2 && car.GerceklesmeDurumu != 1 && car.Tarih >= baslangic && car.Tarih <= bitis && (car.Birlestirilmis != true));
+                    var donenvar = eskabaglam.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == (int)FiyatTuru.Satis && car.GerceklesmeDurumu != (int)UrunGerceklesmeDurumu.Gercellesti && car.Tarih >= baslangic && car.Tarih <= bitis && (car.Birlestirilmis != true));
                     // The progress maximum equals the number of orders. sayac rises by one per
                     // fully copied order, so the bar reaches the maximum only if no order fails.
                     // The bar is set on the UI thread.

@@ -103,7 +103,7 @@ namespace Quantum_Erp_Devir
                         bh.BolumKodu = fis.BolumKodu;
                         bh.GirisCikisKodu = bakiye > 0 ? (int)Erp.EntityBankaGirisCikisKodu.Giris : (int)Erp.EntityBankaGirisCikisKodu.Cikis;
                         bh.Tutar = Math.Abs(bakiye);
-                        bh.DovizTuru = 1;
+                        bh.DovizTuru = (int)DovizTipi.TL;
                         bh.DovizKuru = 1;
                         bh.DovizTutar = bh.Tutar;
                         hedef.BankaHareketleri.Add(bh);

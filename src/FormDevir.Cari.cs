@@ -72,7 +72,7 @@ namespace Quantum_Erp_Devir
                         // their lines.
                         var eskiFisler = hedef.CariHareketFisleri.Where(f => f.SirketKodu == yenisirketkodu && f.Turu == 90 && f.AcilisKaydi == true && f.Tarih == yilbasi).ToList();
                         List<int> eskiFisIdleri = eskiFisler.Select(f => f.ID).ToList();
-                        hedef.CariHareketleri.RemoveRange(hedef.CariHareketleri.Where(h => h.SirketKodu == yenisirketkodu && h.HareketModul == 2 && eskiFisIdleri.Contains(h.HareketBelgeId ?? 0)).ToList());
+                        hedef.CariHareketleri.RemoveRange(hedef.CariHareketleri.Where(h => h.SirketKodu == yenisirketkodu && h.HareketModul == (int)Erp.Modul.Cari && eskiFisIdleri.Contains(h.HareketBelgeId ?? 0)).ToList());
                         hedef.CariHareketFisleri.RemoveRange(eskiFisler);
                         hedef.SaveChanges();
                     }
@@ -117,7 +117,7 @@ namespace Quantum_Erp_Devir
                             if (comboBoxEditcaridevirtipi.SelectedIndex == 0)
                             {
                                 DateTime vade = Erp.CariHesapOrtalamVadeGetir(cari.CariId, gizliTuru, deviredileceksirket, ayriDb ? yilbasi : (DateTime?)null);
-                                satirlar.Add(CariDevirHareketiOlustur(fis, yilbasi, vade, yenicari.CariId, borc, fis.No, fis.Aciklama, Math.Abs(bakiye), Math.Abs(bakiye), 1, 1));
+                                satirlar.Add(CariDevirHareketiOlustur(fis, yilbasi, vade, yenicari.CariId, borc, fis.No, fis.Aciklama, Math.Abs(bakiye), Math.Abs(bakiye), (short)DovizTipi.TL, 1));
                             }
                             else
                             {
@@ -129,7 +129,7 @@ namespace Quantum_Erp_Devir
                                     {
                                         continue;
                                     }
-                                    satirlar.Add(CariDevirHareketiOlustur(fis, h.Tarih.Value, h.Vade ?? h.Tarih.Value, yenicari.CariId, borc, h.No, h.Aciklama, tutar, tutar, 1, 1));
+                                    satirlar.Add(CariDevirHareketiOlustur(fis, h.Tarih.Value, h.Vade ?? h.Tarih.Value, yenicari.CariId, borc, h.No, h.Aciklama, tutar, tutar, (short)DovizTipi.TL, 1));
                                     kalan -= tutar;
                                     if (kalan == 0)
                                     {

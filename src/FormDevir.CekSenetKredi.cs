@@ -79,7 +79,7 @@ namespace Quantum_Erp_Devir
                 ch.CariId = CariId;
                 ch.HareketBelgeId = fis.ID;
                 ch.GizliBelge = fis.GizliBelge;
-                ch.HareketModul = 2;
+                ch.HareketModul = (int)Erp.Modul.Cari;
                 ch.KayitTarihi = DateTime.Now;
                 ch.PlasiyerId = fis.PlasiyerId;
                 ch.Tarih = fis.Tarih;
@@ -127,19 +127,19 @@ namespace Quantum_Erp_Devir
                 // foreign amount counts as a credit (+1) and anything else as -1.
                 if(ch.Borc>0)
                 {
-                    ch.GirisCikisKodu = -1;
+                    ch.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Cikis;
                 }
                 else if(ch.Alacak>0)
                 {
-                    ch.GirisCikisKodu = 1;
+                    ch.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Giris;
                 }
                 else if(ch.DovizTutar > 0)
                 {
-                    ch.GirisCikisKodu = 1;
+                    ch.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Giris;
                 }
                 else
                 {
-                    ch.GirisCikisKodu = -1;
+                    ch.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Cikis;
                 }
                 return ch;
             }

@@ -47,7 +47,7 @@ namespace Quantum_Erp_Devir
                 var sonuc = erp.MuhasebeHesapPlani
                   .GroupJoin(erp.MuhasebeFisDetaylari.Where(har =>
                       har.HesapId != null &&
-                      har.Turu != 99 &&
+                      har.Turu != (int)MuhasebeKaydiTuru.KapanisKaydi &&
                       har.SirketKodu == deviredileceksirket),
                       muhasebe => muhasebe.Id,
                       hareket => hareket.HesapId,
@@ -152,18 +152,18 @@ namespace Quantum_Erp_Devir
                             acilisfisitek.Aciklama = acilisfisi.Aciklama;
                             if (bakiye > 0)
                             {
-                                acilisfisitek.GirisCikisKodu = -1;
+                                acilisfisitek.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Cikis;
                                 acilisfisitek.Borc = bakiye;
                                 acilisfisitek.Alacak = 0;
                             }
                             else
                             {
-                                acilisfisitek.GirisCikisKodu = 1;
+                                acilisfisitek.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Giris;
                                 acilisfisitek.Alacak = bakiye * -1;
                                 acilisfisitek.Borc = 0;
                             }
                             acilisfisitek.Tutar = acilisfisitek.Borc + acilisfisitek.Alacak;
-                            acilisfisitek.DovizTuru = 1;
+                            acilisfisitek.DovizTuru = (int)DovizTipi.TL;
                             // Lines are booked in currency type 1 at a rate of 1, so the foreign
                             // amount equals Tutar.
                             acilisfisitek.DovizTutari = acilisfisitek.Tutar;
@@ -173,11 +173,11 @@ namespace Quantum_Erp_Devir
                             // Borc and Alacak is positive here.
                             if (acilisfisitek.Borc > 0)
                             {
-                                acilisfisitek.GirisCikisKodu = -1;
+                                acilisfisitek.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Cikis;
                             }
                             else if (acilisfisitek.Alacak > 0)
                             {
-                                acilisfisitek.GirisCikisKodu = 1;
+                                acilisfisitek.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Giris;
                             }
 
                             erp.MuhasebeFisDetaylari.Add(acilisfisitek);

@@ -48,7 +48,7 @@ namespace Quantum_Erp_Devir
 					var sonuc =
 						from muhasebe in erpkaynak.MuhasebeHesapPlani
 						from hareket in erpkaynak.MuhasebeFisDetaylari
-							.Where(har => har.HesapId == muhasebe.Id && har.Turu != 99 && har.SirketKodu == sirketBilgisi.deviredileceksirket)
+							.Where(har => har.HesapId == muhasebe.Id && har.Turu != (int)MuhasebeKaydiTuru.KapanisKaydi && har.SirketKodu == sirketBilgisi.deviredileceksirket)
 							.DefaultIfEmpty()
 							.GroupBy(har => har.HesapId)
 						where muhasebe.SirketKodu == sirketBilgisi.deviredileceksirket
@@ -168,30 +168,30 @@ namespace Quantum_Erp_Devir
 								// Alacak 250 and Borc 0.
 								if (bakiye > 0m)
 								{
-									muhasebeFisDetaylari.GirisCikisKodu = -1;
+									muhasebeFisDetaylari.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Cikis;
 									muhasebeFisDetaylari.Borc = bakiye;
 									muhasebeFisDetaylari.Alacak = 0m;
 								}
 								else
 								{
-									muhasebeFisDetaylari.GirisCikisKodu = 1;
+									muhasebeFisDetaylari.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Giris;
 									muhasebeFisDetaylari.Alacak = bakiye * -1m;
 									muhasebeFisDetaylari.Borc = 0m;
 								}
 								// One side is always zero here, so Tutar is the absolute balance.
 								muhasebeFisDetaylari.Tutar = muhasebeFisDetaylari.Borc + muhasebeFisDetaylari.Alacak;
-								muhasebeFisDetaylari.DovizTuru = 1;
+								muhasebeFisDetaylari.DovizTuru = (int)DovizTipi.TL;
 								muhasebeFisDetaylari.DovizTutari = muhasebeFisDetaylari.Tutar;
 								muhasebeFisDetaylari.DovizKuru = (decimal)_kur;
 								// Zero balances never reach this point, so exactly one of these
 								// branches applies.
 								if (muhasebeFisDetaylari.Borc > 0m)
 								{
-									muhasebeFisDetaylari.GirisCikisKodu = -1;
+									muhasebeFisDetaylari.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Cikis;
 								}
 								else if (muhasebeFisDetaylari.Alacak > 0m)
 								{
-									muhasebeFisDetaylari.GirisCikisKodu = 1;
+									muhasebeFisDetaylari.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Giris;
 								}
 								_Target.MuhasebeFisDetaylari.Add(muhasebeFisDetaylari);
 								toplamTutar += muhasebeFisDetaylari.Tutar.Value;

@@ -45,7 +45,7 @@ namespace Quantum_Erp_Devir
                 // null. Lines of Turu 99 are left out. Bakiye is debit minus credit, so 150 debit
                 // and 40 credit gives 110.
                 var sonuc = from muhasebe in erpkaynak.MuhasebeHesapPlani
-                            from hareket in erpkaynak.MuhasebeFisDetaylari.Where(har => har.HesapId == muhasebe.Id && har.Turu != 99 && har.SirketKodu == deviredileceksirket).DefaultIfEmpty().GroupBy(har => har.HesapId)
+                            from hareket in erpkaynak.MuhasebeFisDetaylari.Where(har => har.HesapId == muhasebe.Id && har.Turu != (int)MuhasebeKaydiTuru.KapanisKaydi && har.SirketKodu == deviredileceksirket).DefaultIfEmpty().GroupBy(har => har.HesapId)
                             where muhasebe.SirketKodu == deviredileceksirket
                             select new { muhasebe.Adi, muhasebe.Kod, muhasebe.Id, Bakiye = hareket.Sum(har => har.Borc - har.Alacak) };
                 // The progress reset is sent through Invoke so it runs on the UI thread before the

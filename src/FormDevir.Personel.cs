@@ -110,7 +110,7 @@ namespace Quantum_Erp_Devir
                                 }
                                 var ph = new PersonelHareketleri();
                                 ph.HareketBelgeId = p.ID;
-                                ph.HareketModul = 18;
+                                ph.HareketModul = (int)Erp.Modul.Personel;
                                 ph.KayitTarihi = DateTime.Now;
                                 ph.PlasiyerId = p.PlasiyerId;
                                 {
@@ -138,22 +138,22 @@ namespace Quantum_Erp_Devir
                                 }
 
 
-                                ph.DovizTuru = 1;
+                                ph.DovizTuru = (int)DovizTipi.TL;
 
                                 // Only one side is non-zero, so Tutar equals the absolute balance.
                                 ph.Tutar = ph.Borc + ph.Alacak;
-                                if (ph.DovizTuru == 1)
+                                if (ph.DovizTuru == (int)DovizTipi.TL)
                                 {
                                     ph.DovizTutar = ph.Tutar;
                                     ph.DovizKuru = rc;
                                 }
                                 if (ph.Borc > 0)
                                 {
-                                    ph.GirisCikisKodu = -1;
+                                    ph.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Cikis;
                                 }
                                 else if (ph.Alacak > 0)
                                 {
-                                    ph.GirisCikisKodu = 1;
+                                    ph.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Giris;
                                 }
 
 

@@ -137,7 +137,7 @@ namespace Quantum_Erp_Devir
 
                             ErpEntityLibrary.PersonelHareketleri yenipersonelhareketi = new ErpEntityLibrary.PersonelHareketleri();
                             yenipersonelhareketi.HareketBelgeId = yenikayit.ID;
-                            yenipersonelhareketi.HareketModul = 18;
+                            yenipersonelhareketi.HareketModul = (int)Erp.Modul.Personel;
                             yenipersonelhareketi.KayitTarihi = DateTime.Now;
                             yenipersonelhareketi.PlasiyerId = yenikayit.PlasiyerId;
                             yenipersonelhareketi.PersonelId = p.PersonelId;
@@ -162,9 +162,9 @@ namespace Quantum_Erp_Devir
                                 yenipersonelhareketi.Borc = 0;
                             }
 
-                            yenipersonelhareketi.DovizTuru = 1;
+                            yenipersonelhareketi.DovizTuru = (int)ErpEntityLibrary.DovizTipi.TL;
                             yenipersonelhareketi.Tutar = yenipersonelhareketi.Borc + yenipersonelhareketi.Alacak;
-                            if (yenipersonelhareketi.DovizTuru == 1)
+                            if (yenipersonelhareketi.DovizTuru == (int)ErpEntityLibrary.DovizTipi.TL)
                             {
                                 yenipersonelhareketi.DovizTutar = yenipersonelhareketi.Tutar;
                                 yenipersonelhareketi.DovizKuru = varsayilanKur;
@@ -172,11 +172,11 @@ namespace Quantum_Erp_Devir
                             // A debit line gets -1 and a credit line gets 1.
                             if (yenipersonelhareketi.Borc > 0)
                             {
-                                yenipersonelhareketi.GirisCikisKodu = -1;
+                                yenipersonelhareketi.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Cikis;
                             }
                             else if (yenipersonelhareketi.Alacak > 0)
                             {
-                                yenipersonelhareketi.GirisCikisKodu = 1;
+                                yenipersonelhareketi.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Giris;
                             }
 
                             db.PersonelHareketleri.Add(yenipersonelhareketi);

@@ -113,7 +113,7 @@ namespace Quantum_Erp_Devir
                                     ,
                                     SonGiris =
                                     (from har in erp.BelgeDetaylari
-                                     where har.GirisCikisKodu == 1 && har.MalzemeId == malzeme.MalzemeId
+                                     where har.GirisCikisKodu == (int)Erp.EntityBankaGirisCikisKodu.Giris && har.MalzemeId == malzeme.MalzemeId
                                      orderby har.Tarih descending
                                      select har)
                                     .Select(s => (s.Net) / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari))
@@ -121,7 +121,7 @@ namespace Quantum_Erp_Devir
                                     ,
                                     GirislerinOrt =
                                     (from har in erp.BelgeDetaylari
-                                     where har.GirisCikisKodu == 1 && har.MalzemeId == malzeme.MalzemeId
+                                     where har.GirisCikisKodu == (int)Erp.EntityBankaGirisCikisKodu.Giris && har.MalzemeId == malzeme.MalzemeId
                                      select har)
                                     .Average(s => (s.Net) / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari))
                                     ,
@@ -151,7 +151,7 @@ namespace Quantum_Erp_Devir
                                         BelgeHar.No = MalzemeFis.No;
                                         BelgeHar.BelgeId = MalzemeFis.Id;
                                         BelgeHar.MalzemeId = MalzemeListesi.YeniMalzemeId;
-                                        BelgeHar.GirisCikisKodu = 1;
+                                        BelgeHar.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Giris;
                                         BelgeHar.GizliBelge = false;
                                         BelgeHar.Miktar = Miktar;
                                         BelgeHar.Brm = MalzemeListesi.Brm1;

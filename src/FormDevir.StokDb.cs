@@ -140,8 +140,8 @@ namespace Quantum_Erp_Devir
                                 SonAlisFiyati = erpkaynak.BelgeDetaylari.Where(har => har.Turu == 1 && har.MalzemeId == malzeme.MalzemeId && har.Tarih < yilbasi).OrderByDescending(har => har.Tarih).Select(s => s.Net / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari)).FirstOrDefault(),
                                 SonUretimdenGirisFiyati = erpkaynak.BelgeDetaylari.Where(har => har.Turu == 26 && har.MalzemeId == malzeme.MalzemeId && har.Tarih < yilbasi).OrderByDescending(har => har.Tarih).Select(s => s.Net / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari)).FirstOrDefault(),
                                 Bakiye = erpkaynak.BelgeDetaylari.Where(har => har.AmbarKodu == ambar.AmbarKodu && har.SirketKodu == deviredileceksirket && har.MalzemeId == malzeme.MalzemeId && har.Tarih < yilbasi).Sum(har => har.AnaMiktari * har.GirisCikisKodu),
-                                SonGiris = erpkaynak.BelgeDetaylari.Where(har => har.GirisCikisKodu == 1 && har.MalzemeId == malzeme.MalzemeId && har.Tarih < yilbasi).OrderByDescending(har => har.Tarih).Select(s => s.Net / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari)).FirstOrDefault(),
-                                GirislerinOrt = erpkaynak.BelgeDetaylari.Where(har => har.GirisCikisKodu == 1 && har.MalzemeId == malzeme.MalzemeId && har.Tarih < yilbasi).Average(s => s.Net / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari)),
+                                SonGiris = erpkaynak.BelgeDetaylari.Where(har => har.GirisCikisKodu == (int)Erp.EntityBankaGirisCikisKodu.Giris && har.MalzemeId == malzeme.MalzemeId && har.Tarih < yilbasi).OrderByDescending(har => har.Tarih).Select(s => s.Net / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari)).FirstOrDefault(),
+                                GirislerinOrt = erpkaynak.BelgeDetaylari.Where(har => har.GirisCikisKodu == (int)Erp.EntityBankaGirisCikisKodu.Giris && har.MalzemeId == malzeme.MalzemeId && har.Tarih < yilbasi).Average(s => s.Net / (s.AnaMiktari == 0 ? 1 : s.AnaMiktari)),
                                 YeniMalzemeId = malzeme.MalzemeId
                             });
                             foreach (var stok in malzemeler)
@@ -168,7 +168,7 @@ namespace Quantum_Erp_Devir
                                         satir.No = mlzfis.No;
                                         satir.BelgeId = mlzfisid;
                                         satir.MalzemeId = stok.YeniMalzemeId;
-                                        satir.GirisCikisKodu = 1;
+                                        satir.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Giris;
                                         satir.GizliBelge = false;
                                         satir.Miktar = stokbakiyesi;
                                         satir.Brm = stok.Brm1;

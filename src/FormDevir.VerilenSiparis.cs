@@ -42,7 +42,7 @@ namespace Quantum_Erp_Devir
                 try
                 {
                     //Alınan Siparişleri Kontrol için Alımdaki Siparişleri sayalım
-                    var siparisler = db.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == 1 && car.GerceklesmeDurumu != 1 && car.Tarih >= baslangic && car.Tarih <= bitis && car.Birlestirilmis != true);
+                    var siparisler = db.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == 1 && car.GerceklesmeDurumu != (int)UrunGerceklesmeDurumu.Gercellesti && car.Tarih >= baslangic && car.Tarih <= bitis && car.Birlestirilmis != true);
                     // Count runs the filter as its own query. The progress bar's maximum equals
                     // the number of orders to copy, and each finished order advances it by one.
                     // The bar is set on the UI thread.

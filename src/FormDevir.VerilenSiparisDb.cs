@@ -112,7 +112,7 @@ namespace Quantum_Erp_Devir
                         // Selects orders of the chosen company with Turu 1 that are not fully
                         // realized (GerceklesmeDurumu != 1) and not merged. A null Birlestirilmis
                         // also passes, because only true is excluded.
-                        var list = yenifirma.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == 1 && car.GerceklesmeDurumu != 1 && (car.Tarih >= baslangic && car.Tarih <= bitis) && car.Birlestirilmis != true);
+                        var list = yenifirma.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == 1 && car.GerceklesmeDurumu != (int)UrunGerceklesmeDurumu.Gercellesti && (car.Tarih >= baslangic && car.Tarih <= bitis) && car.Birlestirilmis != true);
                        
                         // Count() runs its own query, so the bar maximum can differ from the rows
                         // enumerated below if the data changes in between. The bar is set on the
