@@ -62,7 +62,7 @@ namespace Quantum_Erp_Devir
                                 };
                         foreach (var kayit in x)
                         {
-                            decimal ktutar = default(decimal);
+                            decimal ktutar = 0;
                             try
                             {
                                 // A null total throws here and is swallowed, so a missing side
@@ -79,7 +79,7 @@ namespace Quantum_Erp_Devir
                             catch { }
 
 
-                            int yenikrediKArtId = default(int);
+                            int yenikrediKArtId = 0;
                             try
                             {
                                 // No matching card makes FirstOrDefault null and the Id read

@@ -82,10 +82,10 @@ namespace Quantum_Erp_Devir
                                                       kredikard.SktTarihi,
                                                       KalanLimit = 0d,
                                                       HarcamaToplami = (from kredikartharcama in erpkaynak.KrediKartHarcamaDetay
-                                                                        where kredikartharcama.KrediKartId == (Int32?)kredikard.Id
+                                                                        where kredikartharcama.KrediKartId == kredikard.Id
                                                                         select kredikartharcama.Tutar).Sum(),
                                                       OdemeToplami = (from kredikartodeme in erpkaynak.BankaHareketleri
-                                                                      where (kredikartodeme.KrediKartiId == (Int32?)kredikard.Id) && (((Int32?)kredikartodeme.Turu) == (Int32?)13)
+                                                                      where (kredikartodeme.KrediKartiId == kredikard.Id) && (kredikartodeme.Turu == 13)
                                                                       select kredikartodeme.Tutar).Sum()
 
                                                   });
@@ -173,7 +173,7 @@ namespace Quantum_Erp_Devir
                                         // example, a balance of 250 with instalments of 100 each
                                         // due in Mar, Feb and Jan re-creates Mar 100, Feb 100 and
                                         // Jan 50, and drops any earlier ones.
-                                        var eskikredikartdevirtaksitleri = erpkaynak.KrediKartHarcamaDetay.Where(h => h.KrediKartId == (Int32?)item.Id).OrderByDescending(h => h.Vade);
+                                        var eskikredikartdevirtaksitleri = erpkaynak.KrediKartHarcamaDetay.Where(h => h.KrediKartId == item.Id).OrderByDescending(h => h.Vade);
                                         foreach (var item1 in eskikredikartdevirtaksitleri.ToList())
                                         {
                                             if (oodemeler > 0)

@@ -139,13 +139,13 @@ namespace Quantum_Erp_Devir
                             acilisfisitek.HesapId = hesaplaniyor.Id;
                             acilisfisitek.SirketKodu = acilisfisi.SirketKodu;
                             acilisfisitek.BolumKodu = acilisfisi.BolumKodu;
-                            acilisfisitek.Turu = (int?)acilisfisi.Turu;
+                            acilisfisitek.Turu = acilisfisi.Turu;
                             acilisfisitek.Tarih = acilisfisi.Tarih;
                             acilisfisitek.KaynakBelgeTuru = 11;
                             acilisfisitek.KaynakBelgeReferans = -1;
                             acilisfisitek.KayitTarihi = DateTime.Now;
                             acilisfisitek.KayıtEden = FormMenu.AktifKullanici.AdiSoyadi;
-                            acilisfisitek.Durumu = (int?)acilisfisi.Durumu;
+                            acilisfisitek.Durumu = acilisfisi.Durumu;
                             acilisfisitek.MasrafMerkeziId = 0;
                             acilisfisitek.ProjeKoduId = 0;
                             acilisfisitek.FisId = acilisfisi.Id;

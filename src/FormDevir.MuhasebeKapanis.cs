@@ -68,7 +68,7 @@ namespace Quantum_Erp_Devir
                 // there, the voucher gets none.
                 fis.BolumKodu = erpkaynak.Bolumler.FirstOrDefault(f => f.SirketKodu == yenisirketkodu)?.BolumKodu;
                 fis.Tutar = 0;
-                fis.Durumu = (short)0;
+                fis.Durumu = 0;
                 fis.Ozelkod = "Kapanış Kaydı";
                 fis.SirketKodu = yenisirketkodu;
                 fis.Tarih = bakiyeyildonumu;

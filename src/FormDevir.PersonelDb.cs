@@ -100,7 +100,7 @@ namespace Quantum_Erp_Devir
 
                     // Only movements dated before New Year's Day of the chosen year count toward
                     // the carried balance, so anything already posted in the new year is left out.
-                    var personelhareketleri = db2.PersonelHareketleri.Where(caribakiye => caribakiye.PersonelId == (int?)personel.PersonelId && caribakiye.Tarih < yilbasi);
+                    var personelhareketleri = db2.PersonelHareketleri.Where(caribakiye => caribakiye.PersonelId == personel.PersonelId && caribakiye.Tarih < yilbasi);
                     decimal bakiye = 0;
                     foreach (ErpEntityLibrary.PersonelHareketleri hareket in personelhareketleri)
                     {
