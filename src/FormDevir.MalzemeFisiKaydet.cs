@@ -9,7 +9,6 @@ namespace Quantum_Erp_Devir
     {
         private int MalzemeFisiKaydet(MalzemeFisleri fis)
         {
-            var result = 0;
             using (var context = new Erp_EntitiyEntities())
             {
                 // The copy is made before any query or SaveChanges, so the connection is still
@@ -31,8 +30,7 @@ namespace Quantum_Erp_Devir
                 context.SaveChanges();
                 // Id is read after SaveChanges, when the database-assigned key has been written
                 // back to the entity.
-                result = fis.Id;
-                return result;
+                return fis.Id;
             }
         }
     }

@@ -101,7 +101,6 @@ namespace Quantum_Erp_Devir
 
                     var list = from s in db.Malzemeler select s;
                     int toplamrecord = list.Count();
-                    int i = toplamrecord;
                 }
 
                 // Kaynak DB'den şirket kaydını al
@@ -597,10 +596,9 @@ namespace Quantum_Erp_Devir
             var result = "";
             var sqlServer = new Server(serverConn);
             var restore = new Restore();
-            DataTable backupFileListTable = null;
 
             restore.Devices.AddDevice(fileName, DeviceType.File);
-            backupFileListTable = restore.ReadFileList(sqlServer);
+            DataTable backupFileListTable = restore.ReadFileList(sqlServer);
             for (int i = 0; i < backupFileListTable.Rows.Count; i++)
             {
                 if (isLogFile && backupFileListTable.Rows[i]["Type"].ToString() == "L")

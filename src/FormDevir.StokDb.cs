@@ -147,10 +147,9 @@ namespace Quantum_Erp_Devir
                             foreach (var stok in malzemeler)
                             {
 
-                                decimal stokbakiyesi = 0;
                                 // When a material has no movements the sum comes back null, and
                                 // Convert.ToDecimal(null) yields 0. The next check then skips it.
-                                stokbakiyesi = Convert.ToDecimal(stok.Bakiye) ;
+                                decimal stokbakiyesi = Convert.ToDecimal(stok.Bakiye) ;
                                 // Negative balances are carried too. Only an exact zero is
                                 // skipped.
                                 if (stokbakiyesi != 0)

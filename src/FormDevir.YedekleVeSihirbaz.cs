@@ -602,10 +602,9 @@ namespace Quantum_Erp_Devir
 
                     foreach (var hesap in hesaplar)
                     {
-                        MuhasebeHesapPlani newHesap = hesap;
-                        newHesap.SirketKodu = yenisirketkodu;
-                        newHesap.DevirId = hesap.Id;
-                        yeniHesaplar.Add(newHesap);
+                        hesap.SirketKodu = yenisirketkodu;
+                        hesap.DevirId = hesap.Id;
+                        yeniHesaplar.Add(hesap);
                     }
 
                     // Progress goes to 40 once the list is built and to 100 after saving. Both

@@ -339,16 +339,13 @@ namespace Quantum_Erp_Devir
             object lockObj = new object();
             conn.Close();
 
-            // Paralel çalıştırma için connection string'i sakla
-            string parallelConnString = connectionStringDelete;
-
             // Her thread kendi bağlantısını oluşturacak (max 4 paralel)
             foreach (var grup in komutlar.GroupBy(k => k.Contains(" not in(")).OrderBy(g => g.Key))
             Parallel.ForEach(grup, new ParallelOptions { MaxDegreeOfParallelism = 4 }, (sorgu) =>
             {
                 try
                 {
-                    using (SqlConnection threadConn = new SqlConnection(parallelConnString))
+                    using (SqlConnection threadConn = new SqlConnection(connectionStringDelete))
                     {
                         threadConn.Open();
                         using (SqlCommand cmd = new SqlCommand())
