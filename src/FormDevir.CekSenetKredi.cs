@@ -424,8 +424,8 @@ namespace Quantum_Erp_Devir
             }
             using (Erp_EntitiyEntities db = new Erp_EntitiyEntities())
             {
-                List<Kredi> Kredile = new List<Kredi>();
-                List<KrediOdemePlani> Krediop = new List<KrediOdemePlani>();
+                List<Kredi> krediler = new List<Kredi>();
+                List<KrediOdemePlani> odemeplanlari = new List<KrediOdemePlani>();
                 using (Erp_EntitiyEntities emi = new Erp_EntitiyEntities())
                 {
                     DateTime yilbasi = Kutuphanem.tarihsaatisle.belirli_YilinYilBasi_tarihi(yil);
@@ -455,38 +455,38 @@ namespace Quantum_Erp_Devir
 
                         try
                         {
-                            Malzeme ver = emi.Malzemeler.Where(h => h.DevirId == kredi.HizmetKartiIdFaiz && h.SirketKodu == yenisirketkodu).FirstOrDefault();
-                            ss.HizmetKartiIdFaiz = ver.MalzemeId;
+                            Malzeme hizmetkarti = emi.Malzemeler.Where(h => h.DevirId == kredi.HizmetKartiIdFaiz && h.SirketKodu == yenisirketkodu).FirstOrDefault();
+                            ss.HizmetKartiIdFaiz = hizmetkarti.MalzemeId;
                         }
                         catch
                         {
                         }
                         try
                         {
-                            Malzeme ver = emi.Malzemeler.Where(h => h.DevirId == kredi.HizmetKartiIdKkdf && h.SirketKodu == yenisirketkodu).FirstOrDefault();
-                            ss.HizmetKartiIdKkdf = ver.MalzemeId;
+                            Malzeme hizmetkarti = emi.Malzemeler.Where(h => h.DevirId == kredi.HizmetKartiIdKkdf && h.SirketKodu == yenisirketkodu).FirstOrDefault();
+                            ss.HizmetKartiIdKkdf = hizmetkarti.MalzemeId;
                         }
                         catch
                         {
                         }
                         try
                         {
-                            Malzeme ver = emi.Malzemeler.Where(h => h.DevirId == kredi.HizmetKartiIdVergi && h.SirketKodu == yenisirketkodu).FirstOrDefault();
-                            ss.HizmetKartiIdVergi = ver.MalzemeId;
+                            Malzeme hizmetkarti = emi.Malzemeler.Where(h => h.DevirId == kredi.HizmetKartiIdVergi && h.SirketKodu == yenisirketkodu).FirstOrDefault();
+                            ss.HizmetKartiIdVergi = hizmetkarti.MalzemeId;
                         }
                         catch
                         {
                         }
 
                         ss.DevirId = kredi.Id;
-                        Kredile.Add(ss);
+                        krediler.Add(ss);
                     }
-                    db.Kredi.AddRange(Kredile);
+                    db.Kredi.AddRange(krediler);
                     db.SaveChanges();
                     // Plan rows are read only after the loans are saved, because their KrediId has
                     // to be matched against loans whose DevirId holds the old loan id. Only the
                     // plan rows of the loans carried above are taken; closed loans' rows stay.
-                    List<int?> tasinanKrediler = Kredile.Select(k => k.DevirId).ToList();
+                    List<int?> tasinanKrediler = krediler.Select(k => k.DevirId).ToList();
                     ko = emi.KrediOdemePlani.AsNoTracking().Where(k => k.SirketKodu == deviredileceksirket && tasinanKrediler.Contains(k.KrediId));
                     foreach (KrediOdemePlani krediop in ko)
                     {
@@ -497,10 +497,10 @@ namespace Quantum_Erp_Devir
                             // This lookup goes through emi, where the carried-over loans were
                             // never added, so it finds a loan only if one already exists in the
                             // database with this DevirId under the new company code; db saved the
-                            // carried loans above. Otherwise banka is null, the catch swallows the
+                            // carried loans above. Otherwise yenikredi is null, the catch swallows the
                             // error, and KrediId keeps the old loan's id.
-                            Kredi banka = emi.Kredi.Where(h => h.DevirId == krediop.KrediId && h.SirketKodu == yenisirketkodu).FirstOrDefault();
-                            ss.KrediId = banka.Id;
+                            Kredi yenikredi = emi.Kredi.Where(h => h.DevirId == krediop.KrediId && h.SirketKodu == yenisirketkodu).FirstOrDefault();
+                            ss.KrediId = yenikredi.Id;
                         }
                         catch
                         {
@@ -515,9 +515,9 @@ namespace Quantum_Erp_Devir
                             ss.OdemeBankaHareketId = 999999999;
                             ss.Devirden = true;
                         }
-                        Krediop.Add(ss);
+                        odemeplanlari.Add(ss);
                     }
-                    db.KrediOdemePlani.AddRange(Krediop);
+                    db.KrediOdemePlani.AddRange(odemeplanlari);
                     db.SaveChanges();
                 }
             }

@@ -20,7 +20,7 @@ namespace Quantum_Erp_Devir
         /// </summary>
         void MuhasebeAcilisFisiDevir()
         {
-            int valorparakur = 1;
+            int tlkuru = 1;
 
             var deviredileceksirket = gridLookUpEditAktifSirket.EditValue.ToString();
 
@@ -38,7 +38,7 @@ namespace Quantum_Erp_Devir
             using (Erp_EntitiyEntities erp = new Erp_EntitiyEntities())
             {
                 EmptyDelegate metod = new EmptyDelegate(GridAyarKaydet);
-                DateTime enmarihtarih = tarihsaatisle.belirli_YilinYilBasi_tarihi(secilenmaliyil);
+                DateTime yilbasi = tarihsaatisle.belirli_YilinYilBasi_tarihi(secilenmaliyil);
 
                 // Left join keeps accounts with no movements, but grouping on the movement's
                 // account id puts all of them in one group with a null key. That group's balance
@@ -82,7 +82,7 @@ namespace Quantum_Erp_Devir
                 {
                     acilisfisi.No = "AÇILIŞ";
                 }
-                acilisfisi.Aciklama = enmarihtarih.ToLongDateString() + " Tarihli Önceki Mali Yıldan";
+                acilisfisi.Aciklama = yilbasi.ToLongDateString() + " Tarihli Önceki Mali Yıldan";
                 acilisfisi.BelgeNo = "";
                 // A new company without a department gets the entry without one.
                 acilisfisi.BolumKodu = erp.Bolumler.Where(f => f.SirketKodu == yenisirketkodu).FirstOrDefault()?.BolumKodu;
@@ -90,7 +90,7 @@ namespace Quantum_Erp_Devir
                 acilisfisi.Durumu = 0;
                 acilisfisi.Ozelkod = "Açılış Kaydı";
                 acilisfisi.SirketKodu = yenisirketkodu;
-                acilisfisi.Tarih = enmarihtarih;
+                acilisfisi.Tarih = yilbasi;
                 acilisfisi.Turu = 90;
                 acilisfisi.KayitTarihi = DateTime.Now;
                 acilisfisi.Kaydeden = FormMenu.AktifKullanici.AdiSoyadi;
@@ -129,14 +129,14 @@ namespace Quantum_Erp_Devir
                             // code in the new company. If neither is found, Id access throws, the
                             // outer catch reports the account in the list, and progress is not
                             // reported for it.
-                            var hesaplaniyor = erp.MuhasebeHesapPlani.Where(c => c.DevirId == muhasebe.Id && c.SirketKodu == yenisirketkodu).FirstOrDefault();
-                            if (hesaplaniyor == null)
+                            var yenihesap = erp.MuhasebeHesapPlani.Where(c => c.DevirId == muhasebe.Id && c.SirketKodu == yenisirketkodu).FirstOrDefault();
+                            if (yenihesap == null)
                             {
-                                hesaplaniyor = erp.MuhasebeHesapPlani.Where(c => c.Kod == muhasebe.Kod && c.SirketKodu == yenisirketkodu).FirstOrDefault();
+                                yenihesap = erp.MuhasebeHesapPlani.Where(c => c.Kod == muhasebe.Kod && c.SirketKodu == yenisirketkodu).FirstOrDefault();
                             }
 
                             ErpEntityLibrary.MuhasebeFisDetaylari acilisfisitek = new ErpEntityLibrary.MuhasebeFisDetaylari();
-                            acilisfisitek.HesapId = hesaplaniyor.Id;
+                            acilisfisitek.HesapId = yenihesap.Id;
                             acilisfisitek.SirketKodu = acilisfisi.SirketKodu;
                             acilisfisitek.BolumKodu = acilisfisi.BolumKodu;
                             acilisfisitek.Turu = acilisfisi.Turu;
@@ -167,7 +167,7 @@ namespace Quantum_Erp_Devir
                             // Lines are booked in currency type 1 at a rate of 1, so the foreign
                             // amount equals Tutar.
                             acilisfisitek.DovizTutari = acilisfisitek.Tutar;
-                            acilisfisitek.DovizKuru = valorparakur;
+                            acilisfisitek.DovizKuru = tlkuru;
 
                             // This repeats the direction code chosen above, since exactly one of
                             // Borc and Alacak is positive here.

@@ -14,15 +14,15 @@ namespace Quantum_Erp_Devir
         #region Muhasebe Fisi Olusturma
         void MuhasebeKapanisFisiOlustur()
         {
-            int dolarkuru = 1;
+            int tlkuru = 1;
             string deviredileceksirket = gridLookUpEditAktifSirket.EditValue.ToString();
             string yenisirketkodu = deviredileceksirket;
-            int devrindilecegiyil = DateTime.Now.Year;
+            int kapanisyili = DateTime.Now.Year;
             try
             {
                 // If the active company's year can't be converted, the current calendar year is
                 // used.
-                devrindilecegiyil = Convert.ToInt32(FormMenu.AktifSirket.Yıl);
+                kapanisyili = Convert.ToInt32(FormMenu.AktifSirket.Yıl);
             }
             catch (Exception)
             {
@@ -40,7 +40,7 @@ namespace Quantum_Erp_Devir
 
             using (Erp_EntitiyEntities db = new Erp_EntitiyEntities())
             {
-                var bakiyeyildonumu = tarihsaatisle.belirli_YilinYilSonu_tarihi(devrindilecegiyil);
+                var yilsonu = tarihsaatisle.belirli_YilinYilSonu_tarihi(kapanisyili);
                 // DefaultIfEmpty keeps accounts that have no movements, and their sum comes out
                 // null. Lines of Turu 99 are left out. Bakiye is debit minus credit, so 150 debit
                 // and 40 credit gives 110.
@@ -62,7 +62,7 @@ namespace Quantum_Erp_Devir
                 // that was current.
                 fis.No = Erp.YeniKayitNumarasiGetir(Erp.Modul.Muhasebe, (int)Erp.EntityKayitTipi.KapanisFisi, textBoxsqldatabase.Text);
                 Erp.YeniKayitNumaraArtir(Erp.Modul.Muhasebe, (int)Erp.EntityKayitTipi.KapanisFisi, textBoxsqldatabase.Text);
-                fis.Aciklama = bakiyeyildonumu.ToLongDateString() + " Tarihli Kapanış Fişi";
+                fis.Aciklama = yilsonu.ToLongDateString() + " Tarihli Kapanış Fişi";
                 fis.BelgeNo = "";
                 // The department comes from the database the voucher is written to; without one
                 // there, the voucher gets none.
@@ -71,7 +71,7 @@ namespace Quantum_Erp_Devir
                 fis.Durumu = 0;
                 fis.Ozelkod = "Kapanış Kaydı";
                 fis.SirketKodu = yenisirketkodu;
-                fis.Tarih = bakiyeyildonumu;
+                fis.Tarih = yilsonu;
                 fis.Turu = (short)MuhasebeKaydiTuru.KapanisKaydi;
                 fis.KayitTarihi = DateTime.Now;
                 fis.Kaydeden = FormMenu.AktifKullanici.AdiSoyadi;
@@ -143,7 +143,7 @@ namespace Quantum_Erp_Devir
                             fisdetay.Tutar = fisdetay.Borc + fisdetay.Alacak;
                             fisdetay.DovizTuru = (int)DovizTipi.TL;
                             fisdetay.DovizTutari = fisdetay.Tutar;
-                            fisdetay.DovizKuru = dolarkuru;
+                            fisdetay.DovizKuru = tlkuru;
                             // This sets GirisCikisKodu again from the side that carries the
                             // amount, which gives the same result as the branch above.
                             if (fisdetay.Borc > 0)
