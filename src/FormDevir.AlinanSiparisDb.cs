@@ -27,8 +27,8 @@ namespace Quantum_Erp_Devir
             catch { }
 
 
-            using var donanBaglam = new Erp_EntitiyEntities();
-            var connStr = donanBaglam.Database.Connection.ConnectionString;
+            using var yeniBaglam = new Erp_EntitiyEntities();
+            var connStr = yeniBaglam.Database.Connection.ConnectionString;
             // Replaces only the database name after "initial catalog=" in the configured
             // connection string. Server, credentials and other settings stay as they are. \w+
             // stops at the first non-word character, so a database name containing '-', '.' or
@@ -42,32 +42,32 @@ namespace Quantum_Erp_Devir
             newConnStr = regexYeni2.Replace(newConnStr, textEditYeniDatabaseAdi.Text);
             // This must run before the context's first query or save. Once the connection has been
             // opened, changing the connection string no longer redirects this context.
-            donanBaglam.Database.Connection.ConnectionString = newConnStr;
+            yeniBaglam.Database.Connection.ConnectionString = newConnStr;
             // With proxies and lazy loading off, the entities read here are plain objects.
             // Navigation properties stay unloaded, so only scalar columns are copied below.
-            donanBaglam.Configuration.ProxyCreationEnabled = false;
-            donanBaglam.Configuration.LazyLoadingEnabled = false;
+            yeniBaglam.Configuration.ProxyCreationEnabled = false;
+            yeniBaglam.Configuration.LazyLoadingEnabled = false;
             // Timeout in seconds. It applies to every query and SaveChanges on this context,
             // including the per-line saves in the loop.
-            donanBaglam.Database.CommandTimeout = 180;
+            yeniBaglam.Database.CommandTimeout = 180;
 
 
             // Context for the database being carried over from. Its catalog comes from
             // textBoxsqldatabase; the target catalog comes from textEditYeniDatabaseAdi.
-            using var eskabaglam = new Erp_EntitiyEntities();
-            var connStre = eskabaglam.Database.Connection.ConnectionString;
+            using var eskiBaglam = new Erp_EntitiyEntities();
+            var connStre = eskiBaglam.Database.Connection.ConnectionString;
             var regexYenie = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
             var regexYeni2e = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
             var newConnStre = regexYenie.Replace(connStre, textBoxsqldatabase.Text);
             newConnStre = regexYeni2e.Replace(newConnStre, textBoxsqldatabase.Text);
-            eskabaglam.Database.Connection.ConnectionString = newConnStre;
-            eskabaglam.Configuration.ProxyCreationEnabled = false;
-            eskabaglam.Configuration.LazyLoadingEnabled = false;
-            eskabaglam.Database.CommandTimeout = 180;
+            eskiBaglam.Database.Connection.ConnectionString = newConnStre;
+            eskiBaglam.Configuration.ProxyCreationEnabled = false;
+            eskiBaglam.Configuration.LazyLoadingEnabled = false;
+            eskiBaglam.Database.CommandTimeout = 180;
 
 
             // This context is not used to read or write any order data; both databases go through
-            // donanBaglam and eskabaglam, which are disposed when the method ends.
+            // yeniBaglam and eskiBaglam, which are disposed when the method ends.
             using (var entity = new Erp_EntitiyEntities())
             {
                 entity.Configuration.ProxyCreationEnabled = false;
@@ -85,17 +85,17 @@ namespace Quantum_Erp_Devir
                     // with "!= true", so a null value is also copied. The query is deferred:
                     // Count(), the foreach and the later Count() each run it again against the old
                     // database.
-                    var donenvar = eskabaglam.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == (int)FiyatTuru.Satis && car.GerceklesmeDurumu != (int)UrunGerceklesmeDurumu.Gercellesti && car.Tarih >= baslangic && car.Tarih <= bitis && (car.Birlestirilmis != true));
+                    var siparisler = eskiBaglam.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == (int)FiyatTuru.Satis && car.GerceklesmeDurumu != (int)UrunGerceklesmeDurumu.Gercellesti && car.Tarih >= baslangic && car.Tarih <= bitis && (car.Birlestirilmis != true));
                     // The progress maximum equals the number of orders. sayac rises by one per
                     // fully copied order, so the bar reaches the maximum only if no order fails.
                     // The bar is set on the UI thread.
-                    int siparisSayisi = donenvar.Count();
+                    int siparisSayisi = siparisler.Count();
                     Invoke(new Action(() => progressBarControl1.Properties.Maximum = siparisSayisi));
                     var sayac = 0;
-                    // Enumerating keeps a reader open on eskabaglam while the inner detail query
+                    // Enumerating keeps a reader open on eskiBaglam while the inner detail query
                     // runs on the same context. That only works if the connection allows multiple
                     // active result sets.
-                    foreach (var sip in donenvar)
+                    foreach (var sip in siparisler)
                     {
                         // A failure in one order is shown to the user and the loop moves on to the
                         // next order. Details already saved for that order remain in the target
@@ -267,14 +267,14 @@ namespace Quantum_Erp_Devir
                             // The header must be saved before its lines. SaveChanges fills
                             // _ekle.SiparisId with the new key, and each detail line below uses it
                             // as its SiparisId.
-                            donanBaglam.Siparisler.Add(_ekle);
+                            yeniBaglam.Siparisler.Add(_ekle);
                             // If this save fails, the order is reported below and skipped, and
                             // _ekle is dropped from the context, so no later SaveChanges on
-                            // donanBaglam tries to insert it again.
-                            donanBaglam.SaveChanges();
+                            // yeniBaglam tries to insert it again.
+                            yeniBaglam.SaveChanges();
                             // Detail lines are looked up by the source order's own id, not by the
                             // new id.
-                            var siparisDetaylariAktar = eskabaglam.SiparisDetaylari.Where(d => d.SiparisId == sip.SiparisId);
+                            var siparisDetaylariAktar = eskiBaglam.SiparisDetaylari.Where(d => d.SiparisId == sip.SiparisId);
                             foreach (var siparisDetayi in siparisDetaylariAktar)
                             {
                                 var detayekle = new ErpEntityLibrary.SiparisDetaylari();
@@ -351,11 +351,11 @@ namespace Quantum_Erp_Devir
                                 detayekle.RezerveEdilsin = siparisDetayi.RezerveEdilsin;
 
 
-                                donanBaglam.SiparisDetaylari.Add(detayekle);
+                                yeniBaglam.SiparisDetaylari.Add(detayekle);
                                 // Each line is saved on its own, so an order is not atomic. If one
                                 // line fails, the lines before it stay in the target database and
                                 // the rest are skipped.
-                                donanBaglam.SaveChanges();
+                                yeniBaglam.SaveChanges();
                             }
                             sayac++;
                             // Sends the running count to the background worker's ProgressChanged
@@ -366,13 +366,13 @@ namespace Quantum_Erp_Devir
                         }
                         catch (Exception ex)
                         {
-                            donanBaglam.ChangeTracker.Entries().Where(g => g.State == EntityState.Added).ToList().ForEach(g => g.State = EntityState.Detached);
+                            yeniBaglam.ChangeTracker.Entries().Where(g => g.State == EntityState.Added).ToList().ForEach(g => g.State = EntityState.Detached);
                             FormMesaj.ShowBox(ex.ToString(), "Hata", FormMesaj.MesajTuru.Hata);
                         }
                     }
                     // Flushes anything still pending in the context. Normally nothing is left,
                     // because each order and line was already saved inside the loop.
-                    donanBaglam.SaveChanges();
+                    yeniBaglam.SaveChanges();
                     // The reported number is the count of orders copied; failed orders are not
                     // counted.
                     ListeyeEkle("Sipariş Kayıtları Devrediliyor..." + sayac.ToString() + " Adet Sipariş Kaydı Eklendi.");

@@ -268,18 +268,18 @@ namespace Quantum_Erp_Devir
                 var deviredileceksirket = gridLookUpEditAktifSirket.EditValue.ToString();
                 var yenisirketkodu = textEditYeniSirketNo.Text;
 
-                var yencekdevdetay = db.Sirketler.Where(sir => sir.SirketKodu == yenisirketkodu).FirstOrDefault();
-                var eskicekdetay = db.Sirketler.Where(sir => sir.SirketKodu == deviredileceksirket).FirstOrDefault();
+                var yensipdevdetay = db.Sirketler.Where(sir => sir.SirketKodu == yenisirketkodu).FirstOrDefault();
+                var eskisipdetay = db.Sirketler.Where(sir => sir.SirketKodu == deviredileceksirket).FirstOrDefault();
 
 
 
-                if (yencekdevdetay != null)
+                if (yensipdevdetay != null)
                 {
-                    if (yencekdevdetay.DatabaseAyri == true)
+                    if (yensipdevdetay.DatabaseAyri == true)
                     {
-                        if (eskicekdetay.DatabaseAyri == true)
+                        if (eskisipdetay.DatabaseAyri == true)
                         {
-                            if (yencekdevdetay.DatabaseAdi == eskicekdetay.DatabaseAdi)
+                            if (yensipdevdetay.DatabaseAdi == eskisipdetay.DatabaseAdi)
                             {
                                 AlinanSiparisDevri();
                             }
@@ -361,18 +361,18 @@ namespace Quantum_Erp_Devir
                 var deviredileceksirket = gridLookUpEditAktifSirket.EditValue.ToString();
                 var yenisirketkodu = textEditYeniSirketNo.Text;
 
-                var yencekdevdetay = db.Sirketler.Where(sir => sir.SirketKodu == yenisirketkodu).FirstOrDefault();
-                var eskicekdetay = db.Sirketler.Where(sir => sir.SirketKodu == deviredileceksirket).FirstOrDefault();
+                var yensipdevdetay = db.Sirketler.Where(sir => sir.SirketKodu == yenisirketkodu).FirstOrDefault();
+                var eskisipdetay = db.Sirketler.Where(sir => sir.SirketKodu == deviredileceksirket).FirstOrDefault();
 
 
 
-                if (yencekdevdetay != null)
+                if (yensipdevdetay != null)
                 {
-                    if (yencekdevdetay.DatabaseAyri == true)
+                    if (yensipdevdetay.DatabaseAyri == true)
                     {
-                        if (eskicekdetay.DatabaseAyri == true)
+                        if (eskisipdetay.DatabaseAyri == true)
                         {
-                            if (yencekdevdetay.DatabaseAdi == eskicekdetay.DatabaseAdi)
+                            if (yensipdevdetay.DatabaseAdi == eskisipdetay.DatabaseAdi)
                             {
                                 VerilenSiparisDevri();
                             }

@@ -78,7 +78,7 @@ namespace Quantum_Erp_Devir
                             // The price subqueries filter only by item and movement type, not by
                             // company or warehouse. The balance subquery is limited to this
                             // warehouse and the closing company.
-                            foreach (var MalzemeListesi in
+                            foreach (var stok in
                                 from malzeme in erp.Malzemeler
                                 where listelenecekturler.Contains(malzeme.Turu) && malzeme.SirketKodu == deviredileceksirket
                                 select new
@@ -135,13 +135,13 @@ namespace Quantum_Erp_Devir
                                 // Bakiye is the signed sum of AnaMiktari times GirisCikisKodu. For
                                 // example, an entry of 10 at +1 and an exit of 4 at -1 give 6. If
                                 // the cast fails, Miktar stays 0 and the item is skipped.
-                                try { Miktar = (decimal)MalzemeListesi.Bakiye; } catch { }
+                                try { Miktar = (decimal)stok.Bakiye; } catch { }
                                 if (Miktar != 0)
                                 {
                                     // YeniMalzemeId is 0 when no item in the new company has
                                     // DevirId equal to the old MalzemeId. Such items are logged,
                                     // not written.
-                                    if (MalzemeListesi.YeniMalzemeId > 0)
+                                    if (stok.YeniMalzemeId > 0)
                                     {
                                         BelgeDetaylari BelgeHar = new BelgeDetaylari();
                                         BelgeHar.SirketKodu = MalzemeFis.SirketKodu;
@@ -150,11 +150,11 @@ namespace Quantum_Erp_Devir
                                         BelgeHar.Tarih = MalzemeFis.Tarih;
                                         BelgeHar.No = MalzemeFis.No;
                                         BelgeHar.BelgeId = MalzemeFis.Id;
-                                        BelgeHar.MalzemeId = MalzemeListesi.YeniMalzemeId;
+                                        BelgeHar.MalzemeId = stok.YeniMalzemeId;
                                         BelgeHar.GirisCikisKodu = (int)Erp.EntityBankaGirisCikisKodu.Giris;
                                         BelgeHar.GizliBelge = false;
                                         BelgeHar.Miktar = Miktar;
-                                        BelgeHar.Brm = MalzemeListesi.Brm1;
+                                        BelgeHar.Brm = stok.Brm1;
                                         // The unit multiplier is always 1, so AnaMiktari is set
                                         // equal to Miktar below.
                                         BelgeHar.BrmCarpani = StokBirimCarpani;
@@ -165,23 +165,23 @@ namespace Quantum_Erp_Devir
                                             // The FIFO value is computed for the closing company
                                             // and this warehouse as of the current time, not as of
                                             // Tarih. Any failure leaves it at 0.
-                                            fifodegeri = Erp.StokFifoDegeriGetirBrmFiyat(MalzemeListesi.MalzemeId, DateTime.Now, ambar.AmbarKodu, "", false, deviredileceksirket);
+                                            fifodegeri = Erp.StokFifoDegeriGetirBrmFiyat(stok.MalzemeId, DateTime.Now, ambar.AmbarKodu, "", false, deviredileceksirket);
                                         }
                                         catch { }
                                         decimal sonalisfiyati = 0;
-                                        try { sonalisfiyati = (decimal)MalzemeListesi.SonAlisFiyati; }
+                                        try { sonalisfiyati = (decimal)stok.SonAlisFiyati; }
                                         catch { }
                                         decimal sonuretimfiyati = 0;
-                                        try { sonuretimfiyati = (decimal)MalzemeListesi.SonUretimdenGirisFiyati; }
+                                        try { sonuretimfiyati = (decimal)stok.SonUretimdenGirisFiyati; }
                                         catch { }
                                         decimal songiris = 0;
-                                        try { songiris = (decimal)MalzemeListesi.SonGiris; }
+                                        try { songiris = (decimal)stok.SonGiris; }
                                         catch { }
                                         decimal girisortmaliyet = 0;
                                         // GirislerinOrt is the average of per-line unit prices
                                         // over all entries. For example, entries priced 5 and 7
                                         // give 6.
-                                        try { girisortmaliyet = (decimal)MalzemeListesi.GirislerinOrt; }
+                                        try { girisortmaliyet = (decimal)stok.GirislerinOrt; }
                                         catch { }
                                         // Index 0 uses FIFO, 1 the last purchase (Turu 1), 2
                                         // GirislerinOrt, and 3 a fallback chain. Any other index
@@ -287,7 +287,7 @@ namespace Quantum_Erp_Devir
                                     }
                                     else
                                     {
-                                        ListeyeEkle("Hata : " + MalzemeListesi.Adi + " İsimli Malzeme Devir Şirketinde Bulunamadı .");
+                                        ListeyeEkle("Hata : " + stok.Adi + " İsimli Malzeme Devir Şirketinde Bulunamadı .");
                                     }
                                 }
                             }
@@ -313,12 +313,12 @@ namespace Quantum_Erp_Devir
                 }
                 #endregion
             }
-            catch (Exception e1212)
+            catch (Exception ex)
             {
                 // The full exception text goes to the list, and the error is handed on to the
                 // worker, whose Completed handler shows it instead of the success message. Since
                 // Complete was not reached, the scope's disposal rolls the transaction back.
-                ListeyeEkle("Malzeme Devri Hata Oluştu !" + e1212.ToString());
+                ListeyeEkle("Malzeme Devri Hata Oluştu !" + ex.ToString());
                 throw;
             }
         }

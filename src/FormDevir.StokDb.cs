@@ -27,9 +27,9 @@ namespace Quantum_Erp_Devir
                 #region parametreler
                 string deviredileceksirket = gridLookUpEditAktifSirket.EditValue.ToString();
                 string yenisirketkodu = textEditYeniSirketNo.Text;
-                int devryl = DateTime.Now.Year;
+                int maliyil = DateTime.Now.Year;
                 // A blank or non-numeric year falls back to the current year.
-                try { devryl = Convert.ToInt32(textEditYil.Text);  }catch{ }
+                try { maliyil = Convert.ToInt32(textEditYil.Text);  }catch{ }
                 #endregion
 
 
@@ -64,7 +64,7 @@ namespace Quantum_Erp_Devir
                     erpkaynak.Configuration.LazyLoadingEnabled = false;
                     erpkaynak.Database.CommandTimeout = 180;
                     // If the new company has no department, the vouchers get none.
-                    var devrsbldr = (from f in db.Bolumler where f.SirketKodu == yenisirketkodu select f).FirstOrDefault()?.BolumKodu;
+                    var yenibolumkodu = (from f in db.Bolumler where f.SirketKodu == yenisirketkodu select f).FirstOrDefault()?.BolumKodu;
                     #endregion
 
 
@@ -76,7 +76,7 @@ namespace Quantum_Erp_Devir
                         db1.Database.CommandTimeout = 180;
                         // yilbasi is both the cut-off for old movements (strictly before it) and
                         // the date of every voucher and line.
-                        DateTime yilbasi = Kutuphanem.tarihsaatisle.belirli_YilinYilBasi_tarihi(devryl);
+                        DateTime yilbasi = Kutuphanem.tarihsaatisle.belirli_YilinYilBasi_tarihi(maliyil);
                         // Only materials of these Turu values are carried over.
                         int[] listelenecekturler = new int[] {0,1,2,3,7, 8, 9, 10 };
                         #endregion
@@ -104,7 +104,7 @@ namespace Quantum_Erp_Devir
                             mlzfis.Aciklama = yilbasi.ToLongDateString() + " Tarihli Mali Yıl Açılış Kaydı";
                             mlzfis.BelgeNo = "";
                             mlzfis.AcilisKaydi = true;
-                            mlzfis.BolumKodu = devrsbldr;
+                            mlzfis.BolumKodu = yenibolumkodu;
                             mlzfis.PlasiyerId = 0;
                             mlzfis.Tutar = 0;
                             mlzfis.Durumu = 0;
@@ -198,10 +198,10 @@ namespace Quantum_Erp_Devir
                                             sonuretimdenalinanfiyat = Convert.ToDecimal(stok.SonUretimdenGirisFiyati);
                                         }
                                         catch { }
-                                        Decimal sonstok = 0;
+                                        Decimal songiris = 0;
                                         try
                                         {
-                                            sonstok = Convert.ToDecimal(stok.SonGiris);
+                                            songiris = Convert.ToDecimal(stok.SonGiris);
                                         }
                                         catch { }
                                         Decimal girisortalamasi = 0;
@@ -243,7 +243,7 @@ namespace Quantum_Erp_Devir
                                             else if (sonuretimdenalinanfiyat > 0) { satir.BrmFiyati = sonuretimdenalinanfiyat; }
                                             else if (fifobrmfiyat > 0) { satir.BrmFiyati = fifobrmfiyat; }
                                             else if (girisortalamasi > 0) { satir.BrmFiyati = girisortalamasi; }
-                                            else if (sonstok > 0) { satir.BrmFiyati = sonstok; }
+                                            else if (songiris > 0) { satir.BrmFiyati = songiris; }
                                         }
                                         // AnaMiktari must equal Miktar, because the balance query
                                         // sums AnaMiktari. Next year's transfer reads these lines
@@ -312,7 +312,7 @@ namespace Quantum_Erp_Devir
                                             Erp.YeniKayitNumaraArtir(Erp.Modul.Malzeme, 90, textEditYeniDatabaseAdi.Text);
                                             mlzfis.Aciklama = yilbasi.ToLongDateString() + " Tarihli Mali Yıl Açılış Kaydı";
                                             mlzfis.BelgeNo = "";
-                                            mlzfis.BolumKodu = devrsbldr;
+                                            mlzfis.BolumKodu = yenibolumkodu;
                                             mlzfis.PlasiyerId = 0;
                                             mlzfis.Tutar = 0;
                                             mlzfis.Durumu = 0;

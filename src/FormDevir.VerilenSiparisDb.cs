@@ -13,8 +13,8 @@ namespace Quantum_Erp_Devir
     {
         /// <summary>
         /// Runs on the background worker thread, since progress goes out through
-        /// backgroundWorkerVerilenSiparisDevri.ReportProgress. Orders are read through yenifirma and
-        /// written through eskifirma, each pointed at the database named in its own text box.
+        /// backgroundWorkerVerilenSiparisDevri.ReportProgress. Orders are read through eskifirma and
+        /// written through yenifirma, each pointed at the database named in its own text box.
         /// </summary>
         private void VerilenSiparisDevriDb()
         {
@@ -42,9 +42,9 @@ namespace Quantum_Erp_Devir
             // default of one minute.
             using (TransactionScope scope = new TransactionScope(TransactionScopeOption.Required, new TimeSpan(0, 15, 0)))
             {
-                using Erp_EntitiyEntities eskifirma = new Erp_EntitiyEntities();
+                using Erp_EntitiyEntities yenifirma = new Erp_EntitiyEntities();
 
-                var SqlConnection = eskifirma.Database.Connection.ConnectionString;
+                var connStr = yenifirma.Database.Connection.ConnectionString;
 
                 // Only the catalog name in the connection string is replaced, and both spellings
                 // are handled because Regex is case-sensitive by default. \w+ stops at the first
@@ -54,41 +54,41 @@ namespace Quantum_Erp_Devir
                 System.Text.RegularExpressions.Regex rex = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
                 System.Text.RegularExpressions.Regex rex2 = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
 
-                string _connectionString = rex.Replace(SqlConnection, textEditYeniDatabaseAdi.Text);
+                string _connectionString = rex.Replace(connStr, textEditYeniDatabaseAdi.Text);
                 _connectionString = rex2.Replace(_connectionString, textEditYeniDatabaseAdi.Text);
 
 
                 // The connection string is changed before the first query so that the context
                 // opens against the database named in textEditYeniDatabaseAdi.
-                eskifirma.Database.Connection.ConnectionString = _connectionString;
+                yenifirma.Database.Connection.ConnectionString = _connectionString;
 
                 // Proxies and lazy loading are off, so entities read here are plain objects and
                 // navigation properties are never loaded implicitly.
-                eskifirma.Configuration.ProxyCreationEnabled = false;
-                eskifirma.Configuration.LazyLoadingEnabled = false;
-                // The timeout is 180 seconds instead of the provider default, because the queries
-                // below can run long on large order tables.
-                eskifirma.Database.CommandTimeout = 180;
-
-                using Erp_EntitiyEntities yenifirma = new Erp_EntitiyEntities();
-
-                var SqlConnectionyeni = yenifirma.Database.Connection.ConnectionString;
-
-
-                System.Text.RegularExpressions.Regex rexyeni = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
-                System.Text.RegularExpressions.Regex rex2yeni = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
-
-                string _connectionStringyeni = rexyeni.Replace(SqlConnectionyeni, textBoxsqldatabase.Text);
-                _connectionStringyeni = rex2yeni.Replace(_connectionStringyeni, textBoxsqldatabase.Text);
-
-
-                // This points yenifirma at the database typed in textBoxsqldatabase. The order
-                // list is read from it; the customer accounts are looked up through eskifirma.
-                yenifirma.Database.Connection.ConnectionString = _connectionStringyeni;
-
                 yenifirma.Configuration.ProxyCreationEnabled = false;
                 yenifirma.Configuration.LazyLoadingEnabled = false;
+                // The timeout is 180 seconds instead of the provider default, because the queries
+                // below can run long on large order tables.
                 yenifirma.Database.CommandTimeout = 180;
+
+                using Erp_EntitiyEntities eskifirma = new Erp_EntitiyEntities();
+
+                var connStreski = eskifirma.Database.Connection.ConnectionString;
+
+
+                System.Text.RegularExpressions.Regex rexeski = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
+                System.Text.RegularExpressions.Regex rex2eski = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
+
+                string _connectionStringeski = rexeski.Replace(connStreski, textBoxsqldatabase.Text);
+                _connectionStringeski = rex2eski.Replace(_connectionStringeski, textBoxsqldatabase.Text);
+
+
+                // This points eskifirma at the database typed in textBoxsqldatabase. The order
+                // list is read from it; the customer accounts are looked up through yenifirma.
+                eskifirma.Database.Connection.ConnectionString = _connectionStringeski;
+
+                eskifirma.Configuration.ProxyCreationEnabled = false;
+                eskifirma.Configuration.LazyLoadingEnabled = false;
+                eskifirma.Database.CommandTimeout = 180;
 
 
                 using (Erp_EntitiyEntities db2 = new Erp_EntitiyEntities())
@@ -112,7 +112,7 @@ namespace Quantum_Erp_Devir
                         // Selects orders of the chosen company with Turu 1 that are not fully
                         // realized (GerceklesmeDurumu != 1) and not merged. A null Birlestirilmis
                         // also passes, because only true is excluded.
-                        var list = yenifirma.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == 1 && car.GerceklesmeDurumu != (int)UrunGerceklesmeDurumu.Gercellesti && (car.Tarih >= baslangic && car.Tarih <= bitis) && car.Birlestirilmis != true);
+                        var list = eskifirma.Siparisler.Where(car => car.SirketKodu == deviredileceksirket && car.Turu == 1 && car.GerceklesmeDurumu != (int)UrunGerceklesmeDurumu.Gercellesti && (car.Tarih >= baslangic && car.Tarih <= bitis) && car.Birlestirilmis != true);
                        
                         // Count() runs its own query, so the bar maximum can differ from the rows
                         // enumerated below if the data changes in between. The bar is set on the
@@ -153,7 +153,7 @@ namespace Quantum_Erp_Devir
                                 // company code. If none exists, cari is null and the next line
                                 // throws. The order is then reported and skipped before anything
                                 // is added for it.
-                                var cari = eskifirma.Cariler.Where(c => c.CariId == sip.CariId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
+                                var cari = yenifirma.Cariler.Where(c => c.CariId == sip.CariId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
                                 yeni.CariId = cari.CariId;
                                 yeni.Brut = sip.Brut;
                                 yeni.Isk = sip.Isk;
@@ -315,14 +315,14 @@ namespace Quantum_Erp_Devir
 
                                 // The header must be saved before the lines, so that its
                                 // store-generated SiparisId can be used as the lines' foreign key.
-                                eskifirma.Siparisler.Add(yeni);
-                                eskifirma.SaveChanges();
+                                yenifirma.Siparisler.Add(yeni);
+                                yenifirma.SaveChanges();
 
 
 
                                 // Lines are read by the original order's id, from the same
                                 // database the orders were read from.
-                                var liste2 = yenifirma.SiparisDetaylari.Where(d => d.SiparisId == sip.SiparisId);
+                                var liste2 = eskifirma.SiparisDetaylari.Where(d => d.SiparisId == sip.SiparisId);
                                 foreach (var satir in liste2)
                                 {
                                     SiparisDetaylari yenidetay = new SiparisDetaylari();
@@ -402,11 +402,11 @@ namespace Quantum_Erp_Devir
 
 
 
-                                    eskifirma.SiparisDetaylari.Add(yenidetay);
+                                    yenifirma.SiparisDetaylari.Add(yenidetay);
                                     // Saving one line at a time means a failing line throws into
                                     // the per-order catch. Lines saved before it stay in the
                                     // transaction.
-                                    eskifirma.SaveChanges();
+                                    yenifirma.SaveChanges();
                                 }
 
                                 devredilen++;
@@ -417,14 +417,14 @@ namespace Quantum_Erp_Devir
 
                             catch (Exception hata)
                             {
-                                eskifirma.ChangeTracker.Entries().Where(g => g.State == EntityState.Added).ToList().ForEach(g => g.State = EntityState.Detached);
+                                yenifirma.ChangeTracker.Entries().Where(g => g.State == EntityState.Added).ToList().ForEach(g => g.State = EntityState.Detached);
                                 FormMesaj.ShowBox(hata.ToString(), "Hata", FormMesaj.MesajTuru.Hata);
                             }
                         }
 
                         // This flushes anything still pending in the context before the scope is
                         // completed.
-                        eskifirma.SaveChanges();
+                        yenifirma.SaveChanges();
                         
                         // The number shown is devredilen; orders skipped because of errors are not
                         // counted.
