@@ -13,7 +13,7 @@ namespace Quantum_Erp_Devir
 
         public static DateTime ProgramaGirisZamani;
         [System.Runtime.InteropServices.DllImport("User32.dll")]
-        private static extern int SetForegroundWindow(IntPtr point);
+        private static extern int SetForegroundWindow(IntPtr hWnd);
 
         /// <summary>
         /// Tuş göndermek için kullanılan fonksiyon.
@@ -82,11 +82,11 @@ namespace Quantum_Erp_Devir
 
                 try
                 {
-                    int okey = uzunluk - onek.Length;
+                    int hanesayisi = uzunluk - onek.Length;
                     // The padding string is 56 zeros, so numbers longer than that are not fully
-                    // padded. A prefix longer than the total length gives a negative okey, which
+                    // padded. A prefix longer than the total length gives a negative hanesayisi, which
                     // Right rejects; the catch then returns "".
-                    yenikayitno = Microsoft.VisualBasic.Strings.Right("00000000000000000000000000000000000000000000000000000000" + No.ToString(), okey);
+                    yenikayitno = Microsoft.VisualBasic.Strings.Right("00000000000000000000000000000000000000000000000000000000" + No.ToString(), hanesayisi);
                     yenikayitno = onek + yenikayitno;
                 }
                 catch
@@ -219,9 +219,9 @@ namespace Quantum_Erp_Devir
                     }
                 }
 
-                // bqtotal is the quantity still to be covered by incoming entries. toplam is kept
+                // kalanmiktar is the quantity still to be covered by incoming entries. toplam is kept
                 // unchanged as the divisor.
-                decimal bqtotal = toplam;
+                decimal kalanmiktar = toplam;
 
                 // Only rows with GirisCikisKodu 1 take part in the FIFO walk.
                 var dbFifo = DB.BelgeDetaylari.Where(stokbakiye => stokbakiye.MalzemeId == malzemeid && stokbakiye.SirketKodu == SirketNo && stokbakiye.GirisCikisKodu == (int)Erp.EntityBankaGirisCikisKodu.Giris && stokbakiye.Tarih <= SonHareketTarihi);
@@ -240,10 +240,10 @@ namespace Quantum_Erp_Devir
                 dbFifo = dbFifo.OrderByDescending(har => har.Tarih);
                 foreach (var item in dbFifo)
                 {
-                    decimal iqBakiyemiktar = 0;
+                    decimal satirmiktari = 0;
                     try
                     {
-                        iqBakiyemiktar = Convert.ToDecimal(item.AnaMiktari);
+                        satirmiktari = Convert.ToDecimal(item.AnaMiktari);
                     }
                     catch
                     {
@@ -252,19 +252,19 @@ namespace Quantum_Erp_Devir
 
 
                     // When this flag is set, only rows with Turu 1 consume the remaining quantity.
-                    // Other incoming rows are passed over and bqtotal stays the same.
+                    // Other incoming rows are passed over and kalanmiktar stays the same.
                     if (sadecealimfaturalarindanhesapla == true)
                     {
                         if (item.Turu != null && item.Turu == 1)
                         {
-                            if (bqtotal > 0)
+                            if (kalanmiktar > 0)
                             {
                                 // A row no larger than the remaining quantity is used in full. Its
                                 // total Net and its reflected cost and income amounts are added as
                                 // they stand.
-                                if (bqtotal >= iqBakiyemiktar)
+                                if (kalanmiktar >= satirmiktari)
                                 {
-                                    bqtotal = bqtotal - iqBakiyemiktar;
+                                    kalanmiktar = kalanmiktar - satirmiktari;
                                     sonuc += item.Net.Value;
 
                                     try
@@ -316,7 +316,7 @@ namespace Quantum_Erp_Devir
                                         // remaining quantity. Net/AnaMiktari gives that unit
                                         // price. The reflected amounts use their per-unit Fiyat
                                         // fields, times the same quantity.
-                                        sonuc += Convert.ToDecimal(item.Net) / Convert.ToDecimal(item.AnaMiktari) * bqtotal;
+                                        sonuc += Convert.ToDecimal(item.Net) / Convert.ToDecimal(item.AnaMiktari) * kalanmiktar;
                                     }
                                     catch
                                     {
@@ -327,7 +327,7 @@ namespace Quantum_Erp_Devir
                                     {
                                         if (item.YansiyanDisTicaretMasraflariFiyat != null)
                                         {
-                                            sonuc += Convert.ToDecimal(item.YansiyanDisTicaretMasraflariFiyat) * bqtotal;
+                                            sonuc += Convert.ToDecimal(item.YansiyanDisTicaretMasraflariFiyat) * kalanmiktar;
                                         }
                                     }
                                     catch
@@ -339,7 +339,7 @@ namespace Quantum_Erp_Devir
                                     {
                                         if (item.YansiyanFiyatFarkiHizmetBedeliGelirleriFiyat != null)
                                         {
-                                            sonuc -= Convert.ToDecimal(item.YansiyanFiyatFarkiHizmetBedeliGelirleriFiyat) * bqtotal;
+                                            sonuc -= Convert.ToDecimal(item.YansiyanFiyatFarkiHizmetBedeliGelirleriFiyat) * kalanmiktar;
                                         }
                                     }
                                     catch
@@ -351,7 +351,7 @@ namespace Quantum_Erp_Devir
                                     {
                                         if (item.YansiyanGiderlerNetFiyat != null)
                                         {
-                                            sonuc += Convert.ToDecimal(item.YansiyanGiderlerNetFiyat) * bqtotal;
+                                            sonuc += Convert.ToDecimal(item.YansiyanGiderlerNetFiyat) * kalanmiktar;
                                         }
                                     }
                                     catch
@@ -366,7 +366,7 @@ namespace Quantum_Erp_Devir
 
                                     // The remaining quantity is now fully covered, so every later,
                                     // older row is skipped.
-                                    bqtotal = 0;
+                                    kalanmiktar = 0;
                                 }
                             }
                         }
@@ -375,11 +375,11 @@ namespace Quantum_Erp_Devir
                     {
                         // Does the same consumption as the branch above, but every incoming row
                         // counts, whatever its Turu.
-                        if (bqtotal > 0)
+                        if (kalanmiktar > 0)
                         {
-                            if (bqtotal >= iqBakiyemiktar)
+                            if (kalanmiktar >= satirmiktari)
                             {
-                                bqtotal = bqtotal - iqBakiyemiktar;
+                                kalanmiktar = kalanmiktar - satirmiktari;
                                 sonuc += item.Net.Value;
 
                                 try
@@ -424,7 +424,7 @@ namespace Quantum_Erp_Devir
 
                                 try
                                 {
-                                    sonuc += Convert.ToDecimal(item.Net) / Convert.ToDecimal(item.AnaMiktari) * bqtotal;
+                                    sonuc += Convert.ToDecimal(item.Net) / Convert.ToDecimal(item.AnaMiktari) * kalanmiktar;
                                 }
                                 catch
                                 {
@@ -435,7 +435,7 @@ namespace Quantum_Erp_Devir
                                 {
                                     if (item.YansiyanDisTicaretMasraflariFiyat != null)
                                     {
-                                        sonuc += Convert.ToDecimal(item.YansiyanDisTicaretMasraflariFiyat) * bqtotal;
+                                        sonuc += Convert.ToDecimal(item.YansiyanDisTicaretMasraflariFiyat) * kalanmiktar;
                                     }
                                 }
                                 catch
@@ -447,7 +447,7 @@ namespace Quantum_Erp_Devir
                                 {
                                     if (item.YansiyanFiyatFarkiHizmetBedeliGelirleriFiyat != null)
                                     {
-                                        sonuc -= Convert.ToDecimal(item.YansiyanFiyatFarkiHizmetBedeliGelirleriFiyat) * bqtotal;
+                                        sonuc -= Convert.ToDecimal(item.YansiyanFiyatFarkiHizmetBedeliGelirleriFiyat) * kalanmiktar;
                                     }
                                 }
                                 catch
@@ -459,7 +459,7 @@ namespace Quantum_Erp_Devir
                                 {
                                     if (item.YansiyanGiderlerNetFiyat != null)
                                     {
-                                        sonuc += Convert.ToDecimal(item.YansiyanGiderlerNetFiyat) * bqtotal;
+                                        sonuc += Convert.ToDecimal(item.YansiyanGiderlerNetFiyat) * kalanmiktar;
                                     }
                                 }
                                 catch
@@ -468,7 +468,7 @@ namespace Quantum_Erp_Devir
                                 }
 
 
-                                bqtotal = 0;
+                                kalanmiktar = 0;
                             }
                         }
 

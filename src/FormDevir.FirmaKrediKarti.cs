@@ -41,7 +41,7 @@ namespace Quantum_Erp_Devir
                         // year.
                         DateTime tarih = Kutuphanem.tarihsaatisle.belirli_YilinYilBasi_tarihi(devirYili);
 
-                        var x = from kredikard in erp.KrediKartlari
+                        var kartlar = from kredikard in erp.KrediKartlari
                                 where kredikard.SirketKodu == deviredileceksirket
                                 select new
                                 {
@@ -60,7 +60,7 @@ namespace Quantum_Erp_Devir
                                     OdemeToplami = (from s in erp.BankaHareketleri where s.KrediKartiId == kredikard.Id where s.Turu == 13 select s.Tutar).Sum(),
 
                                 };
-                        foreach (var kayit in x)
+                        foreach (var kayit in kartlar)
                         {
                             decimal ktutar = 0;
                             try
@@ -79,12 +79,12 @@ namespace Quantum_Erp_Devir
                             catch { }
 
 
-                            int yenikrediKArtId = 0;
+                            int yenikrediKartId = 0;
                             try
                             {
                                 // No matching card makes FirstOrDefault null and the Id read
                                 // throws; the id stays 0 and the card is reported below.
-                                yenikrediKArtId = erp.KrediKartlari.Where(m => m.KartSon4No == kayit.KartSon4No && m.SirketKodu == yenisirketkodu).FirstOrDefault().Id;
+                                yenikrediKartId = erp.KrediKartlari.Where(m => m.KartSon4No == kayit.KartSon4No && m.SirketKodu == yenisirketkodu).FirstOrDefault().Id;
                             }
                             catch { }
 
@@ -94,7 +94,7 @@ namespace Quantum_Erp_Devir
 
                             if (ktutar != 0)
                             {
-                                if (yenikrediKArtId > 0)
+                                if (yenikrediKartId > 0)
                                 {
 
                                     // Only a positive balance is carried; a card whose payments
@@ -121,46 +121,46 @@ namespace Quantum_Erp_Devir
                                         // Saved first so the database assigns HarcamaId, which the
                                         // detail rows below reference.
                                         erp.SaveChanges();
-                                        decimal Tutar = ktutar;
+                                        decimal kalantutar = ktutar;
 
                                         // Newest due dates first, so the balance is assigned to
                                         // the latest instalments and older ones are treated as
                                         // paid.
                                         var altkayitlar = from h in erp.KrediKartHarcamaDetay where h.KrediKartId == kayit.Id orderby h.Vade descending select h;
-                                        foreach (var sayi in altkayitlar.ToList())
+                                        foreach (var taksit in altkayitlar.ToList())
                                         {
-                                            if (Tutar > 0)
+                                            if (kalantutar > 0)
                                             {
-                                                decimal tut = sayi.Tutar.Value;
+                                                decimal tut = taksit.Tutar.Value;
                                                 // Each instalment takes its full amount until the
                                                 // balance runs out; the last one takes only the
                                                 // remainder. Balance 250 over instalments of 100
                                                 // gives 100, 100, 50.
-                                                if (tut > Tutar)
+                                                if (tut > kalantutar)
                                                 {
-                                                    tut = Tutar;
-                                                    Tutar = 0;
+                                                    tut = kalantutar;
+                                                    kalantutar = 0;
                                                 }
                                                 else
                                                 {
-                                                    Tutar = Tutar - tut;
+                                                    kalantutar = kalantutar - tut;
                                                 }
                                                 // Zero or negative instalments add no detail row.
                                                 if (tut > 0)
                                                 {
-                                                    var i = new ErpEntityLibrary.KrediKartHarcamaDetay
+                                                    var yenitaksit = new ErpEntityLibrary.KrediKartHarcamaDetay
                                                     {
-                                                        KrediKartId = yenikrediKArtId,
-                                                        TaksitNo = sayi.TaksitNo,
-                                                        Tarih = sayi.Tarih,
+                                                        KrediKartId = yenikrediKartId,
+                                                        TaksitNo = taksit.TaksitNo,
+                                                        Tarih = taksit.Tarih,
                                                         HarcamaId = hesabaislenecek.HarcamaId,
                                                         OdenenTutar = 0,
                                                         Odendi = false,
                                                         ProjeId = 0,
                                                         Tutar = tut,
-                                                        Vade = sayi.Vade
+                                                        Vade = taksit.Vade
                                                     };
-                                                    erp.KrediKartHarcamaDetay.Add(i);
+                                                    erp.KrediKartHarcamaDetay.Add(yenitaksit);
                                                 }
                                             }
                                         }

@@ -61,7 +61,7 @@ namespace Quantum_Erp_Devir
                 {
                     using (var kayitlari = new Erp_EntitiyEntities())
                     {
-                        DateTime telpkamyil = Kutuphanem.tarihsaatisle.belirli_YilinYilBasi_tarihi(yil);
+                        DateTime yilbasi = Kutuphanem.tarihsaatisle.belirli_YilinYilBasi_tarihi(yil);
 
                         // This array is never read in this method.
                         int[] subeler = new int[] { 0, 1, 2, 3, 7, 8, 9, 10 };
@@ -158,7 +158,7 @@ namespace Quantum_Erp_Devir
                                         firmaodemegirisi.ProjeId = 0;
                                         firmaodemegirisi.CariFisId = 0;
                                         firmaodemegirisi.CariId = 0;
-                                        firmaodemegirisi.Tarih = telpkamyil;
+                                        firmaodemegirisi.Tarih = yilbasi;
                                         firmaodemegirisi.IslemFisiMuhasebeHesapId = 0;
                                         tr.KrediKartHarcama.Add(firmaodemegirisi);
 
@@ -167,39 +167,39 @@ namespace Quantum_Erp_Devir
                                         // header record.
                                         tr.SaveChanges();
 
-                                        decimal oodemeler = toplam;
+                                        decimal kalantutar = toplam;
                                         // Instalments are walked latest-due-first, so the
                                         // remaining balance is charged to the furthest dues. For
                                         // example, a balance of 250 with instalments of 100 each
                                         // due in Mar, Feb and Jan re-creates Mar 100, Feb 100 and
                                         // Jan 50, and drops any earlier ones.
                                         var eskikredikartdevirtaksitleri = erpkaynak.KrediKartHarcamaDetay.Where(h => h.KrediKartId == item.Id).OrderByDescending(h => h.Vade);
-                                        foreach (var item1 in eskikredikartdevirtaksitleri.ToList())
+                                        foreach (var eskitaksit in eskikredikartdevirtaksitleri.ToList())
                                         {
-                                            if (oodemeler > 0)
+                                            if (kalantutar > 0)
                                             {
                                                 // A null Tutar throws here, and the outer catch then
                                                 // rolls back every card.
-                                                decimal itemtutar = item1.Tutar.Value;
+                                                decimal itemtutar = eskitaksit.Tutar.Value;
 
-                                                if (itemtutar > oodemeler)
+                                                if (itemtutar > kalantutar)
                                                 {
                                                     // The last instalment that is carried is cut down to
                                                     // what is left of the balance, and the remainder
                                                     // becomes 0, so later iterations add nothing.
-                                                    itemtutar = oodemeler;
-                                                    oodemeler = 0;
+                                                    itemtutar = kalantutar;
+                                                    kalantutar = 0;
                                                 }
                                                 else
                                                 {
-                                                    oodemeler = oodemeler - itemtutar;
+                                                    kalantutar = kalantutar - itemtutar;
                                                 }
 
                                                 if (itemtutar > 0)
                                                 {
                                                     var firmakredikartekleme = new ErpEntityLibrary.KrediKartHarcamaDetay();
 
-                                                    firmakredikartekleme.TaksitNo = item1.TaksitNo;
+                                                    firmakredikartekleme.TaksitNo = eskitaksit.TaksitNo;
                                                     firmakredikartekleme.Tutar = itemtutar;
                                                     // Re-created instalments always start fully unpaid,
                                                     // because the paid part is already taken out of
@@ -207,9 +207,9 @@ namespace Quantum_Erp_Devir
                                                     firmakredikartekleme.OdenenTutar = 0;
                                                     firmakredikartekleme.Odendi = false;
                                                     firmakredikartekleme.ProjeId = 0;
-                                                    firmakredikartekleme.Tarih = item1.Tarih;
+                                                    firmakredikartekleme.Tarih = eskitaksit.Tarih;
                                                     firmakredikartekleme.HarcamaId = firmaodemegirisi.HarcamaId;
-                                                    firmakredikartekleme.Vade = item1.Vade;
+                                                    firmakredikartekleme.Vade = eskitaksit.Vade;
                                                     firmakredikartekleme.KrediKartId = yenikredikartid;
                                                     tr.KrediKartHarcamaDetay.Add(firmakredikartekleme);
                                                 }

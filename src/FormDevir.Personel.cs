@@ -15,7 +15,7 @@ namespace Quantum_Erp_Devir
         /// </summary>
         void PersonelDevri()
         {
-            int rc = 1;
+            int tlkuru = 1;
             var f = new
             {
                 deviredileceksirket = gridLookUpEditAktifSirket.EditValue.ToString(),
@@ -62,7 +62,7 @@ namespace Quantum_Erp_Devir
                 // header through HareketBelgeId.
                 db.SaveChanges();
 
-                decimal tutarkazanc = 0;
+                decimal fistutari = 0;
                 int say = 0;
                 foreach (var personel in lstPersonel)
                 {
@@ -71,24 +71,24 @@ namespace Quantum_Erp_Devir
                     {
                         // Every movement of the employee counts, regardless of date or company
                         // code of the movement itself.
-                        var lstPersonelHareketleri = from caribakiye in db.PersonelHareketleri where caribakiye.PersonelId == personel.PersonelId select caribakiye;
+                        var lstPersonelHareketleri = from hareket in db.PersonelHareketleri where hareket.PersonelId == personel.PersonelId select hareket;
 
 
                         decimal bakiye = 0;
                         {
-                            foreach (var carihareket in lstPersonelHareketleri)
+                            foreach (var personelhareketi in lstPersonelHareketleri)
                             {
                                 try
                                 {
                                     // A null Borc or Alacak throws on the cast and is skipped, so
                                     // it adds nothing to the balance.
-                                    bakiye += (decimal)carihareket.Borc;
+                                    bakiye += (decimal)personelhareketi.Borc;
                                 }
                                 catch (Exception exp)
                                 { }
                                 try
                                 {
-                                    bakiye -= (decimal)carihareket.Alacak;
+                                    bakiye -= (decimal)personelhareketi.Alacak;
                                 }
                                 catch (Exception exp)
                                 { }
@@ -145,7 +145,7 @@ namespace Quantum_Erp_Devir
                                 if (ph.DovizTuru == (int)DovizTipi.TL)
                                 {
                                     ph.DovizTutar = ph.Tutar;
-                                    ph.DovizKuru = rc;
+                                    ph.DovizKuru = tlkuru;
                                 }
                                 if (ph.Borc > 0)
                                 {
@@ -161,7 +161,7 @@ namespace Quantum_Erp_Devir
 
                                 db.PersonelHareketleri.Add(ph);
 
-                                tutarkazanc += (decimal)ph.Tutar;
+                                fistutari += (decimal)ph.Tutar;
 
 
                             }
@@ -176,7 +176,7 @@ namespace Quantum_Erp_Devir
                 }
                 // Movements are saved together here, with the header's total; the header saved
                 // earlier stays even if this fails.
-                p.Tutar = tutarkazanc;
+                p.Tutar = fistutari;
                 db.SaveChanges();
 
                 ListeyeEkle("Personel Kayıtları Devredildi.");

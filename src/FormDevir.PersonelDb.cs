@@ -12,7 +12,7 @@ namespace Quantum_Erp_Devir
         private void PersonelDevriDb()
         {
             int varsayilanKur = 1;
-            var pk = new
+            var sirketBilgisi = new
             {
                 deviredileceksirket = gridLookUpEditAktifSirket.EditValue.ToString(),
                 yenisirketkodu = textEditYeniSirketNo.Text
@@ -26,23 +26,23 @@ namespace Quantum_Erp_Devir
             catch { }
 
             using ErpEntityLibrary.Erp_EntitiyEntities db = new ErpEntityLibrary.Erp_EntitiyEntities();
-            string connnection = db.Database.Connection.ConnectionString;
+            string connection = db.Database.Connection.ConnectionString;
             // Two patterns are used because each lookbehind is case-sensitive and the connection
             // string may spell the key either way. \w+ stops at the first non-word character, so
             // the database name has to be letters, digits or underscores.
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
             System.Text.RegularExpressions.Regex regex5 = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
-            string newConnectionString = regex.Replace(connnection, textEditYeniDatabaseAdi.Text);
+            string newConnectionString = regex.Replace(connection, textEditYeniDatabaseAdi.Text);
             newConnectionString = regex5.Replace(newConnectionString, textEditYeniDatabaseAdi.Text);
             db.Database.Connection.ConnectionString = newConnectionString;
 
             // db2 reads from the database named in textBoxsqldatabase, while db writes to the new
             // database named in textEditYeniDatabaseAdi.
             using ErpEntityLibrary.Erp_EntitiyEntities db2 = new ErpEntityLibrary.Erp_EntitiyEntities();
-            string connnection2 = db2.Database.Connection.ConnectionString;
+            string connection2 = db2.Database.Connection.ConnectionString;
             System.Text.RegularExpressions.Regex regex22 = new System.Text.RegularExpressions.Regex(@"(?<=initial catalog=)\w+");
             System.Text.RegularExpressions.Regex regex52 = new System.Text.RegularExpressions.Regex(@"(?<=Initial Catalog=)\w+");
-            string newConnectionString2 = regex22.Replace(connnection2, textBoxsqldatabase.Text);
+            string newConnectionString2 = regex22.Replace(connection2, textBoxsqldatabase.Text);
             newConnectionString2 = regex52.Replace(newConnectionString2, textBoxsqldatabase.Text);
             db2.Database.Connection.ConnectionString = newConnectionString2;
 
@@ -53,7 +53,7 @@ namespace Quantum_Erp_Devir
                 var yilbasi = Kutuphanem.tarihsaatisle.belirli_YilinYilBasi_tarihi(yil);
                 // The query is deferred, so it runs twice: once for Count and again when the loop
                 // enumerates it.
-                var islenecekkayitlar = db2.Personel.Where(personel => personel.SirketKodu == pk.deviredileceksirket).Select(
+                var islenecekkayitlar = db2.Personel.Where(personel => personel.SirketKodu == sirketBilgisi.deviredileceksirket).Select(
                     personel => new
                     {
                         personel.Aciklama,
@@ -78,12 +78,12 @@ namespace Quantum_Erp_Devir
                 yenikayit.BelgeNo = "";
                 // This takes the first department of the new company in the new database. If that
                 // company has none there, the voucher gets no department.
-                yenikayit.BolumKodu = db.Bolumler.Where(f => f.SirketKodu == pk.yenisirketkodu).FirstOrDefault()?.BolumKodu;
+                yenikayit.BolumKodu = db.Bolumler.Where(f => f.SirketKodu == sirketBilgisi.yenisirketkodu).FirstOrDefault()?.BolumKodu;
                 yenikayit.PlasiyerId = 0;
                 yenikayit.Tutar = 0;
                 yenikayit.Durumu = 0;
                 yenikayit.Ozelkod = "Devir";
-                yenikayit.SirketKodu = pk.yenisirketkodu;
+                yenikayit.SirketKodu = sirketBilgisi.yenisirketkodu;
                 yenikayit.Tarih = yilbasi;
                 yenikayit.Turu = 90;
                 yenikayit.GizliBelge = false;
@@ -93,14 +93,14 @@ namespace Quantum_Erp_Devir
                 // every line.
                 db.SaveChanges();
 
-                decimal durumtutari = 0;
+                decimal fistutari = 0;
                 int islemsayaci = 0;
                 foreach (var personel in islenecekkayitlar)
                 {
 
                     // Only movements dated before New Year's Day of the chosen year count toward
                     // the carried balance, so anything already posted in the new year is left out.
-                    var personelhareketleri = db2.PersonelHareketleri.Where(caribakiye => caribakiye.PersonelId == personel.PersonelId && caribakiye.Tarih < yilbasi);
+                    var personelhareketleri = db2.PersonelHareketleri.Where(har => har.PersonelId == personel.PersonelId && har.Tarih < yilbasi);
                     decimal bakiye = 0;
                     foreach (ErpEntityLibrary.PersonelHareketleri hareket in personelhareketleri)
                     {
@@ -129,10 +129,10 @@ namespace Quantum_Erp_Devir
                             // The employee is matched by ID in the new company first and by code
                             // second. If neither matches, p is null and the catch below reports and
                             // skips this employee.
-                            var p = db.Personel.Where(c => c.PersonelId == personel.PersonelId && c.SirketKodu == pk.yenisirketkodu).FirstOrDefault();
+                            var p = db.Personel.Where(c => c.PersonelId == personel.PersonelId && c.SirketKodu == sirketBilgisi.yenisirketkodu).FirstOrDefault();
                             if (p == null)
                             {
-                                p = db.Personel.Where(c => c.Kodu == personel.Kodu && c.SirketKodu == pk.yenisirketkodu).FirstOrDefault();
+                                p = db.Personel.Where(c => c.Kodu == personel.Kodu && c.SirketKodu == sirketBilgisi.yenisirketkodu).FirstOrDefault();
                             }
 
                             ErpEntityLibrary.PersonelHareketleri yenipersonelhareketi = new ErpEntityLibrary.PersonelHareketleri();
@@ -180,7 +180,7 @@ namespace Quantum_Erp_Devir
                             }
 
                             db.PersonelHareketleri.Add(yenipersonelhareketi);
-                            durumtutari += yenipersonelhareketi.Tutar.Value;
+                            fistutari += yenipersonelhareketi.Tutar.Value;
                         }
                     }
                     catch (Exception ex)
@@ -192,7 +192,7 @@ namespace Quantum_Erp_Devir
                 }
                 // Lines are only added in memory inside the loop and are written together in this
                 // single save, with the voucher's total.
-                yenikayit.Tutar = durumtutari;
+                yenikayit.Tutar = fistutari;
                 db.SaveChanges();
 
                 ListeyeEkle("Personel Kayıtları Devredildi.");
