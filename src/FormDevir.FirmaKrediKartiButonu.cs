@@ -37,20 +37,20 @@ namespace Quantum_Erp_Devir
                     // SirketKodu.
                     var deviredileceksirket = gridLookUpEditAktifSirket.EditValue.ToString();
                     var yenisirketkodu = textEditYeniSirketNo.Text;
-                    var sirketdevredilen = db.Sirketler.Where(sir => sir.SirketKodu == yenisirketkodu).FirstOrDefault();
-                    var sirketcek = db.Sirketler.Where(sir => sir.SirketKodu == deviredileceksirket).FirstOrDefault();
+                    var YeniSirket = db.Sirketler.Where(sir => sir.SirketKodu == yenisirketkodu).FirstOrDefault();
+                    var EskiSirket = db.Sirketler.Where(sir => sir.SirketKodu == deviredileceksirket).FirstOrDefault();
                     // When no company matches the new company code, the click ends with no copy
                     // and an error message.
-                    if (sirketdevredilen != null)
+                    if (YeniSirket != null)
                     {
                         // The same-database copy runs when the new company has no separate
                         // database, or both companies use separate databases with the same
                         // DatabaseAdi. Every other case uses the cross-database copy.
-                        if (sirketdevredilen.DatabaseAyri == true)
+                        if (YeniSirket.DatabaseAyri == true)
                         {
-                            if (sirketcek.DatabaseAyri == true)
+                            if (EskiSirket.DatabaseAyri == true)
                             {
-                                if (sirketdevredilen.DatabaseAdi == sirketcek.DatabaseAdi)
+                                if (YeniSirket.DatabaseAdi == EskiSirket.DatabaseAdi)
                                 {
                                     FirmaKrediKartiDevir();
                                 }

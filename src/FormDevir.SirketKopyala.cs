@@ -322,24 +322,24 @@ namespace Quantum_Erp_Devir
                     // Sales reps are copied before customers. Each customer's PlasiyerId is
                     // remapped by finding the new rep whose DevirId equals the old ID.
                     var plasiyerler = dbc.Plasiyer.Where(car => car.SirketKodu == deviredileceksirket);
-                    List<ErpEntityLibrary.Plasiyer> yenicariler = new List<ErpEntityLibrary.Plasiyer>();
+                    List<ErpEntityLibrary.Plasiyer> yeniplasiyerler = new List<ErpEntityLibrary.Plasiyer>();
                     foreach (ErpEntityLibrary.Plasiyer emp in plasiyerler)
                     {
-                        ErpEntityLibrary.Plasiyer yenican = emp;
+                        ErpEntityLibrary.Plasiyer yeniplasiyer = emp;
 
-                        yenican.SirketKodu = yenisirketkodu;
-                        yenican.DevirId = emp.PlasiyerId;
-                        yenicariler.Add(yenican);
+                        yeniplasiyer.SirketKodu = yenisirketkodu;
+                        yeniplasiyer.DevirId = emp.PlasiyerId;
+                        yeniplasiyerler.Add(yeniplasiyer);
                     }
-                    ctx.Plasiyer.AddRange(yenicariler);
+                    ctx.Plasiyer.AddRange(yeniplasiyerler);
                     ctx.SaveChanges();
                     ListeyeEkle("Plasiyer (Satış Temsilcisi) Kayıtları Ekleniyor..."
-                        + yenicariler.Count().ToString() + " Adet Plasiyer (Satış Temsilcisi) Kartı Eklendi.");
+                        + yeniplasiyerler.Count().ToString() + " Adet Plasiyer (Satış Temsilcisi) Kartı Eklendi.");
 
                     // Customers are copied once per source ID. A customer whose new-company row
                     // with that DevirId already exists is skipped, so the step adds nothing twice.
                     var cariler = dbc.Cariler.Where(car => car.SirketKodu == deviredileceksirket);
-                    List<ErpEntityLibrary.Cari> que = new List<ErpEntityLibrary.Cari>();
+                    List<ErpEntityLibrary.Cari> yenicariler = new List<ErpEntityLibrary.Cari>();
                     foreach (ErpEntityLibrary.Cari carim in cariler)
                     {
                         var queryyenicari = dbc.Cariler.Where(cark => cark.DevirId == carim.CariId && cark.SirketKodu == yenisirketkodu);
@@ -359,24 +359,24 @@ namespace Quantum_Erp_Devir
                                     yenicari.PlasiyerId = pl.PlasiyerId;
                                 }
                             }
-                            que.Add(yenicari);
+                            yenicariler.Add(yenicari);
                         }
 
                     }
                     // Customers must be saved before documents and branches. Those steps look up
                     // the new customer rows by DevirId in the database.
-                    ctx.Cariler.AddRange(que);
+                    ctx.Cariler.AddRange(yenicariler);
                     ctx.SaveChanges();
 
-                    ListeyeEkle("Cari Kayıtları Ekleniyor..." + que.Count().ToString() + " Adet Cari Eklendi.");
+                    ListeyeEkle("Cari Kayıtları Ekleniyor..." + yenicariler.Count().ToString() + " Adet Cari Eklendi.");
 
                     backgroundWorkerSirketKopyalam.ReportProgress(28);
                     Thread.Sleep(1000);
                     var cdbs = new List<ErpEntityLibrary.CariDokumanBelge>();
-                    // Loops over the copied customer objects in que. Each document is re-pointed
+                    // Loops over the copied customer objects in yenicariler. Each document is re-pointed
                     // to the new customer whose DevirId equals item.DevirId. A document whose new
                     // customer is not found is dropped, not copied with the old ID.
-                    foreach (ErpEntityLibrary.Cari item in que)
+                    foreach (ErpEntityLibrary.Cari item in yenicariler)
                     {
                         var dbs = dbc.CariDokumanBelge.Where(d => d.CariId == item.DevirId);
                         foreach (ErpEntityLibrary.CariDokumanBelge cdb in dbs)
@@ -401,7 +401,7 @@ namespace Quantum_Erp_Devir
                     List<ErpEntityLibrary.CariSube> csubes = new List<ErpEntityLibrary.CariSube>();
                     // Branches use the same remapping as customer documents and also get the new
                     // company code. Any branch without a matching new customer is left out.
-                    foreach (ErpEntityLibrary.Cari item in que)
+                    foreach (ErpEntityLibrary.Cari item in yenicariler)
                     {
                         var subeler = dbc.CariSube.Where(d => d.CariId == item.DevirId);
                         foreach (ErpEntityLibrary.CariSube sube in subeler)
@@ -456,14 +456,14 @@ namespace Quantum_Erp_Devir
                     {
 
                         var projres = dbc.ProjeResimleri.Where(d => d.ProjeId == item.Devirıd);
-                        var yenidokuman = dbc.ProjeKodlari.Where(r => r.Devirıd == item.Devirıd && r.SirketKodu == yenisirketkodu).FirstOrDefault();
+                        var yeniproje = dbc.ProjeKodlari.Where(r => r.Devirıd == item.Devirıd && r.SirketKodu == yenisirketkodu).FirstOrDefault();
                         foreach (ErpEntityLibrary.ProjeResimleri pjr in projres)
                         {
                             ErpEntityLibrary.ProjeResimleri pp = pjr;
 
-                            if (yenidokuman != null)
+                            if (yeniproje != null)
                             {
-                                pp.ProjeId = yenidokuman.Id;
+                                pp.ProjeId = yeniproje.Id;
                                 cpjResimlers.Add(pp);
 
                             }
@@ -475,9 +475,9 @@ namespace Quantum_Erp_Devir
                         {
                             ErpEntityLibrary.ProjeDokuman cpdAuto = cpd;
 
-                            if (yenidokuman != null)
+                            if (yeniproje != null)
                             {
-                                cpdAuto.ProjeId = yenidokuman.Id;
+                                cpdAuto.ProjeId = yeniproje.Id;
                                 cpjDokumans.Add(cpdAuto);
 
                             }
@@ -678,10 +678,10 @@ namespace Quantum_Erp_Devir
                             {
                                 if (malz.MalzemeSinifId > 0)
                                 {
-                                    var marka = dbc.Malzemeler.Where(m => m.DevirId == malz.MalzemeSinifId && m.SirketKodu == yenisirketkodu).FirstOrDefault();
-                                    if (marka != null)
+                                    var sinifmalzeme = dbc.Malzemeler.Where(m => m.DevirId == malz.MalzemeSinifId && m.SirketKodu == yenisirketkodu).FirstOrDefault();
+                                    if (sinifmalzeme != null)
                                     {
-                                        malz.MalzemeSinifId = marka.MalzemeId;
+                                        malz.MalzemeSinifId = sinifmalzeme.MalzemeId;
 
                                     }
                                 }
@@ -729,9 +729,9 @@ namespace Quantum_Erp_Devir
                     {
                         // Banks keep their source ID in DevirId so their accounts can be attached
                         // below.
-                        var bnkalar = dbc.Bankalar.Where(car => car.SirketKodu == deviredileceksirket);
+                        var bankalar = dbc.Bankalar.Where(car => car.SirketKodu == deviredileceksirket);
                         List<ErpEntityLibrary.Bankalar> yenibankalar = new List<ErpEntityLibrary.Bankalar>();
-                        foreach (ErpEntityLibrary.Bankalar banka in bnkalar)
+                        foreach (ErpEntityLibrary.Bankalar banka in bankalar)
                         {
                             ErpEntityLibrary.Bankalar yenibanka = banka;
                             yenibanka.SirketKodu = yenisirketkodu;
@@ -850,27 +850,27 @@ namespace Quantum_Erp_Devir
                     }
                     try
                     {
-                        List<ErpEntityLibrary.KrediKartlari> krediPos = new List<ErpEntityLibrary.KrediKartlari>();
-                        var KrediKartlari = dbc.KrediKartlari.Where(cark => cark.SirketKodu == deviredileceksirket);
-                        foreach (ErpEntityLibrary.KrediKartlari pos in KrediKartlari)
+                        List<ErpEntityLibrary.KrediKartlari> yenikredikartlari = new List<ErpEntityLibrary.KrediKartlari>();
+                        var kredikartlari = dbc.KrediKartlari.Where(cark => cark.SirketKodu == deviredileceksirket);
+                        foreach (ErpEntityLibrary.KrediKartlari kart in kredikartlari)
                         {
-                            ErpEntityLibrary.KrediKartlari vpo = pos;
+                            ErpEntityLibrary.KrediKartlari yenikart = kart;
                             // Credit cards follow the POS rule: the account is remapped through
                             // DevirId, or set to 0 when not found.
-                            var bankaHesap = dbc.BankaHesaplari.Where(c => c.DevirId == pos.BankaHesapId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
-                            vpo.SirketKodu = yenisirketkodu;
+                            var bankaHesap = dbc.BankaHesaplari.Where(c => c.DevirId == kart.BankaHesapId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
+                            yenikart.SirketKodu = yenisirketkodu;
                             if (bankaHesap != null)
                             {
-                                vpo.BankaHesapId = bankaHesap.ID;
+                                yenikart.BankaHesapId = bankaHesap.ID;
                             }
                             else
-                            { vpo.BankaHesapId = 0; }
-                            krediPos.Add(vpo);
+                            { yenikart.BankaHesapId = 0; }
+                            yenikredikartlari.Add(yenikart);
                         }
-                        ctx.KrediKartlari.AddRange(krediPos);
+                        ctx.KrediKartlari.AddRange(yenikredikartlari);
                         ctx.SaveChanges();
 
-                        ListeyeEkle("KrediKartlari Hesapları Ekleniyor..." + krediPos.Count().ToString() + " Adet KrediKartlari Hesabı Eklendi.");
+                        ListeyeEkle("KrediKartlari Hesapları Ekleniyor..." + yenikredikartlari.Count().ToString() + " Adet KrediKartlari Hesabı Eklendi.");
 
                         backgroundWorkerSirketKopyalam.ReportProgress(60);
                         Thread.Sleep(1000);
@@ -887,13 +887,13 @@ namespace Quantum_Erp_Devir
                         // are remapped through it, so this step must run before the recipe step.
                         var masrafMerkeziList = dbc.MasrafMerkezleri.Where(car => car.SirketKodu == deviredileceksirket);
                         List<ErpEntityLibrary.MasrafMerkezleri> yenimasrafMerkezileri = new List<ErpEntityLibrary.MasrafMerkezleri>();
-                        foreach (ErpEntityLibrary.MasrafMerkezleri otip in masrafMerkeziList)
+                        foreach (ErpEntityLibrary.MasrafMerkezleri masrafmerkezi in masrafMerkeziList)
                         {
-                            ErpEntityLibrary.MasrafMerkezleri yeniotip = otip;
-                            yeniotip.SirketKodu = yenisirketkodu;
-                            yeniotip.DevirId = otip.Id;
+                            ErpEntityLibrary.MasrafMerkezleri yenimasrafmerkezi = masrafmerkezi;
+                            yenimasrafmerkezi.SirketKodu = yenisirketkodu;
+                            yenimasrafmerkezi.DevirId = masrafmerkezi.Id;
 
-                            yenimasrafMerkezileri.Add(yeniotip);
+                            yenimasrafMerkezileri.Add(yenimasrafmerkezi);
                         }
                         ctx.MasrafMerkezleri.AddRange(yenimasrafMerkezileri);
                         ctx.SaveChanges();
@@ -915,13 +915,13 @@ namespace Quantum_Erp_Devir
                         // their new machine.
                         var makList = dbc.Makineler.Where(car => car.SirketKodu == deviredileceksirket);
                         List<ErpEntityLibrary.Makineler> yenimakList = new List<ErpEntityLibrary.Makineler>();
-                        foreach (ErpEntityLibrary.Makineler otip in makList)
+                        foreach (ErpEntityLibrary.Makineler makine in makList)
                         {
-                            ErpEntityLibrary.Makineler yeniotip = otip;
-                            yeniotip.SirketKodu = yenisirketkodu;
-                            yeniotip.DevirId = otip.Id;
+                            ErpEntityLibrary.Makineler yenimakine = makine;
+                            yenimakine.SirketKodu = yenisirketkodu;
+                            yenimakine.DevirId = makine.Id;
 
-                            yenimakList.Add(yeniotip);
+                            yenimakList.Add(yenimakine);
                         }
                         ctx.Makineler.AddRange(yenimakList);
                         ctx.SaveChanges();
@@ -1268,15 +1268,15 @@ namespace Quantum_Erp_Devir
                         // is not found, they are dropped.
                         foreach (ErpEntityLibrary.UretimReceteAsamalari item in asamaList)
                         {
-                            var queryasamaniteratetore = dbc.UretimReceteAsamalari.Where(r => r.DevirId == item.DevirId && r.SirketKodu == yenisirketkodu).FirstOrDefault();
+                            var yeniasama = dbc.UretimReceteAsamalari.Where(r => r.DevirId == item.DevirId && r.SirketKodu == yenisirketkodu).FirstOrDefault();
                             var dbs = dbc.UretimReceteAsamalariDokumanBelge.Where(d => d.UretimReceteAsamaId == item.DevirId);
                             foreach (ErpEntityLibrary.UretimReceteAsamalariDokumanBelge cdb in dbs)
                             {
                                 ErpEntityLibrary.UretimReceteAsamalariDokumanBelge db = cdb;
 
-                                if (queryasamaniteratetore != null)
+                                if (yeniasama != null)
                                 {
-                                    db.UretimReceteAsamaId = queryasamaniteratetore.Id;
+                                    db.UretimReceteAsamaId = yeniasama.Id;
                                     asamaDokumans.Add(db);
                                 }
                             }
@@ -1285,9 +1285,9 @@ namespace Quantum_Erp_Devir
                             {
                                 ErpEntityLibrary.UretimReceteAsamaResimleri r1r = cdb1;
 
-                                if (queryasamaniteratetore != null)
+                                if (yeniasama != null)
                                 {
-                                    r1r.UretimReceteAsamaId = queryasamaniteratetore.Id;
+                                    r1r.UretimReceteAsamaId = yeniasama.Id;
                                     r1r.SirketKodu = yenisirketkodu;
                                     asamaResimleri.Add(r1r);
                                 }
@@ -1352,9 +1352,9 @@ namespace Quantum_Erp_Devir
                     {
                         // Staff keep their source PersonelId in DevirId. No step in this method
                         // remaps staff references.
-                        var peronels = dbc.Personel.Where(car => car.SirketKodu == deviredileceksirket);
+                        var personeller = dbc.Personel.Where(car => car.SirketKodu == deviredileceksirket);
                         List<ErpEntityLibrary.Personel> yenipersoneller = new List<ErpEntityLibrary.Personel>();
-                        foreach (ErpEntityLibrary.Personel pers in peronels)
+                        foreach (ErpEntityLibrary.Personel pers in personeller)
                         {
                             ErpEntityLibrary.Personel yenipersonel = pers;
                             yenipersonel.SirketKodu = yenisirketkodu;
@@ -1380,9 +1380,9 @@ namespace Quantum_Erp_Devir
                         // Report layouts use SirketNo, not SirketKodu, for the company code.
                         var rptlist = dbc.ReportsLayout.Where(car => car.SirketNo == deviredileceksirket);
                         List<ErpEntityLibrary.ReportsLayout> yenirptlist = new List<ErpEntityLibrary.ReportsLayout>();
-                        foreach (ErpEntityLibrary.ReportsLayout pers in rptlist)
+                        foreach (ErpEntityLibrary.ReportsLayout rapor in rptlist)
                         {
-                            ErpEntityLibrary.ReportsLayout yenirpts = pers;
+                            ErpEntityLibrary.ReportsLayout yenirpts = rapor;
                             yenirpts.SirketNo = yenisirketkodu;
 
                             yenirptlist.Add(yenirpts);
@@ -1406,13 +1406,13 @@ namespace Quantum_Erp_Devir
                         // pictures and depreciation rows can follow them below.
                         var dmrbaslist = dbc.Demirbaslar.Where(car => car.SirketKodu == deviredileceksirket);
                         List<ErpEntityLibrary.Demirbaslar> yenidemirbaslist = new List<ErpEntityLibrary.Demirbaslar>();
-                        foreach (ErpEntityLibrary.Demirbaslar otip in dmrbaslist)
+                        foreach (ErpEntityLibrary.Demirbaslar demirbas in dmrbaslist)
                         {
-                            ErpEntityLibrary.Demirbaslar yeniotip = otip;
-                            yeniotip.SirketKodu = yenisirketkodu;
-                            yeniotip.DevirId = otip.Id;
+                            ErpEntityLibrary.Demirbaslar yenidemirbas = demirbas;
+                            yenidemirbas.SirketKodu = yenisirketkodu;
+                            yenidemirbas.DevirId = demirbas.Id;
 
-                            yenidemirbaslist.Add(yeniotip);
+                            yenidemirbaslist.Add(yenidemirbas);
                         }
                         ctx.Demirbaslar.AddRange(yenidemirbaslist);
                         ctx.SaveChanges();
@@ -1434,10 +1434,10 @@ namespace Quantum_Erp_Devir
                         // Reads the fixed assets back under the new code to get their new Ids.
                         // Properties and pictures are built as new objects. Depreciation rows are
                         // the loaded rows re-pointed to the new asset and company.
-                        var demirbalist = dbc.Demirbaslar.Where(mal => mal.SirketKodu == yenisirketkodu);
-                        foreach (ErpEntityLibrary.Demirbaslar malz in demirbalist)
+                        var yenidemirbaslar = dbc.Demirbaslar.Where(mal => mal.SirketKodu == yenisirketkodu);
+                        foreach (ErpEntityLibrary.Demirbaslar demirbas in yenidemirbaslar)
                         {
-                            var dmbs = dbc.DemirBasOzellik.Where(cark => cark.DemirbasId == malz.DevirId);
+                            var dmbs = dbc.DemirBasOzellik.Where(cark => cark.DemirbasId == demirbas.DevirId);
                             foreach (ErpEntityLibrary.DemirBasOzellik dmbozellik in dmbs)
                             {
                                 ErpEntityLibrary.DemirBasOzellik yeniDmbOzel = new ErpEntityLibrary.DemirBasOzellik();
@@ -1445,36 +1445,36 @@ namespace Quantum_Erp_Devir
                                 yeniDmbOzel.Ozellik = dmbozellik.Ozellik;
                                 yeniDmbOzel.OzellikDeger = dmbozellik.OzellikDeger;
                                 yeniDmbOzel.Resim = dmbozellik.Resim;
-                                yeniDmbOzel.DemirbasId = malz.Id;
+                                yeniDmbOzel.DemirbasId = demirbas.Id;
 
                                 dmrbasOzellik.Add(yeniDmbOzel);
 
 
                             }
-                            var dmbs2 = dbc.DemirbasResimleri.Where(cark => cark.DemirbasId == malz.DevirId);
-                            foreach (ErpEntityLibrary.DemirbasResimleri dmbozellik in dmbs2)
+                            var dmbs2 = dbc.DemirbasResimleri.Where(cark => cark.DemirbasId == demirbas.DevirId);
+                            foreach (ErpEntityLibrary.DemirbasResimleri resim in dmbs2)
                             {
-                                ErpEntityLibrary.DemirbasResimleri yeniDmbOzel = new ErpEntityLibrary.DemirbasResimleri();
-                                yeniDmbOzel.img1 = dmbozellik.img1;
-                                yeniDmbOzel.img2 = dmbozellik.img2;
-                                yeniDmbOzel.img3 = dmbozellik.img3;
-                                yeniDmbOzel.DemirbasId = malz.Id;
+                                ErpEntityLibrary.DemirbasResimleri yeniresim = new ErpEntityLibrary.DemirbasResimleri();
+                                yeniresim.img1 = resim.img1;
+                                yeniresim.img2 = resim.img2;
+                                yeniresim.img3 = resim.img3;
+                                yeniresim.DemirbasId = demirbas.Id;
 
-                                dmbRes.Add(yeniDmbOzel);
+                                dmbRes.Add(yeniresim);
 
 
                             }
-                            var dmbs3 = dbc.DemirbasAmortisman.Where(cark => cark.DemirBasId == malz.DevirId);
-                            foreach (ErpEntityLibrary.DemirbasAmortisman dmbozellik in dmbs3)
+                            var dmbs3 = dbc.DemirbasAmortisman.Where(cark => cark.DemirBasId == demirbas.DevirId);
+                            foreach (ErpEntityLibrary.DemirbasAmortisman amortisman in dmbs3)
                             {
-                                ErpEntityLibrary.DemirbasAmortisman yeniDmbOzel = dmbozellik;
+                                ErpEntityLibrary.DemirbasAmortisman yeniamortisman = amortisman;
 
-                                yeniDmbOzel.DemirBasId = malz.Id;
-                                yeniDmbOzel.SirketKodu = yenisirketkodu;
+                                yeniamortisman.DemirBasId = demirbas.Id;
+                                yeniamortisman.SirketKodu = yenisirketkodu;
 
 
 
-                                dmbAmor.Add(yeniDmbOzel);
+                                dmbAmor.Add(yeniamortisman);
 
 
                             }
@@ -1578,41 +1578,41 @@ namespace Quantum_Erp_Devir
 
                     ListeyeEkle("MalzemeAltKategoriler Ekleniyor..." + altkategorilist.Count().ToString() + " Adet MalzemeAltKategoriler Eklendi.");
 
-                    var malzemeGruplarik = dbc.MalzemeGruplari.Where(car => car.SirketKodu == deviredileceksirket);
-                    List<ErpEntityLibrary.MalzemeGruplari> grupsllist = new List<ErpEntityLibrary.MalzemeGruplari>();
-                    foreach (var gp in malzemeGruplarik)
+                    var malzemegruplari = dbc.MalzemeGruplari.Where(car => car.SirketKodu == deviredileceksirket);
+                    List<ErpEntityLibrary.MalzemeGruplari> yenigruplar = new List<ErpEntityLibrary.MalzemeGruplari>();
+                    foreach (var gp in malzemegruplari)
                     {
                         ErpEntityLibrary.MalzemeGruplari grp = gp;
 
                         grp.SirketKodu = yenisirketkodu;
 
 
-                        grupsllist.Add(grp);
+                        yenigruplar.Add(grp);
                     }
-                    ctx.MalzemeGruplari.AddRange(grupsllist);
+                    ctx.MalzemeGruplari.AddRange(yenigruplar);
                     ctx.SaveChanges();
 
-                    ListeyeEkle("MalzemeGruplari Ekleniyor..." + grupsllist.Count().ToString() + " Adet MalzemeGruplari Eklendi.");
+                    ListeyeEkle("MalzemeGruplari Ekleniyor..." + yenigruplar.Count().ToString() + " Adet MalzemeGruplari Eklendi.");
                     backgroundWorkerSirketKopyalam.ReportProgress(96);
                     // NAKLİYE FİRMASI TANIM
                     try
                     {
                         // Carrier firms and carrier staff only take the new company code.
-                        var malzemeTanimDetay = dbc.TasiyiciFirma.Where(car => car.SirketKodu == deviredileceksirket);
-                        List<ErpEntityLibrary.TasiyiciFirma> malzemeTanimDetays = new List<ErpEntityLibrary.TasiyiciFirma>();
-                        foreach (var gp in malzemeTanimDetay)
+                        var tasiyicifirmalar = dbc.TasiyiciFirma.Where(car => car.SirketKodu == deviredileceksirket);
+                        List<ErpEntityLibrary.TasiyiciFirma> yenitasiyicifirmalar = new List<ErpEntityLibrary.TasiyiciFirma>();
+                        foreach (var gp in tasiyicifirmalar)
                         {
                             ErpEntityLibrary.TasiyiciFirma grp = gp;
 
                             grp.SirketKodu = yenisirketkodu;
 
 
-                            malzemeTanimDetays.Add(grp);
+                            yenitasiyicifirmalar.Add(grp);
                         }
-                        ctx.TasiyiciFirma.AddRange(malzemeTanimDetays);
+                        ctx.TasiyiciFirma.AddRange(yenitasiyicifirmalar);
                         ctx.SaveChanges();
 
-                        ListeyeEkle("TasiyiciFirma Ekleniyor..." + malzemeTanimDetays.Count().ToString() + " Adet TasiyiciFirma Eklendi.");
+                        ListeyeEkle("TasiyiciFirma Ekleniyor..." + yenitasiyicifirmalar.Count().ToString() + " Adet TasiyiciFirma Eklendi.");
                         backgroundWorkerSirketKopyalam.ReportProgress(96);
                         Thread.Sleep(1000);
                     }
@@ -1623,21 +1623,21 @@ namespace Quantum_Erp_Devir
                     // NAKLİYE PERSONELİ
                     try
                     {
-                        var malzemeTanimDetay = dbc.TasiyiciPersoneller.Where(car => car.SirketKodu == deviredileceksirket);
-                        List<ErpEntityLibrary.TasiyiciPersoneller> malzemeTanimDetays = new List<ErpEntityLibrary.TasiyiciPersoneller>();
-                        foreach (var gp in malzemeTanimDetay)
+                        var tasiyicipersoneller = dbc.TasiyiciPersoneller.Where(car => car.SirketKodu == deviredileceksirket);
+                        List<ErpEntityLibrary.TasiyiciPersoneller> yenitasiyicipersoneller = new List<ErpEntityLibrary.TasiyiciPersoneller>();
+                        foreach (var gp in tasiyicipersoneller)
                         {
                             ErpEntityLibrary.TasiyiciPersoneller grp = gp;
 
                             grp.SirketKodu = yenisirketkodu;
 
 
-                            malzemeTanimDetays.Add(grp);
+                            yenitasiyicipersoneller.Add(grp);
                         }
-                        ctx.TasiyiciPersoneller.AddRange(malzemeTanimDetays);
+                        ctx.TasiyiciPersoneller.AddRange(yenitasiyicipersoneller);
                         ctx.SaveChanges();
 
-                        ListeyeEkle("TasiyiciPersoneller Ekleniyor..." + malzemeTanimDetays.Count().ToString() + " Adet TasiyiciPersoneller Eklendi.");
+                        ListeyeEkle("TasiyiciPersoneller Ekleniyor..." + yenitasiyicipersoneller.Count().ToString() + " Adet TasiyiciPersoneller Eklendi.");
                         backgroundWorkerSirketKopyalam.ReportProgress(97);
                         Thread.Sleep(1000);
                     }
@@ -1649,21 +1649,21 @@ namespace Quantum_Erp_Devir
                     try
                     {
                         // Directory entries only take the new company code.
-                        var mindex = dbc.Rehber.Where(car => car.SirketKodu == deviredileceksirket);
-                        List<ErpEntityLibrary.Rehber> mindexs = new List<ErpEntityLibrary.Rehber>();
-                        foreach (var gp in mindex)
+                        var rehberler = dbc.Rehber.Where(car => car.SirketKodu == deviredileceksirket);
+                        List<ErpEntityLibrary.Rehber> yenirehberler = new List<ErpEntityLibrary.Rehber>();
+                        foreach (var gp in rehberler)
                         {
                             ErpEntityLibrary.Rehber grp = gp;
 
                             grp.SirketKodu = yenisirketkodu;
 
 
-                            mindexs.Add(grp);
+                            yenirehberler.Add(grp);
                         }
-                        ctx.Rehber.AddRange(mindexs);
+                        ctx.Rehber.AddRange(yenirehberler);
                         ctx.SaveChanges();
 
-                        ListeyeEkle("Rehber Ekleniyor..." + mindexs.Count().ToString() + " Adet Rehber Eklendi.");
+                        ListeyeEkle("Rehber Ekleniyor..." + yenirehberler.Count().ToString() + " Adet Rehber Eklendi.");
                         backgroundWorkerSirketKopyalam.ReportProgress(98);
                         Thread.Sleep(1000);
                     }
@@ -1681,34 +1681,34 @@ namespace Quantum_Erp_Devir
                         List<ErpEntityLibrary.EfaturaMalzemeEsleme> eFatmalzemeEslestirs = new List<ErpEntityLibrary.EfaturaMalzemeEsleme>();
                         foreach (var gp in eFatmalzemeEslestir)
                         {
-                            ErpEntityLibrary.EfaturaMalzemeEsleme yeniotip = gp;
-                            if (yeniotip.CariId > 0)
+                            ErpEntityLibrary.EfaturaMalzemeEsleme yeniesleme = gp;
+                            if (yeniesleme.CariId > 0)
                             {
-                                var p = dbc.Cariler.Where(c => c.DevirId == yeniotip.CariId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
+                                var p = dbc.Cariler.Where(c => c.DevirId == yeniesleme.CariId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
                                 if (p != null)
                                 {
-                                    yeniotip.CariId = p.CariId;
+                                    yeniesleme.CariId = p.CariId;
                                 }
-                                if (yeniotip.MalzemeId > 0)
+                                if (yeniesleme.MalzemeId > 0)
                                 {
-                                    var p2 = dbc.Malzemeler.Where(c => c.DevirId == yeniotip.MalzemeId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
+                                    var p2 = dbc.Malzemeler.Where(c => c.DevirId == yeniesleme.MalzemeId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
                                     if (p2 != null)
                                     {
-                                        yeniotip.MalzemeId = p2.MalzemeId;
+                                        yeniesleme.MalzemeId = p2.MalzemeId;
                                     }
                                 }
-                                if (yeniotip.DemirbasId > 0)
+                                if (yeniesleme.DemirbasId > 0)
                                 {
-                                    var p3 = dbc.Demirbaslar.Where(c => c.DevirId == yeniotip.DemirbasId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
+                                    var p3 = dbc.Demirbaslar.Where(c => c.DevirId == yeniesleme.DemirbasId && c.SirketKodu == yenisirketkodu).FirstOrDefault();
                                     if (p3 != null)
                                     {
-                                        yeniotip.DemirbasId = p3.Id;
+                                        yeniesleme.DemirbasId = p3.Id;
                                     }
                                 }
 
-                                yeniotip.SirketKodu = yenisirketkodu;
+                                yeniesleme.SirketKodu = yenisirketkodu;
 
-                                eFatmalzemeEslestirs.Add(yeniotip);
+                                eFatmalzemeEslestirs.Add(yeniesleme);
                             }
                         }
                         ctx.EfaturaMalzemeEsleme.AddRange(eFatmalzemeEslestirs);

@@ -286,7 +286,7 @@ namespace Quantum_Erp_Devir
         /// built once for SQL login and rebuilt with Windows authentication when sqlwindowsbaglan
         /// is set.
         /// </summary>
-        public bool ConnStringEkleVeyaDegistir(string ConnnectionName, string sqldatabase, string sqladi, string sqlkuladi, string sqlsifresi, string sqltimeout, bool sqlwindowsbaglan, bool target)
+        public bool ConnStringEkleVeyaDegistir(string connectionName, string sqldatabase, string sqladi, string sqlkuladi, string sqlsifresi, string sqltimeout, bool sqlwindowsbaglan, bool target)
         {
             if (target)
             {
@@ -296,7 +296,7 @@ namespace Quantum_Erp_Devir
                     conn = Kutuphanem.EntityGerecleri.EntityconnectionStringAyarla("ErpEntityModelTarget", sqldatabase, sqladi, true, sqlkuladi, sqlsifresi, sqltimeout);
                 }
 
-                return ChangeConnectionString(ConnnectionName, conn, "System.Data.EntityClient", Application.ProductName);
+                return ChangeConnectionString(connectionName, conn, "System.Data.EntityClient", Application.ProductName);
             }
             else
             {
@@ -306,7 +306,7 @@ namespace Quantum_Erp_Devir
                     conn = Kutuphanem.EntityGerecleri.EntityconnectionStringAyarla("ErpEntityModel", sqldatabase, sqladi, true, sqlkuladi, sqlsifresi, sqltimeout);
                 }
 
-                return ChangeConnectionString(ConnnectionName, conn, "System.Data.EntityClient", Application.ProductName);
+                return ChangeConnectionString(connectionName, conn, "System.Data.EntityClient", Application.ProductName);
             }
         }
 
@@ -318,14 +318,14 @@ namespace Quantum_Erp_Devir
                 // The path is <program folder>/<AppName>.exe.Config. For example, with product name
                 // "Quantum_Erp_Devir" the file is Quantum_Erp_Devir.exe.Config.
                 var appConfigPath = ConfigDosyasi(AppName.Trim() + ".exe.Config");
-                using var doc = new XmlTextReader(appConfigPath);
+                using var reader = new XmlTextReader(appConfigPath);
                 // With a null XmlResolver, no external entities or DTDs are fetched while the
                 // config is read.
-                doc.XmlResolver = null;
+                reader.XmlResolver = null;
 
                 var m_tempXmlDoc = new XmlDocument();
-                m_tempXmlDoc.Load(doc);
-                doc.Close();
+                m_tempXmlDoc.Load(reader);
+                reader.Close();
 
                 var xpath = "connectionStrings/add";
                 XmlNode m_testNode = null;
@@ -347,11 +347,11 @@ namespace Quantum_Erp_Devir
                 // must already have a providerName attribute.
                 if (m_testNode == null)
                 {
-                    var nuovoElemento = m_tempXmlDoc.CreateElement("add");
-                    nuovoElemento.SetAttribute("name", Name);
-                    nuovoElemento.SetAttribute("connectionString", connstringvalue);
-                    nuovoElemento.SetAttribute("providerName", providerName);
-                    m_rootNode.SelectSingleNode("connectionStrings").AppendChild(nuovoElemento);
+                    var yeniElement = m_tempXmlDoc.CreateElement("add");
+                    yeniElement.SetAttribute("name", Name);
+                    yeniElement.SetAttribute("connectionString", connstringvalue);
+                    yeniElement.SetAttribute("providerName", providerName);
+                    m_rootNode.SelectSingleNode("connectionStrings").AppendChild(yeniElement);
                 }
                 else
                 {
@@ -431,8 +431,8 @@ namespace Quantum_Erp_Devir
                 // the separate-database branch before any worker starts.
                 using (var db = new Erp_EntitiyEntities())
                 {
-                    var list = (from sir in db.Sirketler where sir.SirketKodu == yenisirketkodu select sir).FirstOrDefault();
-                    if (list != null)
+                    var mevcutsirket = (from sir in db.Sirketler where sir.SirketKodu == yenisirketkodu select sir).FirstOrDefault();
+                    if (mevcutsirket != null)
                     {
                         FormMesaj.ShowBox("Yeni Şirketi Numarası Kullanılmış Veya Zaten Yeni Şirket Kopyalanmış!", "Şirket Kayıtlı!", 999, FormMesaj.MesajTuru.Hata);
                         return;
@@ -467,8 +467,8 @@ namespace Quantum_Erp_Devir
                         // önce şirket kodu kontrol et (mevcut davranış)
                         using (var db = new Erp_EntitiyEntities())
                         {
-                            var list = (from sir in db.Sirketler where sir.SirketKodu == yenisirketkodu select sir).FirstOrDefault();
-                            if (list != null)
+                            var mevcutsirket = (from sir in db.Sirketler where sir.SirketKodu == yenisirketkodu select sir).FirstOrDefault();
+                            if (mevcutsirket != null)
                             {
                                 FormMesaj.ShowBox("Yeni Şirketi Numarası Kullanılmış Veya Zaten Yeni Şirket Kopyalanmış!", "Şirket Kayıtlı!", 999, FormMesaj.MesajTuru.Hata);
                                 simpleButtonSirketKopyala.Enabled = true;
@@ -623,33 +623,33 @@ namespace Quantum_Erp_Devir
                 ListeyeEkle("Yeni Şirket Oluşturuluyor." + Dbname);
 
                 // Restore objesi oluştur
-                var bsd = new Restore();
-                bsd.Database = Dbname;
-                bsd.Action = RestoreActionType.Database;
-                bsd.Devices.AddDevice(Dosyayolu, DeviceType.File);
+                var restore = new Restore();
+                restore.Database = Dbname;
+                restore.Action = RestoreActionType.Database;
+                restore.Devices.AddDevice(Dosyayolu, DeviceType.File);
                 // ReplaceDatabase overwrites any database already named Dbname. This is the path
                 // taken after the user chooses to continue on an existing database.
-                bsd.ReplaceDatabase = true; // Mevcut database'in üzerine yaz
-                bsd.NoRecovery = false; // Database'i recovery moduna getir
+                restore.ReplaceDatabase = true; // Mevcut database'in üzerine yaz
+                restore.NoRecovery = false; // Database'i recovery moduna getir
 
                 // Progress event handler
-                bsd.PercentComplete += delegate (object sender, PercentCompleteEventArgs e)
+                restore.PercentComplete += delegate (object sender, PercentCompleteEventArgs e)
                 {
                     ListeyeEkle(string.Format("Restore İlerlemesi: %{0}", e.Percent));
                 };
 
                 // Connection oluştur
-                ServerConnection myaddserver = BuildServerConnection(Sqlname, SqlUser, SqlParola);
+                ServerConnection serverConnection = BuildServerConnection(Sqlname, SqlUser, SqlParola);
                 // The connection timeout is set very high so that a slow server is waited on
                 // rather than dropped.
-                myaddserver.ConnectTimeout = 100000;
+                serverConnection.ConnectTimeout = 100000;
                 // A StatementTimeout of 0 means no limit, so a long restore is not cut off by the
                 // default command timeout.
-                myaddserver.StatementTimeout = 0;
+                serverConnection.StatementTimeout = 0;
                 ListeyeEkle("Restore: " + (FormMenu.SqlWindowsUserUse ? "Windows" : "SQL") + " Authentication kullanılıyor.");
 
                 // Server objesi
-                var server = new Server(myaddserver);
+                var server = new Server(serverConnection);
 
                 // Relocate dosyaları için path'leri belirle
                 var rfmdf = new RelocateFile();
@@ -662,8 +662,8 @@ namespace Quantum_Erp_Devir
                 string originalDataFilePath = server.Databases[textBoxsqldatabase.Text].FileGroups[0].Files[0].FileName;
                 // Logical names are read from the backup itself, not assumed. Each RelocateFile
                 // must match a logical name stored in the backup, or SQL Server rejects the MOVE.
-                string realLogicalName = getRealLogicalName(Dosyayolu, false, myaddserver);
-                string realLogLogicalName = getRealLogicalName(Dosyayolu, true, myaddserver);
+                string realLogicalName = getRealLogicalName(Dosyayolu, false, serverConnection);
+                string realLogLogicalName = getRealLogicalName(Dosyayolu, true, serverConnection);
 
                 rfmdf.LogicalFileName = realLogicalName;
                 rfldf.LogicalFileName = realLogLogicalName;
@@ -676,16 +676,16 @@ namespace Quantum_Erp_Devir
                 rfldf.PhysicalFileName = targetDir + @"\" + Dbname + "_Log.ldf";
 
 
-                bsd.RelocateFiles.Add(rfmdf);
-                bsd.RelocateFiles.Add(rfldf);
+                restore.RelocateFiles.Add(rfmdf);
+                restore.RelocateFiles.Add(rfldf);
 
                 ListeyeEkle("Yeni Şirket Db Oluşturuluyor." + targetDir + @"\" + Dbname + ".mdf");
                 ListeyeEkle("Yeni Şirket Db Log Oluşturuluyor." + targetDir + @"\" + Dbname + "_Log.ldf");
 
                 // Restore işlemini başlat
                 ListeyeEkle("Restore işlemi başlatılıyor...");
-                var serverForRestore = new Server(myaddserver);
-                bsd.SqlRestore(serverForRestore);
+                var serverForRestore = new Server(serverConnection);
+                restore.SqlRestore(serverForRestore);
 
                 ListeyeEkle("Restore tamamlandı.");
                 ListeyeEkle("Yeni Şirket Db Oluşturuldu.Database : " + Dbname);

@@ -572,7 +572,7 @@ namespace Quantum_Erp_Devir
         /// the source row's Id so each copy can be traced back to its original. A failure is
         /// logged and handed on to the worker, whose Completed handler shows it.
         /// </summary>
-        private void MuhasebehesapkartiAkatar()
+        private void MuhasebeHesapKartiAktar()
         {
             try
             {

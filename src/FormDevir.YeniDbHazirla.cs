@@ -49,7 +49,7 @@ namespace Quantum_Erp_Devir
 
         private void backgroundWorkerMuhasebeKarti_DoWork(object sender, DoWorkEventArgs e)
         {
-            MuhasebehesapkartiAkatar();
+            MuhasebeHesapKartiAktar();
         }
 
         private void backgroundWorkerMuhasebeKarti_ProgressChanged(object sender, ProgressChangedEventArgs e)
