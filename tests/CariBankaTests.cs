@@ -1,6 +1,6 @@
-// Job 6 (customer balances, "Cari Devri Yap") and job 9 (bank account balances, "Banka Devri Yap"),
+// Customer balances ("Cari Devri Yap") and bank account balances ("Banka Devri Yap"),
 // run from the form: into a new company in the same database (matched by DevirId) and into a new
-// company with its own database, left as job 2 leaves it (same ids, company rows under the new code).
+// company with its own database, as the copy into a new database leaves it (same ids, company rows under the new code).
 using System;
 using System.IO;
 using System.Linq;
@@ -20,7 +20,7 @@ namespace Quantum_Erp_Devir.Tests
 
         public CariBankaTests()
         {
-            // The new company as job 1 leaves it: a department and the standard number templates.
+            // The new company as the company copy leaves it: a department and the standard number templates.
             FormHost.Sql("INSERT INTO Sirketler (SirketKodu, Adi, `Yıl`) VALUES (@p0, 'Eski', 2024), (@p1, 'Yeni', 2025);"
                 + " INSERT INTO Bolumler (BolumKodu, SirketKodu) VALUES ('0', @p1);"
                 + " INSERT INTO NumaraSablonu (Aciklama, Islemtipi, ModulNo, No, Onek, SirketKodu, Uzunluk)"
@@ -227,7 +227,7 @@ namespace Quantum_Erp_Devir.Tests
         private FormHost Ac()
         {
             FormHost host = new FormHost();
-            // Signed in to the new company, whose number templates job 1 made.
+            // Signed in to the new company, whose number templates the company copy made.
             FormMenu.SirketNo = yeni;
             host.Ortak(eski, yeni, Yil);
             // "İleri" to the "2-Finans" page, where both buttons are.
@@ -274,7 +274,7 @@ namespace Quantum_Erp_Devir.Tests
                 hesap, sirket ?? eski, DateTime.Parse(tarih), tutar, girisCikis);
         }
 
-        /// <summary>As job 1 copies them: the source company's rows under the new code, DevirId = the old key.</summary>
+        /// <summary>As the company copy copies them: the source company's rows under the new code, DevirId = the old key.</summary>
         private void Kopyala(string tablo, string anahtar)
         {
             FormHost.Sql("INSERT INTO " + tablo + " (DevirId, SirketKodu) SELECT " + anahtar + ", @p1 FROM " + tablo + " WHERE SirketKodu = @p0", eski, yeni);
@@ -291,7 +291,7 @@ namespace Quantum_Erp_Devir.Tests
         }
 
         /// <summary>
-        /// The new company's own database as job 2 leaves it: the schema, the source company's rows
+        /// The new company's own database as the copy into a new database leaves it: the schema, the source company's rows
         /// under the new code with their ids, the new company's department and templates, and the new
         /// company registered with DatabaseAyri in both databases.
         /// </summary>

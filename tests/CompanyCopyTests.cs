@@ -1,5 +1,5 @@
-// Job 1 (copy a company into a new code in the same database), job 4 (register the new company in
-// the target database) and job 17 (copy the chart of accounts), run through the form.
+// Copying a company into a new code in the same database, registering the new company in the
+// target database and copying the chart of accounts, run through the form.
 using System;
 using System.Linq;
 using Xunit;

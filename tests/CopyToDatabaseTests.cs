@@ -1,7 +1,7 @@
-// Jobs 2, 3 and 5: a company copied into a database of its own, run from the form's own buttons.
-// Job 2 ("Şirket Kopyala Yeni Şirket Aç", box ticked, new name) backs ErpDevir up, restores it as
-// a new database, cleans it and renames the company; job 3 does the cleaning on a database that
-// already exists ("Devam Et"); job 5 ("Elle Yedek Dön. Db Temizle Hareket Sil") does it by hand
+// A company copied into a database of its own, run from the form's own buttons.
+// "Şirket Kopyala Yeni Şirket Aç" (box ticked, new name) backs ErpDevir up, restores it as
+// a new database, cleans it and renames the company; "Devam Et" does the cleaning on a database that
+// already exists; "Elle Yedek Dön. Db Temizle Hareket Sil" does it by hand
 // after "Sil". Each test writes two companies with movements on both sides of 1 January of the
 // entered year, and removes its rows, the databases it made and the backup file afterwards.
 using System;
@@ -146,7 +146,7 @@ namespace Quantum_Erp_Devir.Tests
         }
 
         [Fact]
-        public void Job2CopiesIntoANewDatabase()
+        public void CopiesIntoANewDatabase()
         {
             HareketleriYaz(null);
             string yedek = null;
@@ -188,7 +188,7 @@ namespace Quantum_Erp_Devir.Tests
 
         /// <summary>A name the server refuses: the restore fails, and nothing is cleaned or registered after it.</summary>
         [Fact]
-        public void Job2StopsAtAFailedRestore()
+        public void CopyIntoANewDatabaseStopsAtAFailedRestore()
         {
             string yedek = null;
             try
@@ -224,7 +224,7 @@ namespace Quantum_Erp_Devir.Tests
         }
 
         [Fact]
-        public void Job3CleansADatabaseThatAlreadyExistsAfterDevamEt()
+        public void CleansADatabaseThatAlreadyExistsAfterDevamEt()
         {
             MevcutDatabaseYap();
             string once = Durum();
@@ -251,7 +251,7 @@ namespace Quantum_Erp_Devir.Tests
         }
 
         [Fact]
-        public void Job5CleansByHandAfterSil()
+        public void CleansByHandAfterSil()
         {
             MevcutDatabaseYap();
             string once = Durum();

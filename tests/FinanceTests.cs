@@ -1,4 +1,4 @@
-// Jobs 7, 8, 10 and 11: cheques, promissory notes, loans and company credit cards, run from the form,
+// Cheques, promissory notes, loans and company credit cards, run from the form,
 // into a new company in the same database (plain) and into one with its own database (Db).
 using System;
 using System.IO;
@@ -10,8 +10,8 @@ namespace Quantum_Erp_Devir.Tests
     {
         /// <summary>
         /// A source company with a department, a bank account, a customer and a service card; the plain
-        /// new company Yeni with copies linked through DevirId (as job 1 leaves them); on DbAc(), a new
-        /// database made as job 2 leaves it for the new company YeniDb (same ids, renamed code).
+        /// new company Yeni with copies linked through DevirId (as the company copy leaves them); on DbAc(), a new
+        /// database made as the copy into a new database leaves it for the new company YeniDb (same ids, renamed code).
         /// </summary>
         private sealed class Veri : IDisposable
         {

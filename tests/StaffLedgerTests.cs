@@ -1,5 +1,5 @@
-// Job 16 (staff balances), job 18 (closing ledger entry) and job 19 (opening ledger entry), run
-// through the form. The Db variants get a new database prepared the way job 2 leaves it: the
+// Staff balances, the closing ledger entry and the opening ledger entry, run through the form.
+// The Db variants get a new database prepared the way the copy into a new database leaves it: the
 // schema, the company's rows under the new code with the source ids, a Sirketler row
 // (DatabaseAyri, DatabaseAdi) for the new code in both databases and its department in the new one.
 using System;
@@ -27,7 +27,7 @@ namespace Quantum_Erp_Devir.Tests
                 + " INSERT INTO Bolumler (BolumKodu, Adi, SirketKodu) VALUES ('0', 'Merkez', @p0)", kod, yil, ayriDb != null, ayriDb);
         }
 
-        /// <summary>A new database as job 2 leaves it for the new company code.</summary>
+        /// <summary>A new database as the copy into a new database leaves it for the new company code.</summary>
         private static void YeniDb(string db, string yeni)
         {
             FormHost.Sql("CREATE DATABASE `" + db + "` CHARACTER SET utf8mb4 COLLATE utf8mb4_turkish_ci");

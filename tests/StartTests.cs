@@ -1,4 +1,4 @@
-// Job 0 (the start) and job 20 (the wizard buttons, the log, the saved settings, Kapat).
+// The start, and the wizard buttons, the log, the saved settings and Kapat.
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 12 (opening stock voucher), 13 (received orders) and 14 (given orders), each run from the
+// The opening stock voucher, received orders and given orders, each run from the
 // form in both variants: the new company in the same database, and in its own database.
 using System;
 using System.Collections.Generic;
@@ -334,7 +334,7 @@ namespace Quantum_Erp_Devir.Tests
                 id, turu, no, DateTime.Now.AddDays(gun), durum == 2 ? 4 : 0, eski);
         }
 
-        /// <summary>The new company in the same database as job 1 leaves it: copies carrying DevirId.</summary>
+        /// <summary>The new company in the same database as the company copy leaves it: copies carrying DevirId.</summary>
         private static void YeniSirket(string eski, string yeni)
         {
             FormHost.Sql("INSERT INTO Sirketler (SirketKodu, Adi, `Yıl`) VALUES (@p1, 'Yeni', @p2);"
@@ -346,7 +346,7 @@ namespace Quantum_Erp_Devir.Tests
         }
 
         /// <summary>
-        /// The new company's own database as job 2 leaves it: the schema, the company's master rows
+        /// The new company's own database as the copy into a new database leaves it: the schema, the company's master rows
         /// with their ids under the new code, and the new company registered in both databases.
         /// </summary>
         private static void YeniDb(string eski, string yeni, string db)
